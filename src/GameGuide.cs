@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class GameGuide : MonoBehaviour
+{
+	void Awake()
+	{
+		// With the guide turned off, it is hidden on scene start.
+		if(GameSaveLoad.instance.Get_Data().isguide == false) {
+
+			// minigame1, 4
+			if( BaseGame.gameIndex == 3 || Application.loadedLevelName == "Polejump" ||
+				BaseGame.gameIndex == 5 || BaseGame.gameIndex == 4 || Application.loadedLevelName == "Swimming" )
+			{
+				this.gameObject.GetComponent<Renderer>().enabled = false;
+				for (int i=0, max=gameObject.transform.GetChildCount(); i<max; ++i)
+				{
+					Renderer render;
+					render = ((Transform)(this.gameObject.transform.GetChild(i))).GetComponent<Renderer>();
+					if (render != null)
+						render.enabled = false;
+				}
+			}
+			else 
+				gameObject.SetActiveRecursively(false);
+			
+
+		}
+	}
+}
