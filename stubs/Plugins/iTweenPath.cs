@@ -1,0 +1,10 @@
+// Stand-in for iTweenPath, the path component of the tweening plug-in: a named list of nodes
+// that the scene sets up and the game reads, moves and hands to iTween as an array.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class iTweenPath : MonoBehaviour
+{
+    public string pathName = "";
+    public List<Vector3> nodes = new List<Vector3>();
+}
