@@ -153,7 +153,7 @@ public class AssetBundleManager : MonoBehaviour {
 				yield return null;
 			}
 
-			Debug.Log(_state);
+			UnityEngine.Debug.Log(_state);
 
 			if (_www.error != null) {
 				_state = State.ERROR;

@@ -350,6 +350,23 @@ public class ConsumeItem
 	public long add_max_stamina { get; set; }
 	public string resources { get; set; } 
 	public long list_order { get; set; }
+	public string target_type { get; set; }
+	public string stat_type { get; set; }
+	public long add_stat { get; set; }
+	public int consume_cnt { get; set; }
+	public ConsumeItemLocal local { get; set; }
 
-	public ConsumeItem() { }
+	public ConsumeItem()
+	{
+		local = new ConsumeItemLocal();
+	}
+}
+
+public class ConsumeItemLocal
+{
+	public long consume_id;
+	public string lang;
+	public string name;
+
+	public ConsumeItemLocal() { }
 }

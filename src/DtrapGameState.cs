@@ -148,9 +148,8 @@ public class DtrapGameState {
 	
 	public int DecClay()
 	{
-		// Returns -1 once when the counter goes from 0, and 0 after that, with the counter stuck
-		// at -1.
-		if (_left_set_clay < 0)
+		// Stops at 0: a set never throws more clays than it holds.
+		if (_left_set_clay <= 0)
 		{
 			return 0;
 		}

@@ -596,9 +596,7 @@ public class NWParser
 
                 else if (reader.Value.Equals("member_charged_character_id"))
                 {
-                    // This key writes into member_id, the same field as the "member_id" key above.
-                    // Whichever key comes later in the object wins.
-                    data.member_id = Util_Network.Get_long(reader);
+                    data.member_charged_character_id = Util_Network.Get_long(reader);
                 }
                 else if (reader.Value.Equals("items"))
                 {

@@ -69,6 +69,11 @@ static class Util_Setting
 		string url = "http://api.game-server.example";
 		if(Get_Maket_type()=="TSTORE"||Get_Maket_type() == "GOOGLE_KOR")
 			url = "http://game-server.example/api";
+		// The setting GAME_SERVER_URL points the game at another server, such as one on this
+		// machine.
+		string setting = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		if (!string.IsNullOrEmpty(setting))
+			url = setting;
 		
 		return url;
 	}

@@ -1,0 +1,15 @@
+public class CharacterLb
+{
+	public long character_id;
+	public string game_id;
+	public long pp_id;
+	public long record;
+	public string character_str;
+	public string character_name;
+	public string key;
+	public string data;
+	public long member_id;
+	public int rank;
+
+	public CharacterLb() { }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// How the request named by Network_Mgmt.netstate ended; NULL while none has.
+/// </summary>
+public enum NET_PROCESS
+{
+	NULL,
+	SUCCESS,
+	FAIL,
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Globalization;
+using LitJson;
+
+/// <summary>
+/// Reading helpers for NWParser: each Get_ reads the value's token and returns it, leaving the
+/// reader on that token.
+/// </summary>
+public static class Util_Network
+{
+	/// <summary>
+	/// Opens the reply object and moves onto its first key; false when the reply does not start
+	/// with an object holding a key.
+	/// </summary>
+	public static bool Check_StartParse(JsonReader reader)
+	{
+		if (!reader.Read() || reader.Token != JsonToken.ObjectStart)
+			return false;
+		return reader.Read() && reader.Token == JsonToken.PropertyName;
+	}
+
+	// A JSON null reads as 0; a number sent as a string is parsed.
+	public static long Get_long(JsonReader reader)
+	{
+		reader.Read();
+		if (reader.Value == null)
+			return 0L;
+		return Convert.ToInt64(reader.Value, CultureInfo.InvariantCulture);
+	}
+
+	public static int Get_int(JsonReader reader)
+	{
+		reader.Read();
+		if (reader.Value == null)
+			return 0;
+		return Convert.ToInt32(reader.Value, CultureInfo.InvariantCulture);
+	}
+
+	// A JSON null reads as null; numbers and booleans as their text.
+	public static string Get_String(JsonReader reader)
+	{
+		reader.Read();
+		if (reader.Value == null)
+			return null;
+		return Convert.ToString(reader.Value, CultureInfo.InvariantCulture);
+	}
+
+	public static bool Get_Bool(JsonReader reader)
+	{
+		reader.Read();
+		return reader.Token == JsonToken.Boolean && (bool)reader.Value;
+	}
+
+	// The server sends dates as text ("yyyy-MM-dd HH:mm:ss"); a JSON null reads as DateTime.MinValue.
+	public static DateTime Get_DataTime(JsonReader reader)
+	{
+		reader.Read();
+		if (reader.Value == null)
+			return DateTime.MinValue;
+		return DateTime.Parse(Convert.ToString(reader.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+	}
+
+	public static string EncodeTo64(byte[] toEncode)
+	{
+		return Convert.ToBase64String(toEncode);
+	}
+
+	public static byte[] DecodeFrom64(string encodedData)
+	{
+		return Convert.FromBase64String(encodedData);
+	}
+}

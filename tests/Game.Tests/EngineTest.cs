@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on an empty engine, a fresh data folder and the game's singletons unmade.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+    protected readonly string DataDir;
+
+    protected EngineTest()
+    {
+        EngineHost.Reset();
+        DataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        EngineHost.DataPath = DataDir;
+        foreach (Type t in typeof(BaseGame).Assembly.GetTypes())
+        {
+            FieldInfo f = t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null && !t.ContainsGenericParameters && f.FieldType == t) f.SetValue(null, null);
+        }
+        new BaseGame();
+        new BaseMenu();
+    }
+
+    public virtual void Dispose()
+    {
+        EngineHost.Reset();
+        try { Directory.Delete(DataDir, true); } catch (IOException) { }
+    }
+
+    protected static GameObject Make(string name, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+}
