@@ -43,4 +43,15 @@ public static class Util
 	{
 		return BaseGame.humanObj[slotIndex]._playerAttrs._playerStats[(int)state, (int)value];
 	}
+
+	/// <summary>
+	/// Goes to a scene through the loading screen: Loading_script starts the load of
+	/// BaseGame.loadState once isLoadActive is set.
+	/// </summary>
+	public static void Set_LoadLevel(string levelName)
+	{
+		BaseGame.loadState = levelName;
+		BaseGame.isLoadActive = true;
+		Application.LoadLevel("Loading_Scenes");
+	}
 }

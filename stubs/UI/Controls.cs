@@ -47,7 +47,7 @@ public abstract class AutoSpriteControlBase : MonoBehaviour, IUIListObject, IEZD
     public void OnInput(POINTER_INFO ptr) { OnInput(ref ptr); }
     public virtual void OnInput(ref POINTER_INFO ptr)
     {
-        if (!controlIsEnabled || m_hidden || UnityEngine.Object.IsNull(this) || !gameObject.active) return;
+        if (!controlIsEnabled || m_hidden || UnityEngine.Object.IsNull(this) || !gameObject.active || UIManager.Blocking) return;
         if (ptr.targetObj == null) ptr.targetObj = this;
         HandleInput(ref ptr);
         if (m_inputDelegate != null) m_inputDelegate(ref ptr);

@@ -1,7 +1,8 @@
 // Stand-in for the UI toolkit's panels and transitions: EZTransition (a transition that runs over
 // frames to its end and then calls its end delegates), UIPanel (bring in / dismiss by SHOW_MODE)
 // and UIPanelManager (one current panel among its child panels). Nothing moves on screen: a
-// transition only takes its time, a panel brought in is activated and a dismissed one deactivated.
+// transition only takes its time; a panel brought in is activated and shown, a dismissed one is
+// moved out of view (IsShowing false) and stays active, so it can still be found by name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -84,14 +85,17 @@ sealed class TransitionRunner : MonoBehaviour
 }
 
 /// <summary>
-/// A panel: BringIn activates it (with its children) and runs its BringInForward transition;
-/// Dismiss runs DismissBack and deactivates it at the end. Starting one ends the other first.
+/// A panel: BringIn activates it (with its children), shows it and runs its BringInForward
+/// transition; Dismiss runs DismissBack and takes it out of view at the end. Starting one ends the
+/// other first.
 /// </summary>
 public class UIPanel : MonoBehaviour
 {
     EZTransition[] m_transitions;
 
     public int index;
+    /// <summary>True from the start of a bring-in to the end of a dismissal.</summary>
+    public bool IsShowing { get; private set; }
 
     /// <summary>One transition per mode, indexed by (int)UIPanelManager.SHOW_MODE.</summary>
     public EZTransition[] Transitions
@@ -102,8 +106,8 @@ public class UIPanel : MonoBehaviour
             {
                 var bringIn = new EZTransition("BringInForward", gameObject);
                 var dismiss = new EZTransition("DismissBack", gameObject);
-                bringIn.m_started = () => gameObject.SetActiveRecursively(true);
-                dismiss.m_ended = () => gameObject.SetActiveRecursively(false);
+                bringIn.m_started = () => { gameObject.SetActiveRecursively(true); IsShowing = true; };
+                dismiss.m_ended = () => IsShowing = false;
                 m_transitions = new[] { bringIn, dismiss };
             }
             return m_transitions;

@@ -48,4 +48,11 @@ public interface IEZDragDrop : IUIObject
 public class UIManager : MonoBehaviour
 {
     public Camera rayCamera;
+    /// <summary>While true, no control takes input.</summary>
+    public bool blockInput;
+
+    internal static bool Blocking
+    {
+        get { var m = (UIManager)Object.FindObjectOfType(typeof(UIManager)); return m != null && m.blockInput; }
+    }
 }
