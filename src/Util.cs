@@ -54,4 +54,27 @@ public static class Util
 		BaseGame.isLoadActive = true;
 		Application.LoadLevel("Loading_Scenes");
 	}
+
+	public static void Play_Vibrate()
+	{
+		Handheld.Vibrate();
+	}
+
+	/// <summary>
+	/// Starts or stops the crowd's sounds (the audio sources on the stands, bg_star_people); with
+	/// the sound setting off they stay quiet.
+	/// </summary>
+	public static void Set_3dSoundPlay(bool play)
+	{
+		foreach (AudioSource source in GameObject.Find("bg_star_people").GetComponentsInChildren<AudioSource>())
+		{
+			if (play && GameSaveLoad.instance.Get_Data().issoundfx)
+			{
+				source.loop = true;
+				source.Play();
+			}
+			else
+				source.Stop();
+		}
+	}
 }

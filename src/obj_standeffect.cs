@@ -68,7 +68,7 @@ public class obj_standeffect : MonoBehaviour {
 		// 15.
 		int index = (int)((Time.time - startTime) * _textureMaxcount);
 		int mod = index % _textureMaxcount;
-		if( mod > 0 && mod < _textureMaxcount ){
+		if( mod >= 0 && mod < _textureMaxcount ){
 			renderer.material.mainTexture = _texture[mod] ;
 		}
 	}

@@ -1,0 +1,39 @@
+/// <summary>
+/// The characters of the event being played with the touch controls (3 pole vault, 4 freestyle,
+/// 5 butterfly). A new manager comes with each event; the swim events get a SwimCharMgmt.
+/// </summary>
+public class CharManager
+{
+	protected static CharManager _instance;
+
+	protected int _gameIndex;
+	protected CharAsset _playerUserAsset;
+
+	public static CharManager GetInstance()
+	{
+		if (_instance == null || _instance._gameIndex != BaseGame.gameIndex)
+		{
+			_instance = (BaseGame.gameIndex == 4 || BaseGame.gameIndex == 5) ? new SwimCharMgmt() : new CharManager();
+			_instance._gameIndex = BaseGame.gameIndex;
+		}
+		return _instance;
+	}
+
+	/// <summary>
+	/// The player's own character, on line BaseGame.myLineNumber.
+	/// </summary>
+	public CharAsset PlayerUserAsset
+	{
+		get
+		{
+			if (_playerUserAsset == null)
+				_playerUserAsset = CreateCharAsset(BaseGame.myLineNumber);
+			return _playerUserAsset;
+		}
+	}
+
+	protected virtual CharAsset CreateCharAsset(int lineNumber)
+	{
+		return new CharAsset(lineNumber, new CharControl());
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Helpers for what the event scenes show.
+/// </summary>
+public static class Display_Util
+{
+	/// <summary>
+	/// Shows one banner of the image font under game_font (font_ready, font_go, ...) and hides the
+	/// others; the banner's own clip plays when it has one.
+	/// </summary>
+	public static void Show_FontUI(string fontName)
+	{
+		GameObject fonts = GameObject.Find("game_font");
+		foreach (Transform font in fonts.transform)
+		{
+			bool show = font.name == fontName;
+			font.gameObject.SetActiveRecursively(show);
+			if (show && font.animation != null)
+				font.animation.Play();
+		}
+	}
+
+	/// <summary>
+	/// The flags in the stands wave each at its own speed.
+	/// </summary>
+	public static void Set_standFlag_RamdomSpeed()
+	{
+		GameObject stand = GameObject.Find("flag_point_stand");
+		// As in obj_background.Set_standFlag_Active, a stadium may have no stand flags.
+		if (stand == null) return;
+
+		foreach (Animation flag in stand.GetComponentsInChildren<Animation>())
+			foreach (AnimationState state in flag)
+				state.speed = Random.Range(0.5f, 1.5f);
+	}
+}

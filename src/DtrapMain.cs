@@ -1,0 +1,59 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The double-trap scene's main script, on DtrapStarter: it makes the match manager and the round
+/// prompts, starts the match and runs both every frame.
+/// </summary>
+public class DtrapMain : MonoBehaviour
+{
+	private DtrapManager _manager;
+	private DtrapGuiManager _guiManager;
+
+	void Awake()
+	{
+		// The prompts find the manager through this script, so the manager comes first.
+		_manager = new DtrapManager(this);
+		_guiManager = new DtrapGuiManager();
+	}
+
+	void Start()
+	{
+		_manager.setState(GGameState.RESTART);
+	}
+
+	void Update()
+	{
+		_guiManager.Update();
+		_manager.Update(Time.deltaTime);
+	}
+
+	public DtrapManager getManager()
+	{
+		return _manager;
+	}
+
+	public DtrapGuiManager getGuiManager()
+	{
+		return _guiManager;
+	}
+
+	/// <summary>
+	/// The prompt on screen is done: the prompts go on to their next step.
+	/// </summary>
+	public void nextGuiStep()
+	{
+		_guiManager.nextStep();
+	}
+
+	public void delayStateChange(GGameState state, float delay)
+	{
+		StartCoroutine(ChangeStateAfter(state, delay));
+	}
+
+	IEnumerator ChangeStateAfter(GGameState state, float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		_manager.setState(state);
+	}
+}

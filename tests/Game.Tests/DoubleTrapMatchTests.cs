@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DoubleTrapMatchTests : EventSceneTest
+{
+    DtrapMain Scene()
+    {
+        Players(1, DtrapPlayerManager.ANI_STAY, DtrapPlayerManager.ANI_AIM, DtrapPlayerManager.ANI_EMPTY, DtrapPlayerManager.ANI_SHOT);
+        var fonts = Make("game_font");
+        Make("font_ready", fonts);
+        Make("font_go", fonts);
+        var main = Make("DtrapStarter").AddComponent<DtrapMain>();
+        Make("shooter").AddComponent<DtrapControl>();
+        return main;
+    }
+
+    static void RunUntil(DtrapGameState state, GGameState wanted)
+    {
+        for (int i = 0; i < 2000 && state.state != wanted; i++) EngineHost.RunFrame(0.1f);
+        Assert.Equal(wanted, state.state);
+    }
+
+    static int Count(string line) { return EngineHost.Log.Count(l => l == line); }
+
+    [Fact]
+    public void MatchGoesReadyGoShotThroughEveryTurnAndSet()
+    {
+        DtrapManager manager = Scene().getManager();
+        DtrapGameState state = manager.getGameState();
+
+        RunUntil(state, GGameState.ROUND_SHOT);
+        Assert.Equal(1, Count("Ready - start"));
+        Assert.Equal(1, Count("Go - start"));
+        Assert.True(GameObject.Find("game_font").transform.Find("font_go").gameObject.active);
+        Assert.False(GameObject.Find("game_font").transform.Find("font_ready").gameObject.active);
+        EngineHost.RunFor(0.6f);
+        manager.shot();
+        manager.shot();
+        Assert.Equal(2, state.getSetScore(0));
+        Assert.Equal(8, state.getRemainedBullet());
+        Assert.True(manager._playerManager.IsPlaying(0, DtrapPlayerManager.ANI_SHOT));
+        Assert.NotNull(GameObject.Find("dtrap_bullet"));
+        EngineHost.RunFor(2.1f);
+        Assert.Null(GameObject.Find("dtrap_bullet"));
+
+        RunUntil(state, GGameState.TOTAL_RESULT);
+        Assert.Equal(20, Count("Ready - start"));
+        Assert.Equal(20, Count("Go - start"));
+        Assert.Equal(3, state.nowSet);
+        Assert.Equal(2, state.getTotalScore(0));
+        Assert.Equal(10, state.getRemainedBullet());
+        Assert.Contains("[DtrapManager] total score 2", EngineHost.Log);
+    }
+
+    [Fact]
+    public void ShotsHitOnlyClaysInTheAirAndNeedBullets()
+    {
+        DtrapManager manager = Scene().getManager();
+        DtrapGameState state = manager.getGameState();
+        EngineHost.RunFrame(0.1f);
+        manager.shot();
+        Assert.Equal(10, state.getRemainedBullet());
+
+        RunUntil(state, GGameState.ROUND_SHOT);
+        manager.shot();
+        manager.shot();
+        Assert.Equal(1, state.getSetScore(0));
+        Assert.Equal(8, state.getRemainedBullet());
+
+        state.remainedBullet = 0;
+        EngineHost.RunFor(0.5f);
+        manager.shot();
+        Assert.Equal(1, state.getSetScore(0));
+        Assert.True(manager._playerManager.IsPlaying(0, DtrapPlayerManager.ANI_EMPTY));
+
+        // The second clay falls unbroken after its flight; the round's result then starts.
+        EngineHost.RunFor(2.0f);
+        Assert.Equal(GGameState.ROUND_RESULT_START, state.state);
+        Assert.Equal(8, state.getSetLeftClay(0));
+        Assert.Equal(1, state.getInfoTurn(0).thisCntClay);
+    }
+}

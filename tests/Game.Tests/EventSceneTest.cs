@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene pieces the event scenes look up: the players' bodies, the UI camera, particle holders.
+/// </summary>
+public abstract class EventSceneTest : EngineTest
+{
+    /// <summary>BaseGame.humanObj with one body per line, each with an Animation holding the clips (1 s long unless given).</summary>
+    protected static void Players(int count, params string[] clips)
+    {
+        BaseGame.humanObj = new playerObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            BaseGame.humanObj[i] = new playerObject { _body = Make("player" + i) };
+            var ani = BaseGame.humanObj[i]._body.AddComponent<Animation>();
+            foreach (string clip in clips) ani.AddClip(new AnimationClip { name = clip }, clip);
+        }
+    }
+
+    /// <summary>The UI root whose ray camera is the GUI camera.</summary>
+    protected static Camera GuiCamera()
+    {
+        var cam = Make("GUICamera").AddComponent<Camera>();
+        Make("UIManager").AddComponent<UIManager>().rayCamera = cam;
+        return cam;
+    }
+
+    /// <summary>A control object with children "1".."count", each holding a particle object of that name.</summary>
+    protected static T Control<T>(string name, string particle, int count) where T : Component
+    {
+        var go = Make(name);
+        for (int i = 1; i <= count; i++)
+            Make(particle, Make(i.ToString(), go)).AddComponent<ParticleSystem>();
+        return go.AddComponent<T>();
+    }
+
+    protected static POINTER_INFO Touch(POINTER_INFO.INPUT_EVENT evt, int id, float x = 0f)
+    {
+        return new POINTER_INFO { evt = evt, id = id, origPos = new Vector3(x, 40f, 0f), inputDelta = new Vector3(x, 0f, 0f) };
+    }
+}
