@@ -66,9 +66,10 @@ public static class Util
 	/// </summary>
 	public static void Set_3dSoundPlay(bool play)
 	{
+		play = play && GameSaveLoad.instance.Get_Data().issoundfx;
 		foreach (AudioSource source in GameObject.Find("bg_star_people").GetComponentsInChildren<AudioSource>())
 		{
-			if (play && GameSaveLoad.instance.Get_Data().issoundfx)
+			if (play)
 			{
 				source.loop = true;
 				source.Play();
