@@ -140,16 +140,14 @@ public class BaseQuest
     }
 
     /// <summary>
-    /// Returns a new, empty RewardInfo when the id is found, not the stored entry; null means the
-    /// id is not in the list.
+    /// Returns the stored entry of the id; null means the id is not in the list.
     /// </summary>
     public RewardInfo FindQuestComplete(int quest_id_)
     { 
-        RewardInfo ret = new RewardInfo();
         for(int i = 0 ; i < complete.Count ; i ++ )
         {
             if(complete[i].quest_id == quest_id_)
-                return ret;
+                return complete[i];
         }
 
         return null;
@@ -220,14 +218,11 @@ public class BaseQuest
         req_quests.Add(add_quest_info);
     }
 
-    /// <summary>
-    /// Compares the id with the list position, not with RequestInfo.id.
-    /// </summary>
     public void DelQuest(int id_)
     {
         for(int i = 0 ; i < req_quests.Count ; i ++)
         {
-            if(id_ == i)
+            if(id_ == req_quests[i].id)
                 req_quests.RemoveAt(i);
         }
     }
@@ -255,7 +250,7 @@ public class BaseQuest
     {
         for(int i = 0 ; i < req_goals.Count ; i ++)
         {
-            if(id_ == i)
+            if(id_ == req_goals[i].id)
                 req_goals.RemoveAt(i);
         }
     }

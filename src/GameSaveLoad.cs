@@ -24,6 +24,11 @@ public class GameSaveData
 	public int[] gameslot = new int[9];
 	public int[] world_record = new int[9];
 	public int[] olympic_record = new int[9];
+
+	/// <summary>Character slots bought besides the two every player has.</summary>
+	public int buySlotCount = 0;
+	/// <summary>Per character slot.</summary>
+	public int[] stamina = new int[CommonVariables.MAX_CHARACTER_NUM];
 }
 
 public class GameSaveLoad

@@ -25,4 +25,12 @@ public class Network_Mgmt : MonoBehaviour
 	{
 		return net_process;
 	}
+
+	/// <summary>
+	/// True when the session holds a member id and an auth token (the login went through).
+	/// </summary>
+	public bool Check_AutoLogin()
+	{
+		return Data_NetWork.instance.member_id > 0 && !string.IsNullOrEmpty(Data_NetWork.instance.auth_token);
+	}
 }

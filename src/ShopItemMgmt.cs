@@ -1183,9 +1183,9 @@ public class ShopItemMgmt
 
             if (wearCnt >= shopItem.MemberItemAccumulated)
             {
-                // For HAIR and FACE the replacement comes from the links of slotIndex, the slot
-                // being equipped. Other wear types use the shared basic list.
-                ShopItem basicShopItem = GetBasicWearItem(shopItem.UIPanelType, shopItem.WearItemType, slotIndex);
+                // For HAIR and FACE the replacement comes from the links of wearSlotIndex, the
+                // slot losing the item. Other wear types use the shared basic list.
+                ShopItem basicShopItem = GetBasicWearItem(shopItem.UIPanelType, shopItem.WearItemType, wearSlotIndex);
                 if (_slotWearMemberItem[wearSlotIndex].SetWearMemberItem(basicShopItem))
                 {
                     BaseChar slotOldBaseChar = BaseGame.humanObj[wearSlotIndex]._playerAttrs;

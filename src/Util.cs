@@ -54,4 +54,285 @@ public static class Util
 		BaseGame.isLoadActive = true;
 		Application.LoadLevel("Loading_Scenes");
 	}
+
+	/// <summary>
+	/// The character slots every player has; more are bought (GameSaveData.buySlotCount).
+	/// </summary>
+	const int BASIC_SLOT_NUM = 2;
+
+	/// <summary>
+	/// A slot is empty when the save names no character for it.
+	/// </summary>
+	public static bool Check_SlotEmpty(int slotIndex)
+	{
+		return string.IsNullOrEmpty(GameSaveLoad.instance.Get_Data().slotname[slotIndex]);
+	}
+
+	/// <summary>
+	/// The slot's character name: the name of its file under writeablePath.
+	/// </summary>
+	public static string Get_SlotName(int slotIndex)
+	{
+		return GameSaveLoad.instance.Get_Data().slotname[slotIndex];
+	}
+
+	public static void Save_playerData(string name, BaseChar baseChar)
+	{
+		baseChar.chr_writefile(writeablePath + "/" + name);
+	}
+
+	/// <summary>
+	/// Deletes the character's file and empties the slot that names it.
+	/// </summary>
+	public static void Del_playerData(string name)
+	{
+		System.IO.File.Delete(writeablePath + "/" + name);
+		string[] slotname = GameSaveLoad.instance.Get_Data().slotname;
+		for (int i = 0; i < slotname.Length; ++i)
+		{
+			if (slotname[i] == name)
+				slotname[i] = string.Empty;
+		}
+		GameSaveLoad.instance.Save();
+	}
+
+	/// <summary>
+	/// Fills BaseGame.humanObj from the saved slots; an empty slot stays null.
+	/// </summary>
+	public static void Load_playerData()
+	{
+		BaseGame.humanObj = new playerObject[CommonVariables.MAX_CHARACTER_NUM];
+		for (int i = 0; i < CommonVariables.MAX_CHARACTER_NUM; ++i)
+		{
+			if (Check_SlotEmpty(i))
+				continue;
+			BaseGame.humanObj[i] = new playerObject();
+			BaseGame.humanObj[i]._playerAttrs.chr_readfile(writeablePath + "/" + Get_SlotName(i));
+		}
+	}
+
+	/// <summary>
+	/// The slot's character as saved, or null for an empty slot.
+	/// </summary>
+	public static BaseChar Get_MyChrData(int slotIndex)
+	{
+		if (Check_SlotEmpty(slotIndex))
+			return null;
+		BaseChar baseChar = new BaseChar();
+		baseChar.chr_readfile(writeablePath + "/" + Get_SlotName(slotIndex));
+		return baseChar;
+	}
+
+	/// <summary>
+	/// The first empty slot of those the player may use, or -1.
+	/// </summary>
+	public static int Get_EmptySlotIndex()
+	{
+		int slotCount = Mathf.Min(CommonVariables.MAX_CHARACTER_NUM, BASIC_SLOT_NUM + GameSaveLoad.instance.Get_Data().buySlotCount);
+		for (int i = 0; i < slotCount; ++i)
+		{
+			if (Check_SlotEmpty(i))
+				return i;
+		}
+		return -1;
+	}
+
+	/// <summary>
+	/// True when at least that many extra character slots were bought.
+	/// </summary>
+	public static bool Check_ChrSlotBuy(int count)
+	{
+		return GameSaveLoad.instance.Get_Data().buySlotCount >= count;
+	}
+
+	/// <summary>
+	/// True when that tier is open in every event (GameSaveData.gameslot holds how many tiers are
+	/// open, ROCK first).
+	/// </summary>
+	public static bool Check_GameOpen(GAMESLOT_TYPE type)
+	{
+		foreach (int open in GameSaveLoad.instance.Get_Data().gameslot)
+		{
+			if (open <= (int)type)
+				return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Spends stars; false (nothing spent) when there are too few. isSave saves at once.
+	/// </summary>
+	public static bool Use_Star(int amount, bool isSave)
+	{
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		if (data.star < amount)
+			return false;
+		data.star -= amount;
+		if (isSave)
+			GameSaveLoad.instance.Save();
+		return true;
+	}
+
+	/// <summary>
+	/// A record as shown: hundredths of a second for the races and the kayak ("9.87", "1:02.34"),
+	/// centimetres as metres for the jumps ("17.05"), points for double trap and archery. A record
+	/// not set (0 or less) shows "-", or, with isZero (a race's own result), as a zero record.
+	/// </summary>
+	public static string Convert_RecordText(int gameIndex, int record, bool isZero)
+	{
+		if (record <= 0)
+		{
+			if (!isZero)
+				return "-";
+			record = 0;
+		}
+
+		switch ((CM_GAMEINDEX)gameIndex)
+		{
+		case CM_GAMEINDEX.RUNTRI:
+		case CM_GAMEINDEX.POLEJUMP:
+			return string.Format("{0}.{1:00}", record / 100, record % 100);
+		case CM_GAMEINDEX.DOUBLETRAP:
+		case CM_GAMEINDEX.ARCHERY:
+			return record.ToString();
+		default:
+			if (record >= 6000)
+				return string.Format("{0}:{1:00}.{2:00}", record / 6000, record / 100 % 60, record % 100);
+			return string.Format("{0}.{1:00}", record / 100, record % 100);
+		}
+	}
+
+	/// <summary>
+	/// True (and the player told) when the wear item is made for the other gender than the slot's
+	/// character.
+	/// </summary>
+	public static bool Item_GenderMissPopup(int slotIndex, ShopItem shopItem)
+	{
+		CommonVariables.ShopItemRow_Wear wear = shopItem.ShopItemDB as CommonVariables.ShopItemRow_Wear;
+		if (wear == null || wear.Gender.Equals("all") || wear.Gender.Equals(BaseGame.humanObj[slotIndex]._playerAttrs.gender))
+			return false;
+
+		PopupMgmt.Instance.OpenNoticePopup("4012");
+		return true;
+	}
+
+	/// <summary>
+	/// Gives the player what a bought item holds: stars, stamina for the current character, a new
+	/// character, a stat, game tiers or character slots, or the item itself (wear, consumables).
+	/// False when it cannot be given: an unknown item, a non-consumable already held, no slot.
+	/// </summary>
+	public static bool Item_PaymentApply(int itemKeyId)
+	{
+		ShopItem shopItem = ShopItemMgmt.Instance.GetShopItem(itemKeyId);
+		if (shopItem == null || ShopItemMgmt.Instance.IsPurchaseNonConsumableItem(itemKeyId))
+			return false;
+
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		switch (shopItem.NWItemType)
+		{
+		case ENWItemType.VCashItem:
+			data.star += ((CommonVariables.ShopItemRow_VCash)shopItem.ShopItemDB).VCash_recharge;
+			break;
+		case ENWItemType.StaminaItem:
+			data.stamina[BaseGame.slotIndex] += ((CommonVariables.ShopItemRow_Stamina)shopItem.ShopItemDB).Add_stamina_cnt;
+			break;
+		case ENWItemType.CharacterItem:
+			if (!Add_playerData((CommonVariables.ShopItemRow_Character)shopItem.ShopItemDB))
+				return false;
+			break;
+		case ENWItemType.StatItem:
+			if (!Add_StatItem((CommonVariables.ShopItemRow_Stat)shopItem.ShopItemDB))
+				return false;
+			break;
+		case ENWItemType.GameOpenItem:
+			Add_GameOpenItem((CommonVariables.ShopItemRow_GameOpen)shopItem.ShopItemDB);
+			break;
+		default:
+			return ShopItemMgmt.Instance.PushMemberItem(itemKeyId);
+		}
+		GameSaveLoad.instance.Save();
+		return true;
+	}
+
+	/// <summary>
+	/// A bought character in the first empty slot: the row's look and stats, its main stat the
+	/// highest; then BaseGame.humanObj is loaded again.
+	/// </summary>
+	static bool Add_playerData(CommonVariables.ShopItemRow_Character row)
+	{
+		int slotIndex = Get_EmptySlotIndex();
+		if (slotIndex < 0)
+			return false;
+
+		BaseChar baseChar = new BaseChar();
+		baseChar._gender = row.Gender.Equals("male") ? BaseChar.EN_GENDER.DEF_MALE : BaseChar.EN_GENDER.DEF_FEMALE;
+		baseChar._playerName = row.Chr_name;
+		int[] stat = { row.Str, row.Bal, row.Agi, row.Acc, row.Flx, row.Mnd };
+		int[] statMax = { row.Str_max, row.Bal_max, row.Agi_max, row.Acc_max, row.Flx_max, row.Mnd_max };
+		baseChar._mainstet = 1;
+		for (int i = 0; i < stat.Length; ++i)
+		{
+			baseChar._playerStats[i + 1, (int)BASE_VALUE.NUM] = stat[i];
+			baseChar._playerStats[i + 1, (int)BASE_VALUE.EXPMAX] = Check_MaxStetLv(i + 1, stat[i]);
+			baseChar._playerStats[i + 1, (int)BASE_VALUE.NUMMAX] = statMax[i];
+			if (stat[i] > stat[baseChar._mainstet - 1])
+				baseChar._mainstet = (byte)(i + 1);
+		}
+
+		if (!ShopItemMgmt.Instance.PushMemberItem_AddCharacter(slotIndex, row.Hair_id, row.Face_id, row.Make_up_id, baseChar))
+			return false;
+
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		string name = "chr" + data.slotCreateCount;
+		data.slotname[slotIndex] = name;
+		data.slotCreateCount++;
+		data.stamina[slotIndex] = row.Stamina_max;
+		Save_playerData(name, baseChar);
+		ShopItemMgmt.Instance.NewCharacterSlotIndex = slotIndex;
+		Load_playerData();
+		return true;
+	}
+
+	/// <summary>
+	/// Raises a stat of the current character ("MAX" its limit, else the stat, up to its limit).
+	/// </summary>
+	static bool Add_StatItem(CommonVariables.ShopItemRow_Stat row)
+	{
+		BASE_STATE state;
+		if (Check_SlotEmpty(BaseGame.slotIndex) || !System.Enum.TryParse(row.Add_target_type, out state))
+			return false;
+
+		BaseChar baseChar = BaseGame.humanObj[BaseGame.slotIndex]._playerAttrs;
+		if (row.Add_stat_type.Equals("MAX"))
+		{
+			baseChar._playerStats[(int)state, (int)BASE_VALUE.NUMMAX] += row.Add_stat_cnt;
+		}
+		else
+		{
+			baseChar._playerStats[(int)state, (int)BASE_VALUE.NUM] = Mathf.Min(baseChar._playerStats[(int)state, (int)BASE_VALUE.NUMMAX],
+				baseChar._playerStats[(int)state, (int)BASE_VALUE.NUM] + row.Add_stat_cnt);
+		}
+		Save_playerData(Get_SlotName(BaseGame.slotIndex), baseChar);
+		return true;
+	}
+
+	/// <summary>
+	/// Opens a tier in the events the row names ("ALL" or an index), or ("SLOT") buys slots.
+	/// </summary>
+	static void Add_GameOpenItem(CommonVariables.ShopItemRow_GameOpen row)
+	{
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		if (row.Game_open_type.Equals("SLOT"))
+		{
+			data.buySlotCount = Mathf.Max(data.buySlotCount, int.Parse(row.Open_game));
+			return;
+		}
+
+		GAMESLOT_TYPE type = (GAMESLOT_TYPE)System.Enum.Parse(typeof(GAMESLOT_TYPE), row.Game_open_type);
+		for (int i = 0; i < data.gameslot.Length; ++i)
+		{
+			if (row.Open_game.Equals("ALL") || row.Open_game.Equals(i.ToString()))
+				data.gameslot[i] = Mathf.Max(data.gameslot[i], (int)type + 1);
+		}
+	}
 }

@@ -20,8 +20,11 @@ public abstract class EngineTest : IDisposable
         EngineHost.DataPath = DataDir;
         foreach (Type t in typeof(BaseGame).Assembly.GetTypes())
         {
-            FieldInfo f = t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null && !t.ContainsGenericParameters && f.FieldType == t) f.SetValue(null, null);
+            foreach (string name in new[] { "_instance", "s_instance" })
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null && !t.ContainsGenericParameters && f.FieldType == t) f.SetValue(null, null);
+            }
         }
         new BaseGame();
         new BaseMenu();

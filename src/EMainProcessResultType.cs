@@ -1,0 +1,8 @@
+/// <summary>
+/// How a MainCommon command ended.
+/// </summary>
+public enum EMainProcessResultType
+{
+	Success,
+	Failed,
+}

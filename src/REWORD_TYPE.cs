@@ -1,0 +1,7 @@
+/// <summary>
+/// What a mission reward pays out.
+/// </summary>
+public enum REWORD_TYPE
+{
+	STAR,
+}
