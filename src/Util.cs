@@ -60,6 +60,11 @@ public static class Util
 	/// </summary>
 	const int BASIC_SLOT_NUM = 2;
 
+	static string PlayerDataPath(string name)
+	{
+		return writeablePath + "/" + name;
+	}
+
 	/// <summary>
 	/// A slot is empty when the save names no character for it.
 	/// </summary>
@@ -78,7 +83,7 @@ public static class Util
 
 	public static void Save_playerData(string name, BaseChar baseChar)
 	{
-		baseChar.chr_writefile(writeablePath + "/" + name);
+		baseChar.chr_writefile(PlayerDataPath(name));
 	}
 
 	/// <summary>
@@ -86,7 +91,7 @@ public static class Util
 	/// </summary>
 	public static void Del_playerData(string name)
 	{
-		System.IO.File.Delete(writeablePath + "/" + name);
+		System.IO.File.Delete(PlayerDataPath(name));
 		string[] slotname = GameSaveLoad.instance.Get_Data().slotname;
 		for (int i = 0; i < slotname.Length; ++i)
 		{
@@ -107,7 +112,7 @@ public static class Util
 			if (Check_SlotEmpty(i))
 				continue;
 			BaseGame.humanObj[i] = new playerObject();
-			BaseGame.humanObj[i]._playerAttrs.chr_readfile(writeablePath + "/" + Get_SlotName(i));
+			BaseGame.humanObj[i]._playerAttrs.chr_readfile(PlayerDataPath(Get_SlotName(i)));
 		}
 	}
 
@@ -119,7 +124,7 @@ public static class Util
 		if (Check_SlotEmpty(slotIndex))
 			return null;
 		BaseChar baseChar = new BaseChar();
-		baseChar.chr_readfile(writeablePath + "/" + Get_SlotName(slotIndex));
+		baseChar.chr_readfile(PlayerDataPath(Get_SlotName(slotIndex)));
 		return baseChar;
 	}
 

@@ -54,6 +54,19 @@ static class ShopScene
 
     static void Assert(bool ok) { if (!ok) throw new System.Exception("scene step failed"); }
 
+    /// <summary>The item tab's sub panel with its nine list buttons and lists, and the stat box.</summary>
+    static void ItemPanel(GameObject root, GameObject itemPanel)
+    {
+        GameObject sub = Ui<UIPanel>("ItemSubPanel", itemPanel);
+        for (int i = 0; i < 9; i++)
+        {
+            Ui<UIButton>("ItemListBtn0" + i, sub);
+            Ui<UIScrollList>("ItemList0" + i, sub);
+        }
+        GameObject stats = Ui<UIPanel>("ItemStatInfo", root);
+        foreach (string n in new[] { "Str", "Bal", "Agi", "Acc", "Flx", "Mnd", "Stamina" }) Ui<SpriteText>(n, stats);
+    }
+
     /// <summary>The objects under "MenuShop" that UIMenuShop and its base look up.</summary>
     public static GameObject Shop()
     {
@@ -64,14 +77,7 @@ static class ShopScene
             GameObject panel = Ui<UIPanel>("Panel" + n, root);
             if (n != "Item_2") Ui<UIScrollList>("ItemList00", panel);
         }
-        GameObject sub = Ui<UIPanel>("ItemSubPanel", Child(root, "PanelItem_2"));
-        for (int i = 0; i < 9; i++)
-        {
-            Ui<UIButton>("ItemListBtn0" + i, sub);
-            Ui<UIScrollList>("ItemList0" + i, sub);
-        }
-        GameObject stats = Ui<UIPanel>("ItemStatInfo", root);
-        foreach (string n in new[] { "Str", "Bal", "Agi", "Acc", "Flx", "Mnd", "Stamina" }) Ui<SpriteText>(n, stats);
+        ItemPanel(root, Child(root, "PanelItem_2"));
         root.AddComponent<UIMenuShop>();
         return root;
     }
@@ -103,17 +109,10 @@ static class ShopScene
             Ui<SpriteText>("ItemRecordText", row);
             Ui<UIStateToggleBtn>("ItemRecord", row);
         }
-        GameObject sub = Ui<UIPanel>("ItemSubPanel", Ui<UIPanel>("PanelItem_2", root));
-        for (int i = 0; i < 9; i++)
-        {
-            Ui<UIButton>("ItemListBtn0" + i, sub);
-            Ui<UIScrollList>("ItemList0" + i, sub);
-        }
+        ItemPanel(root, Ui<UIPanel>("PanelItem_2", root));
         GameObject coupon = Ui<UIPanel>("PanelCoupon_3", root);
         Ui<SpriteText>("Text_1", coupon);
         Ui<SpriteText>("Text_2", coupon);
-        GameObject stats = Ui<UIPanel>("ItemStatInfo", root);
-        foreach (string n in new[] { "Str", "Bal", "Agi", "Acc", "Flx", "Mnd", "Stamina" }) Ui<SpriteText>(n, stats);
         root.AddComponent<UIMenuLocker>();
         return root;
     }
