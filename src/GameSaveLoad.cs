@@ -20,8 +20,8 @@ public class GameSaveData
 	public int slotCreateCount = 0;
 	public string[] slotname = new string[CommonVariables.MAX_CHARACTER_NUM];
 
-	// Per event (BaseGame.gameIndex).
-	public int[] gameslot = new int[9];
+	// Per event (BaseGame.gameIndex). The first tier of every event is open from the start.
+	public int[] gameslot = new int[] { 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 	public int[] world_record = new int[9];
 	public int[] olympic_record = new int[9];
 
