@@ -1,14 +1,29 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// Talks to the game server. Each request ends by setting netstate to what it was and
 /// net_process to how it went; the screens poll the two.
+///
+/// A request is one call of Post: its NET_STATE, its name (the path under
+/// Util_Setting.Get_ServerUrl(), sent as a form POST through WWW), its form fields (Session_Form
+/// gives the signed-in member's, for requests that need the session) and a reply handler. Post sets
+/// netstate at once with net_process NULL; when the reply is in, the handler reads it through
+/// NWParser, keeps what it holds in Data_NetWork and says whether it succeeded, and net_process
+/// becomes SUCCESS or FAIL (FAIL too when the server can't be reached). The login is the auto
+/// login: it runs as LOGIN and ends in AUTO_SUCCESS or AUTO_FAIL. retrycount counts how many
+/// times in a row a request has been sent again after failing.
 /// </summary>
 public class Network_Mgmt : MonoBehaviour
 {
+	private delegate bool ReplyHandler(string reply);
+
 	public NET_STATE netstate = NET_STATE.NULL;
 	public NET_PROCESS net_process = NET_PROCESS.NULL;
 	public int retrycount;
+
+	private NET_STATE m_failedState = NET_STATE.NULL;
+	private NWParser m_parser = new NWParser();
 
 	public void set_netprocess(NET_PROCESS process)
 	{
@@ -24,5 +39,81 @@ public class Network_Mgmt : MonoBehaviour
 	public NET_PROCESS get_netprocess()
 	{
 		return net_process;
+	}
+
+	/// <summary>
+	/// True when the member is signed in to the game server. Otherwise starts the auto login with
+	/// the platform account (Data_NetWork.pp_id) and gives false.
+	/// </summary>
+	public bool Check_AutoLogin()
+	{
+		if (!string.IsNullOrEmpty(Data_NetWork.instance.auth_token))
+			return true;
+
+		WWWForm form = new WWWForm();
+		form.AddField("pp_id", Data_NetWork.instance.pp_id.ToString());
+		Post(NET_STATE.LOGIN, "login", form, Reply_Login);
+		return false;
+	}
+
+	public void Request_GiftLists_Get()
+	{
+		Post(NET_STATE.GIFTLISTS_GET, "giftlist", Session_Form(), Reply_GiftLists);
+	}
+
+	private bool Reply_Login(string reply)
+	{
+		logData data = m_parser.parseLoginFromJsonString(reply);
+		if (data == null)
+			return false;
+
+		Data_NetWork.instance.member_id = data.member_id;
+		Data_NetWork.instance.pp_id = data.pp_id;
+		Data_NetWork.instance.auth_token = data.token;
+		return true;
+	}
+
+	private bool Reply_GiftLists(string reply)
+	{
+		var gifts = m_parser.parseRewardListFromJsonString(reply);
+		if (gifts == null)
+			return false;
+
+		Data_NetWork.instance.giftList = gifts;
+		return true;
+	}
+
+	/// <summary>
+	/// The fields that name the signed-in member.
+	/// </summary>
+	private WWWForm Session_Form()
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("member_id", Data_NetWork.instance.member_id.ToString());
+		form.AddField("token", Data_NetWork.instance.auth_token);
+		return form;
+	}
+
+	private void Post(NET_STATE state, string request, WWWForm form, ReplyHandler handler)
+	{
+		retrycount = (m_failedState == state) ? retrycount + 1 : 0;
+		set_netprocess(state, NET_PROCESS.NULL);
+		StartCoroutine(Send(state, request, form, handler));
+	}
+
+	private IEnumerator Send(NET_STATE state, string request, WWWForm form, ReplyHandler handler)
+	{
+		WWW www = new WWW(Util_Setting.Get_ServerUrl() + "/" + request, form);
+		yield return www;
+
+		if (www.error != null)
+			Debug.LogWarning("Network_Mgmt " + request + ": " + www.error);
+		bool success = www.error == null && handler(www.text);
+		m_failedState = success ? NET_STATE.NULL : state;
+
+		if (state == NET_STATE.LOGIN)
+			set_netprocess(success ? NET_STATE.AUTO_SUCCESS : NET_STATE.AUTO_FAIL, NET_PROCESS.NULL);
+		else
+			set_netprocess(state, success ? NET_PROCESS.SUCCESS : NET_PROCESS.FAIL);
 	}
 }

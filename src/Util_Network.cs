@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using LitJson;
+using UnityEngine;
 
 /// <summary>
 /// Reading helpers for NWParser: each Get_ reads the value's token and returns it, leaving the
@@ -68,5 +69,31 @@ public static class Util_Network
 	public static byte[] DecodeFrom64(string encodedData)
 	{
 		return Convert.FromBase64String(encodedData);
+	}
+
+	public static Network_Mgmt Get_Network_Mgmt()
+	{
+		return Get_Mgmt<Network_Mgmt>("Network_Mgmt");
+	}
+
+	public static PPManager Get_PP_Mgmt()
+	{
+		return Get_Mgmt<PPManager>("PPManager");
+	}
+
+	/// <summary>
+	/// The manager on the object of that name; the object is made, and kept across scene loads,
+	/// when there is none yet.
+	/// </summary>
+	private static T Get_Mgmt<T>(string objName) where T : Component
+	{
+		GameObject go = GameObject.Find(objName);
+		if (go == null)
+		{
+			go = new GameObject(objName);
+			UnityEngine.Object.DontDestroyOnLoad(go);
+		}
+		T mgmt = go.GetComponent<T>();
+		return mgmt != null ? mgmt : go.AddComponent<T>();
 	}
 }

@@ -125,11 +125,19 @@ namespace UnityEngine
         public WWW(string url) : this(url, (byte[])null) { }
         public WWW(string url, WWWForm form) : this(url, form.data) { }
         public WWW(string url, byte[] postData) : this(url, postData, false) { }
-        WWW(string url, byte[] postData, bool bundle)
+        WWW(string url, byte[] postData, bool bundle, string cacheFile = null)
         {
             this.url = url;
             m_bundle = bundle;
-            m_task = Fetch(url, postData);
+            m_task = cacheFile == null ? Fetch(url, postData) : FetchCached(url, cacheFile);
+        }
+        static async Task<byte[]> FetchCached(string url, string cacheFile)
+        {
+            if (File.Exists(cacheFile)) return await File.ReadAllBytesAsync(cacheFile);
+            byte[] body = await Fetch(url, null);
+            Directory.CreateDirectory(Path.GetDirectoryName(cacheFile));
+            await File.WriteAllBytesAsync(cacheFile, body);
+            return body;
         }
         static async Task<byte[]> Fetch(string url, byte[] postData)
         {
@@ -147,7 +155,8 @@ namespace UnityEngine
             return body;
         }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, true); }
+        /// <summary>Kept under EngineHost.DataPath/Cache once downloaded: the same url and version load from there, with no network.</summary>
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, true, Path.Combine(EngineHost.DataPath, "Cache", Uri.EscapeDataString(url) + "." + version)); }
 
         public bool isDone { get { return m_task.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }

@@ -1,0 +1,135 @@
+// Stand-in for the game server that Network_Mgmt talks to, and for the host the asset bundle is
+// downloaded from. It listens on 127.0.0.1 only (a port given by the caller, or a free one) and
+// answers each request from what was sent to it: the members that logged in (a platform id gets a
+// member and a token on its first login) and the gifts put in through AddGift (the stand-in-only
+// call of a test or the example; each member is handed each gift once). Replies are JSON the way
+// NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the bundle's bytes.
+//
+// A request is a form POST to /<name>; each name has its own method below (Login, GiftList).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+public sealed class GameServer : IDisposable
+{
+	sealed class Member { public long member_id; public long pp_id; public string token; public HashSet<long> handed = new HashSet<long>(); }
+	sealed class Gift { public long reward_id; public string name; public long gold; }
+
+	readonly HttpListener m_listener = new HttpListener();
+	readonly Dictionary<long, Member> m_members = new Dictionary<long, Member>();
+	readonly List<Gift> m_gifts = new List<Gift>();
+
+	public string Url { get; }
+	/// <summary>The bundle GET /bundle hands out; the engine stand-in makes blank assets of any bytes.</summary>
+	public byte[] Bundle = Encoding.UTF8.GetBytes("asset bundle stand-in");
+
+	/// <summary>Starts listening on 127.0.0.1:port (0: a free port).</summary>
+	public GameServer(int port = 0)
+	{
+		if (port == 0)
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+		}
+		Url = "http://127.0.0.1:" + port;
+		m_listener.Prefixes.Add(Url + "/");
+		m_listener.Start();
+		Task.Run(Serve);
+	}
+
+	/// <summary>Stand-in only: a gift (stars) that every member is handed on his next gift-list request.</summary>
+	public void AddGift(string name, long gold)
+	{
+		lock (m_members) m_gifts.Add(new Gift { reward_id = m_gifts.Count + 1, name = name, gold = gold });
+	}
+
+	public void Dispose() { m_listener.Close(); }
+
+	async Task Serve()
+	{
+		while (m_listener.IsListening)
+		{
+			HttpListenerContext ctx;
+			try { ctx = await m_listener.GetContextAsync(); }
+			catch (Exception) { return; }
+			byte[] body;
+			lock (m_members) body = Answer(ctx.Request);
+			if (body == null) ctx.Response.StatusCode = 404;
+			else ctx.Response.OutputStream.Write(body, 0, body.Length);
+			ctx.Response.Close();
+		}
+	}
+
+	byte[] Answer(HttpListenerRequest request)
+	{
+		string path = request.Url.AbsolutePath;
+		if (request.HttpMethod == "GET")
+			return path == "/bundle" ? Bundle : null;
+		var form = new Dictionary<string, string>();
+		using (var reader = new StreamReader(request.InputStream))
+			foreach (string pair in reader.ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] kv = pair.Split('=');
+				form[Uri.UnescapeDataString(kv[0])] = kv.Length > 1 ? Uri.UnescapeDataString(kv[1]) : "";
+			}
+		switch (path)
+		{
+		case "/login": return Login(form);
+		case "/giftlist": return GiftList(form);
+		}
+		return null;
+	}
+
+	static byte[] Reply(object value, string result)
+	{
+		return JsonSerializer.SerializeToUtf8Bytes(new { value, result_msg = result });
+	}
+
+	static long Field(Dictionary<string, string> form, string key)
+	{
+		long n;
+		return form.TryGetValue(key, out string s) && long.TryParse(s, out n) ? n : 0L;
+	}
+
+	/// <summary>The member signed in with the request's member_id and token, or null.</summary>
+	Member Session(Dictionary<string, string> form)
+	{
+		foreach (Member m in m_members.Values)
+			if (m.member_id == Field(form, "member_id") && form.TryGetValue("token", out string t) && t == m.token)
+				return m;
+		return null;
+	}
+
+	// login: pp_id (the platform account) → the member, made on its first login, with a new token.
+	byte[] Login(Dictionary<string, string> form)
+	{
+		long ppId = Field(form, "pp_id");
+		if (ppId == 0)
+			return Reply(null, "INVALID_LOGIN_INFO");
+		if (!m_members.TryGetValue(ppId, out Member m))
+			m_members[ppId] = m = new Member { member_id = m_members.Count + 1, pp_id = ppId };
+		m.token = Guid.NewGuid().ToString("N");
+		return Reply(new { m.member_id, m.pp_id, m.token, check_yn = "N" }, "API_OK");
+	}
+
+	// giftlist: member_id, token → the gifts not yet handed to that member, now handed.
+	byte[] GiftList(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		var list = new List<object>();
+		string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		foreach (Gift g in m_gifts)
+			if (m.handed.Add(g.reward_id))
+				list.Add(new { g.reward_id, reward_type = "GOLD", m.member_id, status = "Y", give_dt = now, g.gold, local = new { g.reward_id, g.name } });
+		return Reply(list, "API_OK");
+	}
+}
