@@ -61,6 +61,8 @@ public sealed class GameServer : IDisposable
 			catch (Exception) { return; }
 			byte[] body;
 			lock (m_members) body = Answer(ctx.Request);
+			string path = ctx.Request.Url.AbsolutePath;
+			Console.WriteLine("[game server] " + path + ": " + (body == null ? "404" : path == "/bundle" ? body.Length + " bytes" : Encoding.UTF8.GetString(body)));
 			if (body == null) ctx.Response.StatusCode = 404;
 			else ctx.Response.OutputStream.Write(body, 0, body.Length);
 			ctx.Response.Close();

@@ -248,9 +248,10 @@ namespace UnityEngine
             get
             {
                 if (s_values != null) return s_values;
+                string file = FilePath;
                 s_values = new Dictionary<string, string>();
-                if (File.Exists(FilePath))
-                    foreach (string line in File.ReadAllLines(FilePath))
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file))
                     {
                         int tab = line.IndexOf('\t');
                         if (tab > 0) s_values[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));

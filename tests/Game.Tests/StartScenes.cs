@@ -1,0 +1,100 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The first scenes' objects (ci, Title, Loading_Scenes) as the example makes them, a game-server
+/// stand-in for the test, and frames run until a condition holds (HTTP needs real time).
+/// </summary>
+public abstract class StartTest : EngineTest
+{
+    protected GameServer Server;
+
+    protected StartTest()
+    {
+        AssetBundleManager._assetBundle = null;
+    }
+
+    /// <summary>Starts the server (on port, or a free one) and points the game and the device at it.</summary>
+    protected void StartServer(int port = 0)
+    {
+        Server = new GameServer(port);
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.Url);
+        Environment.SetEnvironmentVariable("BUNDLE_URL", Server.Url + "/bundle");
+    }
+
+    /// <summary>A URL on this machine where nothing listens.</summary>
+    protected static string DeadUrl()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return "http://127.0.0.1:" + port;
+    }
+
+    public override void Dispose()
+    {
+        Server?.Dispose();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+        Environment.SetEnvironmentVariable("BUNDLE_URL", null);
+        base.Dispose();
+    }
+
+    protected static bool RunUntil(Func<bool> done, float seconds = 20f)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.Now > end) return false;
+            EngineHost.RunFrame(1f / 30f);
+            Thread.Sleep(1);
+        }
+        return true;
+    }
+
+    protected static void Tap(string parent, string button)
+    {
+        GameObject.Find(parent).transform.Find(button).GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
+    }
+
+    protected static bool Showing(string panel)
+    {
+        UIPanel p = GameObject.Find(panel).GetComponent<UIPanel>();
+        return p.IsShowing && !p.Transitions[0].IsRunning();
+    }
+
+    protected static string TextOf(string parent, string child)
+    {
+        return GameObject.Find(parent).transform.Find(child).GetComponent<SpriteText>().Text;
+    }
+
+    static T Add<T>(string name, GameObject parent = null) where T : Component
+    {
+        return Make(name, parent).AddComponent<T>();
+    }
+
+    protected static void BuildCi()
+    {
+        Add<SpriteText>("DownloadLabel");
+        Add<Renderer>("pp_ci_text");
+        Add<AssetBundleManager>("AssetBundleManager");
+        Add<Download>("Download");
+    }
+
+    protected static cm_sound BuildSound()
+    {
+        return Add<AudioSource>("Sound_mgmt").gameObject.AddComponent<cm_sound>();
+    }
+
+    protected static Loading_script BuildLoading()
+    {
+        if (AssetBundleManager._assetBundle == null) AssetBundleManager._assetBundle = new AssetBundle();
+        Add<Renderer>("00_BackGround");
+        Loading_script loading = Add<Loading_script>("Loading");
+        loading._tipLabel = Add<SpriteText>("tip_label").gameObject;
+        return loading;
+    }
+}
