@@ -1,5 +1,6 @@
 // Stand-in for the platform plug-in behind PPManager: sign-in to the platform account and the
-// platform's key/value storage. The device's account is made on the first sign-in and kept in
+// platform's key/value storage; and its payment side: the transaction ids it hands out for a store
+// purchase, each one new. The device's account is made on the first sign-in and kept in
 // PPAccount.txt under EngineHost.DataPath, so later launches sign in as the same player; stored
 // values go to files under pp_storage/ there. Each call answers through its callback.
 using System;
@@ -27,4 +28,6 @@ public static class PPPlugController
 		File.WriteAllText(Path.Combine(dir, Uri.EscapeDataString(key)), value ?? "");
 		onSaved(true);
 	}
+
+	public static string getGeneratedTransactionID() { return System.Guid.NewGuid().ToString("N"); }
 }
