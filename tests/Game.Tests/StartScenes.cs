@@ -89,6 +89,32 @@ public abstract class StartTest : EngineTest
         return Add<AudioSource>("Sound_mgmt").gameObject.AddComponent<cm_sound>();
     }
 
+    /// <summary>The title scene, with the bundle in.</summary>
+    protected static Title BuildTitle()
+    {
+        if (AssetBundleManager._assetBundle == null) AssetBundleManager._assetBundle = new AssetBundle();
+        Add<Renderer>("title_bg");
+        Make("MaterialHolder");
+        Add<OlympicsIAPAndroid>("OlympicsIAPAndroid");
+        BuildSound();
+        foreach (string panel in new[] { "title_logo_panel", "title_line1_panel", "title_line2_panel", "title_line3_panel",
+            "title_line4_panel", "title_line5_panel", "title_loading_panel", "title_fade_panel" })
+            Add<UIPanel>(panel);
+        cm_pause_popup language = Add<UIPanel>("UI_Language_popup").gameObject.AddComponent<cm_pause_popup>();
+        UIButton ok = Add<UIButton>("ok", language.gameObject);
+        ok.scriptWithMethodToInvoke = language;
+        ok.methodToInvoke = "set_btn_ok";
+        GameObject firstGift = Add<UIPanel>("gift_first_popup").gameObject;
+        Add<UIButton>("ok", firstGift);
+        Add<SpriteText>("pay_text", firstGift);
+        GameObject giftList = Add<UIPanel>("gift_list_poup").gameObject;
+        giftList.AddComponent<cm_giftlist_popup>();
+        Add<UIButton>("ok", giftList);
+        Add<SpriteText>("name_text", giftList);
+        Add<SpriteText>("pay_text", giftList);
+        return Add<Title>("Title");
+    }
+
     protected static Loading_script BuildLoading()
     {
         if (AssetBundleManager._assetBundle == null) AssetBundleManager._assetBundle = new AssetBundle();
