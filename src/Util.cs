@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -362,6 +363,32 @@ public static class Util
 		{
 			if (row.Open_game.Equals("ALL") || row.Open_game.Equals(i.ToString()))
 				data.gameslot[i] = Mathf.Max(data.gameslot[i], (int)type + 1);
+		}
+	}
+
+	/// <summary>
+	/// Ranks the lines of the match just played: BaseGame.ranking[place] is the line in that place,
+	/// BaseGame.record[place] its record and baseValues[line].rank its place (0 first). Times rank
+	/// lowest first, distances and points highest first; a line with no record (0 or less) comes
+	/// last, and lines that tie keep their order.
+	/// </summary>
+	public static void Check_RankRecord()
+	{
+		CM_GAMEINDEX game = (CM_GAMEINDEX)BaseGame.gameIndex;
+		bool highestFirst = game == CM_GAMEINDEX.RUNTRI || game == CM_GAMEINDEX.POLEJUMP
+			|| game == CM_GAMEINDEX.DOUBLETRAP || game == CM_GAMEINDEX.ARCHERY;
+
+		int[] lines = Enumerable.Range(0, BaseGame.playerMaxCout)
+			.OrderBy(line => BaseGame.baseValues[line].record <= 0)
+			.ThenBy(line => highestFirst ? -BaseGame.baseValues[line].record : BaseGame.baseValues[line].record)
+			.ToArray();
+
+		BaseGame.ranking = lines;
+		BaseGame.record = new int[lines.Length];
+		for (int place = 0; place < lines.Length; ++place)
+		{
+			BaseGame.record[place] = BaseGame.baseValues[lines[place]].record;
+			BaseGame.baseValues[lines[place]].rank = place;
 		}
 	}
 }
