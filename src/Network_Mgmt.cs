@@ -61,6 +61,30 @@ public class Network_Mgmt : MonoBehaviour
 		Post(NET_STATE.GIFTLISTS_GET, "giftlist", Session_Form(), Reply_GiftLists);
 	}
 
+	/// <summary>
+	/// Sends the result of a game: its game id, record, place (1 first), the character's record
+	/// (base64), its name and its nation's code.
+	/// </summary>
+	public void Request_GameLog_Add(long gameId, int record, int rank, string logData, string name, int nationality)
+	{
+		WWWForm form = Session_Form();
+		form.AddField("game_id", gameId.ToString());
+		form.AddField("record", record);
+		form.AddField("rank", rank);
+		form.AddField("log_data", logData);
+		form.AddField("name", name);
+		form.AddField("local_cd", Util.Get_NationName((byte)nationality));
+		Post(NET_STATE.GAMELOG_ADD, "gamelog_add", form, Reply_Result);
+	}
+
+	/// <summary>
+	/// A reply that carries no data: its result code says how it went.
+	/// </summary>
+	private bool Reply_Result(string reply)
+	{
+		return NWParser.Check_ResultSuccess(reply, "result_msg");
+	}
+
 	private bool Reply_Login(string reply)
 	{
 		logData data = m_parser.parseLoginFromJsonString(reply);

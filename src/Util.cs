@@ -391,4 +391,19 @@ public static class Util
 			BaseGame.baseValues[lines[place]].rank = place;
 		}
 	}
+
+	// The nations a character can stand for, by BaseChar._nationality.
+	private static readonly string[] _nationCodes = {
+		"KOR", "USA", "CHN", "JPN", "FRA", "RUS", "ESP", "GER", "GBR", "ITA",
+		"CAN", "AUS", "BRA", "MEX", "ARG", "NED", "SWE", "NOR", "FIN", "POL",
+		"TUR", "IND", "RSA", "EGY", "KEN", "JAM", "NZL", "SUI", "AUT", "BEL",
+	};
+
+	/// <summary>
+	/// The code of a nation (its flag's state name and the server's local_cd).
+	/// </summary>
+	public static string Get_NationName(byte nationality)
+	{
+		return _nationCodes[nationality];
+	}
 }

@@ -1,11 +1,13 @@
 // Stand-in for the game server that Network_Mgmt talks to, and for the host the asset bundle is
 // downloaded from. It listens on 127.0.0.1 only (a port given by the caller, or a free one) and
 // answers each request from what was sent to it: the members that logged in (a platform id gets a
-// member and a token on its first login) and the gifts put in through AddGift (the stand-in-only
-// call of a test or the example; each member is handed each gift once). Replies are JSON the way
+// member and a token on its first login), the gifts put in through AddGift (the stand-in-only
+// call of a test or the example; each member is handed each gift once) and the game logs members
+// sent. Replies are JSON the way
 // NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the bundle's bytes.
 //
-// A request is a form POST to /<name>; each name has its own method below (Login, GiftList).
+// A request is a form POST to /<name>; each name has its own method below (Login, GiftList,
+// GameLogAdd).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,10 +21,14 @@ public sealed class GameServer : IDisposable
 {
 	sealed class Member { public long member_id; public long pp_id; public string token; public HashSet<long> handed = new HashSet<long>(); }
 	sealed class Gift { public long reward_id; public string name; public long gold; }
+	/// <summary>One game's result as a member sent it.</summary>
+	public sealed class GameLog { public long member_id; public long game_id; public int record; public int rank; public string name; public string local_cd; public string log_data; public DateTime time; }
 
 	readonly HttpListener m_listener = new HttpListener();
 	readonly Dictionary<long, Member> m_members = new Dictionary<long, Member>();
 	readonly List<Gift> m_gifts = new List<Gift>();
+	/// <summary>Every game log sent, in order.</summary>
+	public readonly List<GameLog> Logs = new List<GameLog>();
 
 	public string Url { get; }
 	/// <summary>The bundle GET /bundle hands out; the engine stand-in makes blank assets of any bytes.</summary>
@@ -85,6 +91,7 @@ public sealed class GameServer : IDisposable
 		{
 		case "/login": return Login(form);
 		case "/giftlist": return GiftList(form);
+		case "/gamelog_add": return GameLogAdd(form);
 		}
 		return null;
 	}
@@ -133,5 +140,19 @@ public sealed class GameServer : IDisposable
 			if (m.handed.Add(g.reward_id))
 				list.Add(new { g.reward_id, reward_type = "GOLD", m.member_id, status = "Y", give_dt = now, g.gold, local = new { g.reward_id, g.name } });
 		return Reply(list, "API_OK");
+	}
+
+	// gamelog_add: member_id, token, game_id, record, rank, log_data, name, local_cd → kept.
+	byte[] GameLogAdd(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		Logs.Add(new GameLog
+		{
+			member_id = m.member_id, game_id = Field(form, "game_id"), record = (int)Field(form, "record"), rank = (int)Field(form, "rank"),
+			name = form.GetValueOrDefault("name"), local_cd = form.GetValueOrDefault("local_cd"), log_data = form.GetValueOrDefault("log_data"), time = DateTime.Now,
+		});
+		return Reply(true, "API_OK");
 	}
 }
