@@ -34,4 +34,27 @@ public static class Display_Util
 			foreach (AnimationState state in flag)
 				state.speed = Random.Range(0.5f, 1.5f);
 	}
+
+	/// <summary>
+	/// Hides the main menu's slot buttons (10_btn_back, 11_btn_next): a hidden one takes no tap.
+	/// </summary>
+	public static void Hide_SlotBtn()
+	{
+		Set_SlotBtnHidden(true);
+	}
+
+	public static void Show_SlotBtn()
+	{
+		Set_SlotBtnHidden(false);
+	}
+
+	static void Set_SlotBtnHidden(bool hide)
+	{
+		foreach (string name in new string[] { "10_btn_back", "11_btn_next" })
+		{
+			GameObject go = GameObject.Find(name);
+			if (go != null)
+				go.GetComponent<UIButton>().Hide(hide);
+		}
+	}
 }

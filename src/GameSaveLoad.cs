@@ -29,6 +29,8 @@ public class GameSaveData
 	public int buySlotCount = 0;
 	/// <summary>Per character slot.</summary>
 	public int[] stamina = new int[CommonVariables.MAX_CHARACTER_NUM];
+	/// <summary>When stamina last came back (UTC ticks; Util.Update_Stamina), 0 before the first time.</summary>
+	public long staminaTime = 0;
 }
 
 public class GameSaveLoad

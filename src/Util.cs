@@ -364,4 +364,87 @@ public static class Util
 				data.gameslot[i] = Mathf.Max(data.gameslot[i], (int)type + 1);
 		}
 	}
+
+	/// <summary>
+	/// The stamina a character can hold before its outfit's bonus (a new character's, as the
+	/// shop's character table gives it).
+	/// </summary>
+	const int BASIC_STAMINA_MAX = 20;
+	/// <summary>
+	/// Each character gets a point of stamina back every this many seconds.
+	/// </summary>
+	const int STAMINA_RECOVER_SECONDS = 600;
+
+	public static int Get_Stamina(int slotIndex)
+	{
+		return GameSaveLoad.instance.Get_Data().stamina[slotIndex];
+	}
+
+	/// <summary>
+	/// The stamina the slot's character gets back up to: the basic amount and its outfit's bonus.
+	/// </summary>
+	public static int Get_StaminaMax(int slotIndex)
+	{
+		return BASIC_STAMINA_MAX + ShopItemMgmt.Instance.GetEquipWearItem_Stat(slotIndex).Stamina_max;
+	}
+
+	/// <summary>
+	/// Gives every character its points of stamina back for the time since the last recovery
+	/// (GameSaveData.staminaTime, which starts with the first call), up to its maximum; stamina
+	/// over it (bought) stays.
+	/// </summary>
+	public static void Update_Stamina()
+	{
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		long now = System.DateTime.UtcNow.Ticks;
+		if (data.staminaTime == 0)
+		{
+			data.staminaTime = now;
+		}
+		else
+		{
+			long step = System.TimeSpan.TicksPerSecond * STAMINA_RECOVER_SECONDS;
+			long points = (now - data.staminaTime) / step;
+			if (points <= 0)
+				return;
+			data.staminaTime += points * step;
+			for (int i = 0; i < data.stamina.Length; ++i)
+			{
+				if (Check_SlotEmpty(i))
+					continue;
+				int max = Get_StaminaMax(i);
+				if (data.stamina[i] < max)
+					data.stamina[i] = (int)System.Math.Min(max, data.stamina[i] + points);
+			}
+		}
+		GameSaveLoad.instance.Save();
+	}
+
+	/// <summary>
+	/// Enters a screen of the main menu.
+	/// </summary>
+	public static void Set_MenuState(CM_MENU menu)
+	{
+		BaseMenu.menuIndex = menu;
+	}
+
+	/// <summary>
+	/// Selects (BaseGame.slotIndex) the filled slot nearest to slotIndex, the slot itself first; of
+	/// two as near, the next one with isNext, else the one before. With no character it stays.
+	/// </summary>
+	public static void Select_NearSlot(int slotIndex, bool isNext)
+	{
+		int side = isNext ? 1 : -1;
+		for (int distance = 0; distance < CommonVariables.MAX_CHARACTER_NUM; ++distance)
+		{
+			foreach (int i in new int[] { slotIndex + side * distance, slotIndex - side * distance })
+			{
+				if (i >= 0 && i < CommonVariables.MAX_CHARACTER_NUM && !Check_SlotEmpty(i))
+				{
+					BaseGame.slotIndex = i;
+					return;
+				}
+			}
+		}
+	}
 }

@@ -14,4 +14,25 @@ public class playerObject
 		_playerAttrs = new BaseChar();
 		_body = null;
 	}
+
+	/// <summary>
+	/// Makes the character's body, a placeholder object of that name (the same for every kind of
+	/// event); isRandom first gives the character a random outfit.
+	/// </summary>
+	public void create(string name, bool isRandom, EN_GAMETYPE gameType)
+	{
+		if (isRandom)
+			_playerAttrs.RandomWear();
+		_body = new GameObject(name);
+	}
+
+	/// <summary>
+	/// Takes the body out of the scene.
+	/// </summary>
+	public void Clear()
+	{
+		if (_body != null)
+			Object.Destroy(_body);
+		_body = null;
+	}
 }

@@ -82,13 +82,17 @@ namespace UnityEngine
             return Placeholder.Make(path, systemTypeInstance);
         }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        /// <summary>One asset for each file in the folder.</summary>
+        /// <summary>One asset for each file in the folder, named after its file.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             string dir = Path.Combine(RootPath, path);
             if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).OrderBy(f => f)
-                .Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), systemTypeInstance)).ToArray();
+            return Directory.GetFiles(dir).OrderBy(f => f).Select(f =>
+            {
+                Object o = Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), systemTypeInstance);
+                o.name = Path.GetFileNameWithoutExtension(f);
+                return o;
+            }).ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
         public static void UnloadAsset(Object assetToUnload) { }

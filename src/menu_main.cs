@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// The main menu scene's control, on "Menu_Control". It loads the saved characters into
+/// BaseGame.humanObj, makes their bodies (dressed for the menu) and puts the menu's command bar
+/// (cm_menucmd on "menu_cmd") and the slot updater into the scene. The selected slot's body is the
+/// one that stands in the menu; Set_SlotData shows a slot's character: its body, its name and
+/// stats on the ability panel ("name_text", "lv_text", "str_text" … "mnd_text" under
+/// "05_ability_panel") and its stamina on the top bar.
+/// </summary>
+public class menu_main : MonoBehaviour
+{
+	private cm_menucmd _menuCmd;
+	private int _slotIndex = -1;
+
+	void Awake()
+	{
+		Util.Load_playerData();
+		for (int i = 0; i < BaseGame.humanObj.Length; ++i)
+		{
+			if (BaseGame.humanObj[i] == null)
+				continue;
+			BaseGame.humanObj[i].create(Util.Get_SlotName(i), false, EN_GAMETYPE.EN_RUN);
+			CharacterWear.instance().WearsMainmenu(i, BaseGame.humanObj[i]._playerAttrs);
+		}
+		_menuCmd = GameObject.Find("menu_cmd").AddComponent<cm_menucmd>();
+		gameObject.AddComponent<DelaySlotUpdater>();
+	}
+
+	/// <summary>
+	/// The menu opens on its home screen with the selected slot.
+	/// </summary>
+	void Start()
+	{
+		Util.Set_MenuState(CM_MENU.MAIN);
+		Set_SlotData(BaseGame.slotIndex);
+		_menuCmd.Set_BackMenu(true, true);
+	}
+
+	/// <summary>
+	/// A slot selected elsewhere (Util.Select_NearSlot, the screens) is shown at once.
+	/// </summary>
+	void Update()
+	{
+		if (BaseGame.slotIndex != _slotIndex)
+			Set_SlotData(BaseGame.slotIndex);
+	}
+
+	public void Set_SlotData(int slotIndex)
+	{
+		BaseGame.slotIndex = slotIndex;
+		_slotIndex = slotIndex;
+		for (int i = 0; i < BaseGame.humanObj.Length; ++i)
+		{
+			if (BaseGame.humanObj[i] != null && BaseGame.humanObj[i]._body != null)
+				BaseGame.humanObj[i]._body.SetActiveRecursively(i == slotIndex);
+		}
+
+		if (!Util.Check_SlotEmpty(slotIndex))
+		{
+			BaseChar baseChar = BaseGame.humanObj[slotIndex]._playerAttrs;
+			GameObject panel = GameObject.Find("05_ability_panel");
+			Text(panel, "name_text").Text = baseChar._playerName;
+			for (BASE_STATE state = BASE_STATE.LV; state < BASE_STATE.STATE_MAX; ++state)
+				Text(panel, state.ToString().ToLower() + "_text").Text = baseChar._playerStats[(int)state, (int)BASE_VALUE.NUM].ToString();
+		}
+		_menuCmd.Set_TopMenu();
+	}
+
+	static SpriteText Text(GameObject panel, string name)
+	{
+		return ObjectTools.findChild(panel, name).GetComponent<SpriteText>();
+	}
+}
