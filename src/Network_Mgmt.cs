@@ -140,4 +140,44 @@ public class Network_Mgmt : MonoBehaviour
 		else
 			set_netprocess(state, success ? NET_PROCESS.SUCCESS : NET_PROCESS.FAIL);
 	}
+
+	/// <summary>
+	/// This week's national board (nations by their medals), kept in
+	/// Data_NetWork.nationalRankingList.
+	/// </summary>
+	public void Request_Week_Nation_GET()
+	{
+		Post(NET_STATE.WEEK_NATION_GET, "week_nation_get", Session_Form(), Reply_Week_Nation);
+	}
+
+	/// <summary>
+	/// This week's board of one nation's players, with the member's own entry, kept in
+	/// Data_NetWork.chrRakingList.
+	/// </summary>
+	public void Request_Week_ChrNation_GET(string localCd)
+	{
+		WWWForm form = Session_Form();
+		form.AddField("local_cd", localCd);
+		Post(NET_STATE.WEEK_CHRNATION_GET, "week_chrnation_get", form, Reply_Week_ChrNation);
+	}
+
+	private bool Reply_Week_Nation(string reply)
+	{
+		var list = m_parser.parseWeeklyLbNewFromJsonString(reply);
+		if (list == null)
+			return false;
+
+		Data_NetWork.instance.nationalRankingList = list;
+		return true;
+	}
+
+	private bool Reply_Week_ChrNation(string reply)
+	{
+		WeeklyLbResultNew result = m_parser.parseWeeklyLbResultNewFromJsonString(reply);
+		if (result == null || result.ranks == null)
+			return false;
+
+		Data_NetWork.instance.chrRakingList = result;
+		return true;
+	}
 }

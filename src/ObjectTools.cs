@@ -52,4 +52,14 @@ public static class ObjectTools
 		if (manager != null)
 			manager.blockInput = false;
 	}
+
+	/// <summary>
+	/// Readies a list's scroll bar for a new list: at the top, and shown only when the list holds
+	/// more rows than it shows at once.
+	/// </summary>
+	public static void init_scrollBar(UISlider scrollBar, int showListCount, int dataCount)
+	{
+		scrollBar.Value = 0f;
+		scrollBar.Hide(dataCount <= showListCount);
+	}
 }

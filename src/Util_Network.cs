@@ -96,4 +96,24 @@ public static class Util_Network
 		T mgmt = go.GetComponent<T>();
 		return mgmt != null ? mgmt : go.AddComponent<T>();
 	}
+
+	/// <summary>
+	/// The event's name (CM_GAMEINDEX), as it names the event's saved logs.
+	/// </summary>
+	public static string Get_GameName(int gameIndex)
+	{
+		return ((CM_GAMEINDEX)gameIndex).ToString();
+	}
+
+	// The picture of a social post by its type (menu_social.Get_PostType): a record shows the
+	// logo, a medal its own picture.
+	private static readonly string[] _socialImages = { "logo", "logo", "logo", "gold", "silver", "bronze" };
+
+	/// <summary>
+	/// The address of a social post's picture, on the game server.
+	/// </summary>
+	public static string Get_SocialImage(int rewardType)
+	{
+		return Util_Setting.Get_ServerUrl() + "/image/social_" + _socialImages[rewardType] + ".png";
+	}
 }

@@ -3,14 +3,15 @@
 // answers each request from what was sent to it: the members that logged in (a platform id gets a
 // member and a token on its first login), the gifts put in through AddGift (the stand-in-only
 // call of a test or the example; each member is handed each gift once) and the game logs members
-// sent. Replies are JSON the way
+// sent, from which the weekly boards are counted. Replies are JSON the way
 // NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the bundle's bytes.
 //
 // A request is a form POST to /<name>; each name has its own method below (Login, GiftList,
-// GameLogAdd).
+// GameLogAdd, WeekNation, WeekChrNation).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -92,6 +93,8 @@ public sealed class GameServer : IDisposable
 		case "/login": return Login(form);
 		case "/giftlist": return GiftList(form);
 		case "/gamelog_add": return GameLogAdd(form);
+		case "/week_nation_get": return WeekNation(form);
+		case "/week_chrnation_get": return WeekChrNation(form);
 		}
 		return null;
 	}
@@ -154,5 +157,58 @@ public sealed class GameServer : IDisposable
 			name = form.GetValueOrDefault("name"), local_cd = form.GetValueOrDefault("local_cd"), log_data = form.GetValueOrDefault("log_data"), time = DateTime.Now,
 		});
 		return Reply(true, "API_OK");
+	}
+
+	// The weekly boards count this week's logs (from Monday on) by their places: a log's rank 1, 2
+	// or 3 is a gold, silver or bronze medal. A board ranks by golds, then silvers, then bronzes;
+	// entries that tie keep the order they first played in. The week's id is its Monday's year and
+	// month and the week of that month ("yyyyMMww").
+	List<IGrouping<string, GameLog>> WeekBoard(Func<GameLog, string> key, Func<GameLog, bool> filter, out string weekId)
+	{
+		DateTime monday = DateTime.Now.Date.AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7));
+		weekId = monday.ToString("yyyyMM") + ((monday.Day - 1) / 7 + 1).ToString("00");
+		return Logs.Where(l => l.time >= monday && filter(l)).GroupBy(key)
+			.OrderByDescending(g => Medals(g, 1)).ThenByDescending(g => Medals(g, 2)).ThenByDescending(g => Medals(g, 3)).ToList();
+	}
+
+	static int Medals(IEnumerable<GameLog> logs, int rank) { return logs.Count(l => l.rank == rank); }
+
+	/// <summary>A board entry as NWParser reads it (WeeklyLbNew).</summary>
+	static Dictionary<string, object> Entry(IEnumerable<GameLog> logs, int rank, string weekId)
+	{
+		int first = Medals(logs, 1), second = Medals(logs, 2), third = Medals(logs, 3);
+		return new Dictionary<string, object> { { "rank", rank }, { "local_cd", logs.First().local_cd }, { "first_cnt", first }, { "second_cnt", second },
+			{ "third_cnt", third }, { "total_cnt", first + second + third }, { "weekly_lb_id", weekId } };
+	}
+
+	// week_nation_get: member_id, token → this week's nations by their medals.
+	byte[] WeekNation(Dictionary<string, string> form)
+	{
+		if (Session(form) == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		var board = WeekBoard(l => l.local_cd, l => true, out string weekId);
+		return Reply(board.Select((g, i) => Entry(g, i + 1, weekId)), "API_OK");
+	}
+
+	// week_chrnation_get: member_id, token, local_cd → this week's players (a member's character,
+	// by its name) of that nation by their medals, and as rank the member's own best entry, if any.
+	byte[] WeekChrNation(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		var board = WeekBoard(l => l.member_id + "/" + l.name, l => l.local_cd == form.GetValueOrDefault("local_cd"), out string weekId);
+		var ranks = new List<Dictionary<string, object>>();
+		Dictionary<string, object> own = null;
+		foreach (var g in board)
+		{
+			var entry = Entry(g, ranks.Count + 1, weekId);
+			entry["member_id"] = g.First().member_id;
+			entry["character_name"] = g.First().name;
+			ranks.Add(entry);
+			if (own == null && g.First().member_id == m.member_id)
+				own = entry;
+		}
+		return Reply(new { rank = own, ranks }, "API_OK");
 	}
 }

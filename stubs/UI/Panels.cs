@@ -85,9 +85,9 @@ sealed class TransitionRunner : MonoBehaviour
 }
 
 /// <summary>
-/// A panel: BringIn activates it (with its children), shows it and runs its BringInForward
-/// transition; Dismiss runs DismissBack and takes it out of view at the end. Starting one ends the
-/// other first.
+/// A panel: BringIn activates it with its children when it is inactive (an active panel's children
+/// keep the states the game gave them), shows it and runs its BringInForward transition; Dismiss
+/// runs DismissBack and takes it out of view at the end. Starting one ends the other first.
 /// </summary>
 public class UIPanel : MonoBehaviour
 {
@@ -106,7 +106,7 @@ public class UIPanel : MonoBehaviour
             {
                 var bringIn = new EZTransition("BringInForward", gameObject);
                 var dismiss = new EZTransition("DismissBack", gameObject);
-                bringIn.m_started = () => { gameObject.SetActiveRecursively(true); IsShowing = true; };
+                bringIn.m_started = () => { if (!gameObject.active) gameObject.SetActiveRecursively(true); IsShowing = true; };
                 dismiss.m_ended = () => IsShowing = false;
                 m_transitions = new[] { bringIn, dismiss };
             }
