@@ -134,6 +134,7 @@ public class Network_Mgmt : MonoBehaviour
 			Debug.LogWarning("Network_Mgmt " + request + ": " + www.error);
 		bool success = www.error == null && handler(www.text);
 		m_failedState = success ? NET_STATE.NULL : state;
+		Popup_Util.Hide_NetWorkPopup();
 
 		if (state == NET_STATE.LOGIN)
 			set_netprocess(success ? NET_STATE.AUTO_SUCCESS : NET_STATE.AUTO_FAIL, NET_PROCESS.NULL);

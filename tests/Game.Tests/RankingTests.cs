@@ -85,6 +85,7 @@ public class RankingTests : StartTest
     {
         BaseMenu.menuIndex = CM_MENU.RANKING;
         GameObject.Find("menu_ranking").SendMessage("Set_RankingStep");
+        Popup_Util.View_NetWorkPopup();
     }
 
     static string[] RowTexts(GameObject row, string nameText)
@@ -107,6 +108,7 @@ public class RankingTests : StartTest
         Server.Logs.Add(new GameServer.GameLog { member_id = 3, name = "Li", local_cd = "CHN", rank = 1, time = DateTime.Now.AddDays(-8) });
         OpenRanking();
         Assert.True(RunUntil(() => Showing("00_national_rank")));
+        Assert.False(GameObject.Find("P_ID_PP_601").GetComponent<UIPanel>().IsShowing);
 
         DateTime monday = DateTime.Now.Date.AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7));
         Assert.Equal(monday.ToString("yyyy.MM"), TextOf("00_topbar", "01_week_text"));
