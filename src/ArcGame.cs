@@ -30,4 +30,17 @@ public static class ArcGame
 	{
 		return _arrowCount;
 	}
+
+	/// <summary>
+	/// Arrows a set has.
+	/// </summary>
+	public const int SET_ARROW = 3;
+
+	/// <summary>
+	/// The arrows still to shoot in the set being played.
+	/// </summary>
+	public static int getSetRemainedArrow()
+	{
+		return SET_ARROW - _arrowCount % SET_ARROW;
+	}
 }

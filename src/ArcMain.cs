@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -16,5 +17,16 @@ public class ArcMain : MonoBehaviour
 	public ArcManager getManager()
 	{
 		return _manager;
+	}
+
+	public void delayStateChange(GGameState state, float delay)
+	{
+		StartCoroutine(ChangeStateAfter(state, delay));
+	}
+
+	IEnumerator ChangeStateAfter(GGameState state, float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		_manager.setState(state);
 	}
 }

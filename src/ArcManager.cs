@@ -28,4 +28,17 @@ public class ArcManager
 		ArcGame.setScore(0);
 		UpdateScore();
 	}
+
+	/// <summary>
+	/// The match goes to that step; a restart is a new match with no arrow shot.
+	/// </summary>
+	public void setState(GGameState state)
+	{
+		Debug.Log("[ArcManager] " + state);
+		if (state == GGameState.RESTART)
+		{
+			ArcGame.init();
+			UpdateScore();
+		}
+	}
 }

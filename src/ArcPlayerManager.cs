@@ -1,3 +1,4 @@
+using Evbefen;
 using UnityEngine;
 
 /// <summary>
@@ -16,5 +17,20 @@ public class ArcPlayerManager
 	public void StopArrowAnimation(GameObject target)
 	{
 		target.animation.Stop();
+	}
+
+	private cm_logSystem[] _logs;
+
+	/// <summary>
+	/// The record of each line's character, made when first asked for.
+	/// </summary>
+	public cm_logSystem[] _logSystem
+	{
+		get
+		{
+			if (_logs == null)
+				_logs = cm_logSystem.ForLines();
+			return _logs;
+		}
 	}
 }

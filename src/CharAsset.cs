@@ -10,6 +10,7 @@ public class CharAsset
 	{
 		_lineNumber = lineNumber;
 		_charControl = charControl;
+		_charControl.CharLogSystem = new Evbefen.cm_logSystem(lineNumber);
 	}
 
 	public int LineNumber
@@ -20,5 +21,24 @@ public class CharAsset
 	public CharControl CharControl
 	{
 		get { return _charControl; }
+	}
+
+	protected ECharAssetState _charAssetState = ECharAssetState.PlayState;
+
+	public ECharAssetState CharAssetState
+	{
+		get { return _charAssetState; }
+		set { _charAssetState = value; }
+	}
+
+	public const string ANI_MISSION_SUCCESS = "chr_mission_success";
+	public const string ANI_MISSION_FAIL = "chr_mission_fail";
+
+	/// <summary>
+	/// The character's body plays its clip for the mission won or lost.
+	/// </summary>
+	public void MissionPlayAnimation(bool success)
+	{
+		BaseGame.humanObj[_lineNumber]._body.animation.Play(success ? ANI_MISSION_SUCCESS : ANI_MISSION_FAIL);
 	}
 }

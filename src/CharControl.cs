@@ -1,3 +1,5 @@
+using Evbefen;
+
 /// <summary>
 /// Moves a character by what its touch control sends: one value (0-1) per side, a swim stroke's
 /// length or a pole-jump press, kept until the next one or a clear.
@@ -23,5 +25,16 @@ public class CharControl
 	{
 		for (int i = 0; i < _uiSpeedControlResult.Length; ++i)
 			_uiSpeedControlResult[i] = 0.0f;
+	}
+
+	protected cm_logSystem _charLogSystem;
+
+	/// <summary>
+	/// The record of the character this control moves (its CharAsset sets it).
+	/// </summary>
+	public cm_logSystem CharLogSystem
+	{
+		get { return _charLogSystem; }
+		set { _charLogSystem = value; }
 	}
 }

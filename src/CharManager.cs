@@ -36,4 +36,12 @@ public class CharManager
 	{
 		return new CharAsset(lineNumber, new CharControl());
 	}
+
+	/// <summary>
+	/// The player's race is over: his personal record shows and his character is in its end state.
+	/// </summary>
+	public void PlayerUserActivePersonRecord()
+	{
+		PlayerUserAsset.CharAssetState = ECharAssetState.EndState;
+	}
 }

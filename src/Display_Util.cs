@@ -34,4 +34,14 @@ public static class Display_Util
 			foreach (AnimationState state in flag)
 				state.speed = Random.Range(0.5f, 1.5f);
 	}
+
+	/// <summary>
+	/// Of a screen's two titles under root, the first shows in the olympic mode (BaseGame.gameMode
+	/// 1) and the second in the others.
+	/// </summary>
+	public static void Set_TitleToggle(GameObject root, string name1, string name2)
+	{
+		ObjectTools.findChild(root, name1).SetActiveRecursively(BaseGame.gameMode == 1);
+		ObjectTools.findChild(root, name2).SetActiveRecursively(BaseGame.gameMode != 1);
+	}
 }

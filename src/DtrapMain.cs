@@ -56,4 +56,22 @@ public class DtrapMain : MonoBehaviour
 		yield return new WaitForSeconds(delay);
 		_manager.setState(state);
 	}
+
+	private StatInfluence _statInfluence = new StatInfluence();
+
+	/// <summary>
+	/// What one stat of the shooter does in the match (StatInfluence); basic is the value the
+	/// flexibility roll may cut.
+	/// </summary>
+	public float getStatInfluence(BASE_STATE state, float basic)
+	{
+		switch (state)
+		{
+		case BASE_STATE.BAL: return _statInfluence.GetDoubleTrap_BAL();
+		case BASE_STATE.ACC: return _statInfluence.GetDoubleTrap_ACC();
+		case BASE_STATE.FLX: return _statInfluence.GetDoubleTrap_FLX(basic);
+		case BASE_STATE.MND: return _statInfluence.GetDoubleTrap_MND();
+		}
+		return basic;
+	}
 }

@@ -1,3 +1,4 @@
+using Evbefen;
 using UnityEngine;
 
 /// <summary>
@@ -46,4 +47,9 @@ public class DtrapPlayerManager
 	{
 		_ani[BaseGame.myLineNumber].AniStart(ANI_SHOT, true);
 	}
+
+	/// <summary>
+	/// The record of each line's character.
+	/// </summary>
+	public cm_logSystem[] _logSystem = cm_logSystem.ForLines();
 }

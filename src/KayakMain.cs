@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -15,5 +16,16 @@ public class KayakMain : MonoBehaviour
 	public KayakManager getManager()
 	{
 		return _manager;
+	}
+
+	public void delayStateChange(GGameState state, float delay)
+	{
+		StartCoroutine(ChangeStateAfter(state, delay));
+	}
+
+	IEnumerator ChangeStateAfter(GGameState state, float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		_manager.setState(state);
 	}
 }

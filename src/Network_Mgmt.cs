@@ -140,4 +140,14 @@ public class Network_Mgmt : MonoBehaviour
 		else
 			set_netprocess(state, success ? NET_PROCESS.SUCCESS : NET_PROCESS.FAIL);
 	}
+
+	/// <summary>
+	/// Keeps the player's character record (a cm_logSystem's BufChrString) in the server's storage.
+	/// </summary>
+	public void Request_Storage_Save(string data)
+	{
+		WWWForm form = Session_Form();
+		form.AddField("data", data);
+		Post(NET_STATE.STORAGE_SAVE, "storage_save", form, Reply_Result);
+	}
 }

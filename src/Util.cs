@@ -406,4 +406,105 @@ public static class Util
 	{
 		return _nationCodes[nationality];
 	}
+
+	/// <summary>
+	/// Spends stamina of the character slot being played (GameSaveData.stamina), down to 0 at
+	/// most. isSave saves at once.
+	/// </summary>
+	public static void Use_Stamina(int amount, bool isSave)
+	{
+		int[] stamina = GameSaveLoad.instance.Get_Data().stamina;
+		stamina[BaseGame.slotIndex] = Mathf.Max(0, stamina[BaseGame.slotIndex] - amount);
+		if (isSave)
+			GameSaveLoad.instance.Save();
+	}
+
+	/// <summary>
+	/// True when record is better than the one it is set against, or that one was never set (0 or
+	/// less): lower for the times, higher for the distances and points.
+	/// </summary>
+	static bool Is_BetterRecord(int record, int than)
+	{
+		if (record <= 0)
+			return false;
+		if (than <= 0)
+			return true;
+		CM_GAMEINDEX game = (CM_GAMEINDEX)BaseGame.gameIndex;
+		bool highestFirst = game == CM_GAMEINDEX.RUNTRI || game == CM_GAMEINDEX.POLEJUMP
+			|| game == CM_GAMEINDEX.DOUBLETRAP || game == CM_GAMEINDEX.ARCHERY;
+		return highestFirst ? record > than : record < than;
+	}
+
+	/// <summary>
+	/// The records the match just ranked (Check_RankRecord) broke: BaseGame.isGameReward[0] is the
+	/// line of a new world record and [1] of a new olympic record (the olympic mode only), [2] the
+	/// player's line when he beat his own best; -1 where none. isSetReward[i] is 1 when reward i is
+	/// the player's. The new records are kept: the world and olympic ones in the save, the
+	/// personal best on the player's character and its slot's file.
+	/// </summary>
+	public static void Check_NewGameRocord()
+	{
+		GameSaveData data = GameSaveLoad.instance.Get_Data();
+		int game = BaseGame.gameIndex;
+		int line = BaseGame.myLineNumber;
+		int[] reward = BaseGame.isGameReward;
+		for (int i = 0; i < reward.Length; ++i)
+			reward[i] = -1;
+
+		if (BaseGame.gameMode == 1)
+		{
+			if (Is_BetterRecord(BaseGame.record[0], data.world_record[game]))
+			{
+				reward[0] = BaseGame.ranking[0];
+				data.world_record[game] = BaseGame.record[0];
+			}
+			if (Is_BetterRecord(BaseGame.record[0], data.olympic_record[game]))
+			{
+				reward[1] = BaseGame.ranking[0];
+				data.olympic_record[game] = BaseGame.record[0];
+			}
+		}
+
+		BaseChar player = BaseGame.humanObj[line]._playerAttrs;
+		if (Is_BetterRecord(BaseGame.baseValues[line].record, player._my_record[game]))
+		{
+			reward[2] = line;
+			player._my_record[game] = BaseGame.baseValues[line].record;
+			Save_playerData(Get_SlotName(BaseGame.slotIndex), player);
+		}
+
+		for (int i = 0; i < reward.Length; ++i)
+			BaseGame.isSetReward[i] = reward[i] == line ? 1 : 0;
+		GameSaveLoad.instance.Save();
+	}
+
+	/// <summary>
+	/// Stars a podium place earns in the olympic mode: gold, silver, bronze.
+	/// </summary>
+	static readonly int[] _medalStars = { 3, 2, 1 };
+
+	/// <summary>
+	/// The stars the player's result earns (BaseGame.rewardStar): his medal's in the olympic mode
+	/// and one for each record reward that is his (BaseGame.isGameReward). They go to the save.
+	/// </summary>
+	public static void Check_RewardValue()
+	{
+		int line = BaseGame.myLineNumber;
+		int star = 0;
+		if (BaseGame.gameMode == 1 && BaseGame.baseValues[line].rank < _medalStars.Length)
+			star += _medalStars[BaseGame.baseValues[line].rank];
+		star += BaseGame.isGameReward.Count(rewardLine => rewardLine == line);
+
+		BaseGame.rewardStar = star;
+		GameSaveLoad.instance.Get_Data().star += star;
+		GameSaveLoad.instance.Save();
+	}
+
+	/// <summary>
+	/// True when one of the rewards is set (above 0), as in BaseGame.isSetReward.
+	/// </summary>
+	public static bool Check_GameReward(int[] rewards)
+	{
+		return rewards.Any(reward => reward > 0);
+	}
 }

@@ -96,4 +96,12 @@ public static class Util_Network
 		T mgmt = go.GetComponent<T>();
 		return mgmt != null ? mgmt : go.AddComponent<T>();
 	}
+
+	/// <summary>
+	/// The event's name in storage keys: its CM_GAMEINDEX name.
+	/// </summary>
+	public static string Get_GameName(int gameIndex)
+	{
+		return ((CM_GAMEINDEX)gameIndex).ToString();
+	}
 }

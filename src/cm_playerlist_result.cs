@@ -10,8 +10,8 @@ using Evbefen;
 public class cm_playerlist_result : MonoBehaviour {
 
 	/// <summary>
-	/// Upload steps use enum order, so Set_step(m_stepindex+1) moves NET_ADDLOG to NET_STORAGE and
-	/// NET_STORAGE to NET_ERRORPOPUP. Reordering these members changes that flow.
+	/// Upload steps use enum order, so Set_step(m_stepindex+1) moves NET_ADDLOG to NET_STORAGE;
+	/// NET_STORAGE goes on to PP_LOGSAVE by name. Reordering these members changes that flow.
 	/// </summary>
 	enum RESULT_STEP
 	{
@@ -271,7 +271,7 @@ public class cm_playerlist_result : MonoBehaviour {
 					if(Data_NetWork.instance.isSavestorage) {
 						Set_step(RESULT_STEP.SETDATA);
 					} else {
-						Set_step(m_stepindex+1);
+						Set_step(RESULT_STEP.PP_LOGSAVE);
 					}
 				} else if(Data_NetWork.instance.netmgmt.net_process == NET_PROCESS.FAIL) {
 					if(Data_NetWork.instance.netmgmt.retrycount > 0) {

@@ -3,11 +3,11 @@
 // answers each request from what was sent to it: the members that logged in (a platform id gets a
 // member and a token on its first login), the gifts put in through AddGift (the stand-in-only
 // call of a test or the example; each member is handed each gift once) and the game logs members
-// sent. Replies are JSON the way
+// sent, and the storage each member saved. Replies are JSON the way
 // NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the bundle's bytes.
 //
 // A request is a form POST to /<name>; each name has its own method below (Login, GiftList,
-// GameLogAdd).
+// GameLogAdd, StorageSave).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,6 +92,7 @@ public sealed class GameServer : IDisposable
 		case "/login": return Login(form);
 		case "/giftlist": return GiftList(form);
 		case "/gamelog_add": return GameLogAdd(form);
+		case "/storage_save": return StorageSave(form);
 		}
 		return null;
 	}
@@ -153,6 +154,19 @@ public sealed class GameServer : IDisposable
 			member_id = m.member_id, game_id = Field(form, "game_id"), record = (int)Field(form, "record"), rank = (int)Field(form, "rank"),
 			name = form.GetValueOrDefault("name"), local_cd = form.GetValueOrDefault("local_cd"), log_data = form.GetValueOrDefault("log_data"), time = DateTime.Now,
 		});
+		return Reply(true, "API_OK");
+	}
+
+	/// <summary>What each member (by member_id) last kept in the storage.</summary>
+	public readonly Dictionary<long, string> Storage = new Dictionary<long, string>();
+
+	// storage_save: member_id, token, data → kept as the member's storage.
+	byte[] StorageSave(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		Storage[m.member_id] = form.GetValueOrDefault("data");
 		return Reply(true, "API_OK");
 	}
 }
