@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using IE = POINTER_INFO.INPUT_EVENT;
@@ -82,5 +83,36 @@ public class SwimControlTests : EventSceneTest
         Assert.Equal(0f, Sent(ETouchControlPos.LControl));
         Stroke(_left, 4, 80f);
         Assert.Equal(0f, _left.Value);
+    }
+
+    [Fact]
+    public void TurnPromptJudgesThePressByTheBarAwesomeGoodElseMiss()
+    {
+        Players(1);
+        BaseGame.humanObj[0]._playerAttrs._playerStats[(int)BASE_STATE.ACC, (int)BASE_VALUE.NUM] = 0;
+        AssetBundleManager._assetBundle = new AssetBundle();
+        AudioSource sound = Make("Sound_mgmt").AddComponent<AudioSource>();
+        sound.gameObject.AddComponent<cm_sound>();
+        var fonts = Make("game_font");
+        foreach (string font in new[] { "font_awesome", "font_good", "font_miss" }) Make(font, fonts);
+        SwimUIControl control = Scene();
+        SwimUITurn turn = GameObject.Find("SwimUITurn").GetComponent<SwimUITurn>();
+        UIProgressBar bar = GameObject.Find("LProgress").GetComponent<UIProgressBar>();
+        var swimmer = (SwimCharControl)SwimCharMgmt.GetInstance().PlayerUserAsset.CharControl;
+
+        // Pressed with under 5% of the bar left, under 10%, or not at all.
+        foreach (var (pressAt, judged, font) in new[] { (0.96f, EClickTiming.Awesome, "font_awesome"), (0.92f, EClickTiming.Good, "font_good"), (2f, EClickTiming.Miss, "font_miss") })
+        {
+            control.ShowControlUI((int)ETouchControlState.ShowTurnClick);
+            for (int i = 0; i < 90 && bar.Value < pressAt; i++) EngineHost.RunFrame(0.02f);
+            if (pressAt < 1f) GameObject.Find("TurnClickButton").GetComponent<UIButton>().OnInput(Touch(IE.PRESS, 1));
+            EngineHost.RunFrame(0.02f);
+            Assert.Equal(judged, swimmer.UiTurnClickResult);
+            Assert.Equal((int)judged, GameObject.Find("TurnClickResult").GetComponent<UIStateToggleBtn>().StateNum);
+            Assert.True(fonts.transform.Find(font).gameObject.active);
+            EngineHost.RunFor(1.5f, 0.02f);
+            Assert.False(turn.IsControlEnabled);
+        }
+        Assert.Equal(3, sound.played.Count(clip => clip == "sfx_swim_turn"));
     }
 }
