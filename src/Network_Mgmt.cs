@@ -181,4 +181,13 @@ public class Network_Mgmt : MonoBehaviour
 		Data_NetWork.instance.chrRakingList = result;
 		return true;
 	}
+	/// <summary>
+	/// Keeps the player's character record (a cm_logSystem's BufChrString) in the server's storage.
+	/// </summary>
+	public void Request_Storage_Save(string data)
+	{
+		WWWForm form = Session_Form();
+		form.AddField("data", data);
+		Post(NET_STATE.STORAGE_SAVE, "storage_save", form, Reply_Result);
+	}
 }

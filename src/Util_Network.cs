@@ -98,7 +98,7 @@ public static class Util_Network
 	}
 
 	/// <summary>
-	/// The event's name (CM_GAMEINDEX), as it names the event's saved logs.
+	/// The event's name (its CM_GAMEINDEX name), as it names the event's saved logs and storage keys.
 	/// </summary>
 	public static string Get_GameName(int gameIndex)
 	{

@@ -3,11 +3,12 @@
 // answers each request from what was sent to it: the members that logged in (a platform id gets a
 // member and a token on its first login), the gifts put in through AddGift (the stand-in-only
 // call of a test or the example; each member is handed each gift once) and the game logs members
-// sent, from which the weekly boards are counted. Replies are JSON the way
-// NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the bundle's bytes.
+// sent, from which the weekly boards are counted, and the storage each member saved. Replies are
+// JSON the way NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the
+// bundle's bytes.
 //
 // A request is a form POST to /<name>; each name has its own method below (Login, GiftList,
-// GameLogAdd, WeekNation, WeekChrNation).
+// GameLogAdd, WeekNation, WeekChrNation, StorageSave).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -95,6 +96,7 @@ public sealed class GameServer : IDisposable
 		case "/gamelog_add": return GameLogAdd(form);
 		case "/week_nation_get": return WeekNation(form);
 		case "/week_chrnation_get": return WeekChrNation(form);
+		case "/storage_save": return StorageSave(form);
 		}
 		return null;
 	}
@@ -210,5 +212,18 @@ public sealed class GameServer : IDisposable
 				own = entry;
 		}
 		return Reply(new { rank = own, ranks }, "API_OK");
+	}
+
+	/// <summary>What each member (by member_id) last kept in the storage.</summary>
+	public readonly Dictionary<long, string> Storage = new Dictionary<long, string>();
+
+	// storage_save: member_id, token, data → kept as the member's storage.
+	byte[] StorageSave(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		Storage[m.member_id] = form.GetValueOrDefault("data");
+		return Reply(true, "API_OK");
 	}
 }

@@ -7,7 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts on an empty engine, a fresh data folder and the game's singletons unmade.
+/// Each test starts on an empty engine, a fresh data folder, the game's singletons unmade and no
+/// delayed sound waiting.
 /// </summary>
 public abstract class EngineTest : IDisposable
 {
@@ -26,6 +27,8 @@ public abstract class EngineTest : IDisposable
                 if (f != null && !t.ContainsGenericParameters && f.FieldType == t) f.SetValue(null, null);
             }
         }
+        // The delayed sounds wait in a static queue that outlives a scene.
+        ((System.Collections.IList)typeof(DelaySoundPlayer).GetField("_delaySounds", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         new BaseGame();
         new BaseMenu();
     }
