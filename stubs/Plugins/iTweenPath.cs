@@ -5,6 +5,5 @@ using UnityEngine;
 
 public class iTweenPath : MonoBehaviour
 {
-    public string pathName = "";
     public List<Vector3> nodes = new List<Vector3>();
 }

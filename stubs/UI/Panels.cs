@@ -33,7 +33,6 @@ public class EZTransition
     public bool IsRunning() { return m_running; }
 
     public void AddTransitionEndDelegate(OnTransitionEndDelegate del) { m_onEnd += del; }
-    public void RemoveTransitionEndDelegate(OnTransitionEndDelegate del) { m_onEnd -= del; }
 
     public void Start()
     {

@@ -24,7 +24,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
     public int Count { get { return m_items.Count; } }
     public float ContentExtents { get { return m_contentExtents; } }
     /// <summary>0 at the top of the content, 1 at its end.</summary>
-    public float ScrollPosition { get { return m_scrollPos; } }
 
     public IUIListObject GetItem(int index) { return index >= 0 && index < m_items.Count ? m_items[index] : null; }
 

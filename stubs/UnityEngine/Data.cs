@@ -26,7 +26,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         /// <summary>A blank image has no pixels to encode: the bytes are empty.</summary>
         public byte[] EncodeToPNG() { return new byte[0]; }
     }
@@ -39,7 +38,6 @@ namespace UnityEngine
     }
     public class AudioClip : Object { public float length = 1f; }
     public class AnimationClip : Object { public float length = 1f; public WrapMode wrapMode; }
-    public class Font : Object { }
 
     internal static class Placeholder
     {
@@ -81,7 +79,6 @@ namespace UnityEngine
             }
             return Placeholder.Make(path, systemTypeInstance);
         }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         /// <summary>One asset for each file in the folder, named after its file.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -95,18 +92,13 @@ namespace UnityEngine
             }).ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     /// <summary>A downloaded bundle: every asset asked for is a blank placeholder of that name.</summary>
     public class AssetBundle : Object
     {
-        public Object mainAsset { get { return null; } }
         internal byte[] data;
-        public Object Load(string name) { return Load(name, null); }
         public Object Load(string name, Type type) { return Placeholder.Make(name, type); }
-        public bool Contains(string name) { return true; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public sealed class WWWForm
@@ -196,7 +188,6 @@ namespace UnityEngine
         public static int width { get; private set; } = 960;
         public static int height { get; private set; } = 640;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get { return 160f; } }
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
@@ -240,8 +231,6 @@ namespace UnityEngine
         public static void Vibrate() { vibrateCount++; Debug.Log("[engine] vibrate"); }
     }
 
-    public sealed class PlayerPrefsException : Exception { public PlayerPrefsException(string m) : base(m) { } }
-
     /// <summary>Kept in PlayerPrefs.txt under EngineHost.DataPath, one "key\ttype\tvalue" line each.</summary>
     public static class PlayerPrefs
     {
@@ -268,17 +257,11 @@ namespace UnityEngine
         static string Get(string key, char type) { return Values.TryGetValue(key, out string v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null; }
 
         public static void SetInt(string key, int value) { Set(key, "i:" + value); }
-        public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s:" + value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v != null ? int.Parse(v) : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v != null ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             Directory.CreateDirectory(EngineHost.DataPath);
@@ -302,18 +285,13 @@ namespace UnityEngine
         /// <summary>Stand-in only: the next GUI.Button with this text reports a click.</summary>
         public static void Press(string text) { s_pressed.Add(text); }
         public static bool Button(Rect position, string text) { return s_pressed.Remove(text); }
-        public static void Label(Rect position, string text) { }
     }
     public static class GUILayout
     {
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
         public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-        public static void Label(string text, params GUILayoutOption[] options) { }
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
     }
 }

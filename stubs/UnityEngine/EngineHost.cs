@@ -146,7 +146,7 @@ namespace UnityEngine
         internal static bool Message(Behaviour target, string name, object value = null, bool hasValue = false)
         {
             object r = Invoke(target, name, value, hasValue, out bool found);
-            if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, name);
+            if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e);
             return found;
         }
         internal static object Invoke(Behaviour target, string name, object value, bool hasValue, out bool found)
@@ -193,34 +193,28 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine(owner, routine, name);
+            var c = new Coroutine(owner, routine);
             s_coroutines.Add(c);
             c.Step();
             return c;
         }
-        internal static void StopCoroutines(MonoBehaviour owner, string name = null)
-        {
-            foreach (Coroutine c in s_coroutines)
-                if (ReferenceEquals(c.owner, owner) && (name == null || c.name == name)) c.done = true;
-        }
+
 
         // ---- Invoke ----
-        class InvokeEntry { public MonoBehaviour target; public string method; public float due; public float repeat; }
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        class InvokeEntry { public MonoBehaviour target; public string method; public float due; }
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
-            s_invokes.Add(new InvokeEntry { target = target, method = method, due = Time.time + delay, repeat = repeat });
+            s_invokes.Add(new InvokeEntry { target = target, method = method, due = Time.time + delay });
         }
-        internal static void CancelInvoke(MonoBehaviour target, string method) { s_invokes.RemoveAll(e => e.target == target && (method == null || e.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour target, string method) { return s_invokes.Any(e => e.target == target && e.method == method); }
         static void RunInvokes()
         {
             foreach (InvokeEntry e in s_invokes.ToArray())
             {
                 if (Object.IsNull(e.target)) { s_invokes.Remove(e); continue; }
                 if (e.due > Time.time + 1e-5f || !e.target.gameObject.active) continue;
-                if (e.repeat > 0f) e.due += e.repeat; else s_invokes.Remove(e);
+                s_invokes.Remove(e);
                 if (!Message(e.target, e.method)) Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
             }
         }
@@ -228,27 +222,23 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
         internal int framesLeft = 1;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation = true;
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly string name;
         readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal bool done;
         float m_resumeAt;
         object m_waitOn;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string name) { this.owner = owner; this.name = name; m_stack.Push(routine); m_resumeAt = -1f; }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; m_stack.Push(routine); m_resumeAt = -1f; }
 
         bool Waiting()
         {
@@ -288,26 +278,17 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; private set; }
-        internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; realtimeSinceStartup += dt; frameCount++; }
-        internal static void Reset() { deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+        internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; realtimeSinceStartup += dt; }
+        internal static void Reset() { deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; }
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     public static class Application
     {
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath { get { return EngineHost.DataPath; } }
-        public static string temporaryCachePath { get { return EngineHost.DataPath; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         /// <summary>The URLs the game asked to open, in order.</summary>
         public static readonly List<string> openedUrls = new List<string>();
 
@@ -319,7 +300,6 @@ namespace UnityEngine
             return op;
         }
         public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("[engine] open URL: " + url); }
-        public static void Quit() { Debug.Log("[engine] quit requested"); }
     }
 
     public static class Debug
@@ -331,13 +311,7 @@ namespace UnityEngine
             Console.Out.WriteLine(line);
         }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void Break() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         internal bool m_keepOnLoad;
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
-        public int GetInstanceID() { return m_id; }
         internal void NewId() { m_id = s_nextId++; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
@@ -68,14 +67,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return null;
-        }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var list = new List<Object>();
-            foreach (GameObject go in EngineHost.Objects)
-                if (go.active) list.AddRange(go.GetComponents(type));
-            return list.ToArray();
         }
         public static Object Instantiate(Object original) { return Instantiate(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, (Vector3?)position, rotation); }
@@ -139,13 +130,9 @@ namespace UnityEngine
                     if (!(c is Behaviour b)) continue;
                     if (value) { EngineHost.AwakeIfNeeded(b); if (b.enabled) EngineHost.Message(b, "OnEnable"); }
                     else if (b.enabled && b.m_awake) EngineHost.Message(b, "OnDisable");
-                    if (!value && b is MonoBehaviour mb) EngineHost.StopCoroutines(mb);
                 }
             }
         }
-        public bool activeSelf { get { return m_active; } }
-        public bool activeInHierarchy { get { return m_active; } }
-        public void SetActive(bool value) { active = value; }
         public void SetActiveRecursively(bool state)
         {
             active = state;
@@ -171,9 +158,6 @@ namespace UnityEngine
                 if (go.m_active && go.name == name) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return EngineHost.Objects.FirstOrDefault(g => g.m_active && g.tag == tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.Objects.Where(g => g.m_active && g.tag == tag).ToArray(); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className)
@@ -207,7 +191,6 @@ namespace UnityEngine
                 if (m_active && b.enabled) EngineHost.Message(b, "OnDisable");
                 EngineHost.Message(b, "OnDestroy");
             }
-            if (c is MonoBehaviour mb) EngineHost.StopCoroutines(mb);
             m_components.Remove(c);
             c.m_destroyed = true;
         }
@@ -227,19 +210,6 @@ namespace UnityEngine
         }
         public Component[] GetComponents(Type type) { return m_components.Where(type.IsInstanceOfType).ToArray(); }
         public T[] GetComponents<T>() where T : Component { return m_components.OfType<T>().ToArray(); }
-        public Component GetComponentInChildren(Type type)
-        {
-            if (!m_active) return null;
-            Component c = GetComponent(type);
-            if (c != null) return c;
-            foreach (Transform child in transform.Children)
-            {
-                c = child.gameObject.GetComponentInChildren(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-        public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
         public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
@@ -256,7 +226,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -265,20 +234,10 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
         }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.Children) child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         internal void DestroyNow()
         {
@@ -344,22 +303,15 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
         public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
-        public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
-        public Component GetComponentInChildren(Type type) { return m_gameObject.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { m_gameObject.BroadcastMessage(methodName, value); }
 
         public Animation animation { get { return m_gameObject.animation; } }
         public AudioSource audio { get { return m_gameObject.audio; } }
         public Renderer renderer { get { return m_gameObject.renderer; } }
-        public Camera camera { get { return m_gameObject.camera; } }
-        public Collider collider { get { return m_gameObject.collider; } }
-        public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
     }
 
     public class Behaviour : Component
@@ -382,25 +334,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = EngineHost.Invoke(this, methodName, value, true, out bool found);
-            if (!found) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return r is IEnumerator e ? EngineHost.StartCoroutine(this, e, methodName) : null;
-        }
-        public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
+        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
     }
 
     public class Transform : Component, IEnumerable
@@ -414,7 +350,6 @@ namespace UnityEngine
         internal IEnumerable<Transform> Children { get { return m_children; } }
 
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 world = position;
@@ -443,10 +378,6 @@ namespace UnityEngine
             set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public int childCount { get { return m_children.Count; } }
         public int GetChildCount() { return m_children.Count; }
@@ -463,18 +394,13 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
         public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
 
-        public void Translate(Vector3 translation) { position += translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 dir = worldPosition - position;
             if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
     }
 }
