@@ -1,4 +1,4 @@
-// Stand-in for iTweenPath, the path component of the tweening plug-in: a named list of nodes
+// Stand-in for iTweenPath, the path component of the tweening plug-in: a list of nodes
 // that the scene sets up and the game reads, moves and hands to iTween as an array.
 using System.Collections.Generic;
 using UnityEngine;
