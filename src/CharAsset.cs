@@ -13,10 +13,6 @@ public class CharAsset
 		_charControl.CharLogSystem = new Evbefen.cm_logSystem(lineNumber);
 	}
 
-	public int LineNumber
-	{
-		get { return _lineNumber; }
-	}
 
 	public CharControl CharControl
 	{
