@@ -13,7 +13,6 @@ public class CharAsset
 		_charControl.CharLogSystem = new Evbefen.cm_logSystem(lineNumber);
 	}
 
-
 	public CharControl CharControl
 	{
 		get { return _charControl; }
