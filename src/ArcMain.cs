@@ -2,7 +2,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The archery scene's main script, on ArcStarter: a new match and its manager.
+/// The archery scene's main script, on ArcStarter: a new match and its manager with the event's UI
+/// calls (a UIPopupDelegate set to this script; the honour platform is the scene's
+/// "honor_platform"); it sets up the stadium.
 /// </summary>
 public class ArcMain : MonoBehaviour
 {
@@ -11,7 +13,12 @@ public class ArcMain : MonoBehaviour
 	void Awake()
 	{
 		ArcGame.init();
-		_manager = new ArcManager();
+		_manager = new ArcManager { _uiPopupDelegate = new UIPopupDelegate { _arcMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
+	}
+
+	void Start()
+	{
+		Util.Init_Stadium();
 	}
 
 	public ArcManager getManager()

@@ -30,15 +30,39 @@ public class ArcManager
 	}
 
 	/// <summary>
-	/// The match goes to that step; a restart is a new match with no arrow shot.
+	/// The event's UI calls (ArcMain's).
+	/// </summary>
+	public UIPopupDelegate _uiPopupDelegate;
+
+	/// <summary>
+	/// The match goes to that step: a restart is a new match with no arrow shot; at the total result
+	/// the player's score takes its place and the results show; then the awards or the abilities.
 	/// </summary>
 	public void setState(GGameState state)
 	{
 		Debug.Log("[ArcManager] " + state);
-		if (state == GGameState.RESTART)
+		switch (state)
 		{
+		case GGameState.AWARDS_INIT:
+			_uiPopupDelegate.ShowHonorPlatform(true);
+			_uiPopupDelegate.openRankersUI();
+			break;
+		case GGameState.ABILITY_INIT:
+			_uiPopupDelegate.openAbillityView();
+			break;
+		case GGameState.RESTART:
+			_uiPopupDelegate.ShowHonorPlatform(false);
 			ArcGame.init();
 			UpdateScore();
+			_uiPopupDelegate.openMainUIMgmt();
+			break;
+		case GGameState.TOTAL_RESULT:
+			_uiPopupDelegate.hideMainUIMgmt();
+			BaseGame.baseValues[BaseGame.myLineNumber].record = ArcGame.getScore();
+			Util.Check_RankRecord();
+			Util.Check_NewGameRocord();
+			_uiPopupDelegate.openResultListView();
+			break;
 		}
 	}
 }

@@ -2,8 +2,10 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The double-trap scene's main script, on DtrapStarter: it makes the match manager and the round
-/// prompts, starts the match and runs both every frame.
+/// The double-trap scene's main script, on DtrapStarter: it makes the match manager with the
+/// event's UI calls (a UIPopupDelegate set to this script; the honour platform is the scene's
+/// "honor_platform") and the round prompts, sets up the stadium, starts the match and runs both
+/// every frame.
 /// </summary>
 public class DtrapMain : MonoBehaviour
 {
@@ -13,12 +15,13 @@ public class DtrapMain : MonoBehaviour
 	void Awake()
 	{
 		// The prompts find the manager through this script, so the manager comes first.
-		_manager = new DtrapManager(this);
+		_manager = new DtrapManager(this) { _uiPopupDelegate = new UIPopupDelegate { _dtrapMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
 		_guiManager = new DtrapGuiManager();
 	}
 
 	void Start()
 	{
+		Util.Init_Stadium();
 		_manager.setState(GGameState.RESTART);
 	}
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The double-trap match of the player's line: each turn starts with the Ready and Go prompts, then
 /// throws the turn's clays for the player to shoot, shows the round's result and goes on to the
-/// next turn and set until the last set ends.
+/// next turn and set until the last set ends; then the places are taken and the results show.
 /// </summary>
 public class DtrapManager
 {
@@ -17,6 +17,10 @@ public class DtrapManager
 	public const float ROUND_RESULT_TIME = 1.0f;
 
 	public DtrapPlayerManager _playerManager;
+	/// <summary>
+	/// The event's UI calls (DtrapMain's).
+	/// </summary>
+	public UIPopupDelegate _uiPopupDelegate;
 
 	private DtrapMain _dtrapMain;
 	private DtrapGameState _gameState;
@@ -44,10 +48,20 @@ public class DtrapManager
 		int line = BaseGame.myLineNumber;
 		switch (state)
 		{
+		case GGameState.AWARDS_INIT:
+			_uiPopupDelegate.ShowHonorPlatform(true);
+			_uiPopupDelegate.openRankersUI();
+			break;
+		case GGameState.ABILITY_INIT:
+			_uiPopupDelegate.openAbillityView();
+			break;
 		case GGameState.RESTART:
+			_uiPopupDelegate.ShowHonorPlatform(false);
+			_uiPopupDelegate.openMainUIMgmt();
 			_gameState.gameInit();
 			_gameState.bullerIsReloaded();
 			StartRound();
+			_uiPopupDelegate.openSetScoreNotify();
 			break;
 		case GGameState.ROUND_GO:
 			_dtrapMain.getGuiManager().setRoundGo();
@@ -67,6 +81,7 @@ public class DtrapManager
 			case DT_RET_NEXTTURN.RET_NEXT_IS_SET:
 				_gameState.bullerIsReloaded();
 				StartRound();
+				_uiPopupDelegate.openSetScoreNotify();
 				break;
 			case DT_RET_NEXTTURN.RET_TURN_IS_NEXT:
 				StartRound();
@@ -78,6 +93,12 @@ public class DtrapManager
 			break;
 		case GGameState.TOTAL_RESULT:
 			Debug.Log("[DtrapManager] total score " + _gameState.getTotalScore(line));
+			// The places are taken as the other events take them (JoinGameUIMgmt), then the list shows.
+			_uiPopupDelegate.hideMainUIMgmt();
+			BaseGame.baseValues[line].record = _gameState.getTotalScore(line);
+			Util.Check_RankRecord();
+			Util.Check_NewGameRocord();
+			_uiPopupDelegate.openResultListView();
 			break;
 		}
 	}

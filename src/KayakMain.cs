@@ -2,7 +2,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The kayak scene's main script, on KayakStarter: the match manager.
+/// The kayak scene's main script, on KayakStarter: the match manager with the event's UI calls (a
+/// UIPopupDelegate set to this script; the honour platform is the scene's "honor_platform"); it
+/// sets up the stadium.
 /// </summary>
 public class KayakMain : MonoBehaviour
 {
@@ -10,7 +12,12 @@ public class KayakMain : MonoBehaviour
 
 	void Awake()
 	{
-		_manager = new KayakManager();
+		_manager = new KayakManager { _uiPopupDelegate = new UIPopupDelegate { _kayakMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
+	}
+
+	void Start()
+	{
+		Util.Init_Stadium();
 	}
 
 	public KayakManager getManager()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The double-trap HUD (UI_Dtrap_Main_Prefab): its aim mark ("target"), placed on the screen and
-/// sized by the shooter's balance.
+/// sized by the shooter's balance; a tap on it fires the player's shot.
 /// </summary>
 public static class UIDtrapMainMgmt
 {
@@ -11,6 +11,13 @@ public static class UIDtrapMainMgmt
 	public static void create()
 	{
 		_target = CommonMisc.GetGameObject(GameObject.Find("UI_Dtrap_Main_Prefab"), "target");
+		_target.GetComponent<UIButton>().SetInputDelegate(AimInput);
+	}
+
+	static void AimInput(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
+			CommonMisc.GetComponent<DtrapMain>("DtrapStarter").getManager().shot();
 	}
 
 	/// <summary>

@@ -589,4 +589,17 @@ public static class Util
 	{
 		return rewards.Any(reward => reward > 0);
 	}
+
+	/// <summary>
+	/// The scene's stadium (obj_background), when it has one, is set up: its main script calls this
+	/// as it starts.
+	/// </summary>
+	public static void Init_Stadium()
+	{
+		obj_background background = (obj_background)Object.FindObjectOfType(typeof(obj_background));
+		if (background == null)
+			return;
+		background.Local_Awake();
+		background.Local_Start();
+	}
 }

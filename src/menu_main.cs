@@ -28,10 +28,11 @@ public class menu_main : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The menu opens on its home screen with the selected slot.
+	/// The menu opens on its home screen with the selected slot, in its stadium.
 	/// </summary>
 	void Start()
 	{
+		Util.Init_Stadium();
 		Util.Set_MenuState(CM_MENU.MAIN);
 		Set_SlotData(BaseGame.slotIndex);
 		_menuCmd.Set_BackMenu(true, true);

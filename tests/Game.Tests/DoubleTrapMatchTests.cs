@@ -6,11 +6,14 @@ public class DoubleTrapMatchTests : EventSceneTest
 {
     DtrapMain Scene()
     {
+        BaseGame.gameIndex = 7;
         Players(1, DtrapPlayerManager.ANI_STAY, DtrapPlayerManager.ANI_AIM, DtrapPlayerManager.ANI_EMPTY, DtrapPlayerManager.ANI_SHOT);
-        var fonts = Make("game_font");
-        Make("font_ready", fonts);
-        Make("font_go", fonts);
-        var main = Make("DtrapStarter").AddComponent<DtrapMain>();
+        BaseGame.playerMaxCout = 1;
+        BaseGame.baseValues = new[] { new BaseValues() };
+        BaseGame.humanObj[0]._playerAttrs._my_record[7] = 99;
+        Make("UI_PlayerList_Result_Prefab");
+        GuiCamera();
+        var main = DoubleTrap();
         Make("shooter").AddComponent<DtrapControl>();
         return main;
     }
@@ -35,8 +38,8 @@ public class DoubleTrapMatchTests : EventSceneTest
         Assert.True(GameObject.Find("game_font").transform.Find("font_go").gameObject.active);
         Assert.False(GameObject.Find("game_font").transform.Find("font_ready").gameObject.active);
         EngineHost.RunFor(0.6f);
-        manager.shot();
-        manager.shot();
+        TapAim();
+        TapAim();
         Assert.Equal(2, state.getSetScore(0));
         Assert.Equal(8, state.getRemainedBullet());
         Assert.True(manager._playerManager.IsPlaying(0, DtrapPlayerManager.ANI_SHOT));
@@ -59,18 +62,18 @@ public class DoubleTrapMatchTests : EventSceneTest
         DtrapManager manager = Scene().getManager();
         DtrapGameState state = manager.getGameState();
         EngineHost.RunFrame(0.1f);
-        manager.shot();
+        TapAim();
         Assert.Equal(10, state.getRemainedBullet());
 
         RunUntil(state, GGameState.ROUND_SHOT);
-        manager.shot();
-        manager.shot();
+        TapAim();
+        TapAim();
         Assert.Equal(1, state.getSetScore(0));
         Assert.Equal(8, state.getRemainedBullet());
 
         state.remainedBullet = 0;
         EngineHost.RunFor(0.5f);
-        manager.shot();
+        TapAim();
         Assert.Equal(1, state.getSetScore(0));
         Assert.True(manager._playerManager.IsPlaying(0, DtrapPlayerManager.ANI_EMPTY));
 

@@ -34,6 +34,22 @@ public abstract class EventSceneTest : EngineTest
         return go.AddComponent<T>();
     }
 
+    /// <summary>The double-trap scene on BaseGame.humanObj: its prompts, its HUD with the aim mark (a button) and DtrapMain.</summary>
+    public static DtrapMain DoubleTrap()
+    {
+        var fonts = Make("game_font");
+        foreach (string font in new[] { "font_ready", "font_go", "font_set1", "font_set2", "font_set3" }) Make(font, fonts);
+        var hud = Make("UI_Dtrap_Main_Prefab");
+        hud.AddComponent<UIPanel>();
+        Make("target", hud).AddComponent<UIButton>();
+        return Make("DtrapStarter").AddComponent<DtrapMain>();
+    }
+
+    public static void TapAim()
+    {
+        GameObject.Find("UI_Dtrap_Main_Prefab").transform.Find("target").GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
+    }
+
     protected static POINTER_INFO Touch(POINTER_INFO.INPUT_EVENT evt, int id, float x = 0f)
     {
         return new POINTER_INFO { evt = evt, id = id, origPos = new Vector3(x, 40f, 0f), inputDelta = new Vector3(x, 0f, 0f) };

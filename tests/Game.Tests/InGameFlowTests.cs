@@ -15,10 +15,7 @@ public class InGameFlowTests : EventSceneTest
     static DtrapMain Dtrap()
     {
         Players(1, DtrapPlayerManager.ANI_STAY);
-        var fonts = Make("game_font");
-        Make("font_ready", fonts);
-        Make("font_go", fonts);
-        return Make("DtrapStarter").AddComponent<DtrapMain>();
+        return DoubleTrap();
     }
 
     [Fact]
@@ -58,9 +55,7 @@ public class InGameFlowTests : EventSceneTest
         shooter._nationality = 1;
         Camera cam = GuiCamera();
         cam.transform.position = new Vector3(10f, 0f, 0f);
-        var hud = Make("UI_Dtrap_Main_Prefab");
-        hud.AddComponent<UIPanel>();
-        Transform target = Make("target", hud).transform;
+        Transform target = GameObject.Find("UI_Dtrap_Main_Prefab").transform.Find("target");
         var info = Make("UI_Bottom_Info_Prefab");
         info.AddComponent<UIPanel>();
         Make("name", info).AddComponent<SpriteText>();
@@ -84,25 +79,40 @@ public class InGameFlowTests : EventSceneTest
     }
 
     [Fact]
-    public void ChangeStateSentToGameProcessReachesEachEventsManager()
+    public void ChangeStateSentToGameProcessReachesEachEventsManagerAndItsUi()
     {
+        GameObject platform = Make("honor_platform");
+        GuiCamera();
+        var arc = Make("UI_Arc_Main_Prefab");
+        arc.AddComponent<UIPanel>();
+        Make("arrow_cnt", arc).AddComponent<SpriteText>().Text = "0";
+        Make("wind", arc).AddComponent<SpriteText>();
+        var kayak = Make("UI_Kayak_Main_Prefab");
+        kayak.AddComponent<UIPanel>();
+        Make("record", kayak).AddComponent<SpriteText>();
+        foreach (string panel in new[] { "UI_Rankers_Prefab", "UI_PlayerList_Result_Prefab", "UI_Player_ability_Prefab" }) Make(panel);
         Dtrap();
-        foreach (var (game, starter) in new[] { (6, "KayakStarter"), (7, "DtrapStarter"), (8, "ArcStarter") })
+        Make("KayakStarter").AddComponent<KayakMain>();
+        Make("ArcStarter").AddComponent<ArcMain>();
+        foreach (var (game, hud) in new[] { (7, null), (6, kayak), (8, arc) })
         {
             BaseGame.gameIndex = game;
-            if (game == 6) Make(starter).AddComponent<KayakMain>();
-            if (game == 8) Make(starter).AddComponent<ArcMain>();
             GameObject process = Make("Game_Process");
             process.AddComponent<Starter>();
             EngineHost.RunFrame(0.01f);
             process.SendMessage("Change_state", GAME_STATE.AWARDS_INIT);
+            Assert.True(platform.active);
             process.SendMessage("Change_state", GAME_STATE.ABILITY_INIT);
             process.SendMessage("Change_state", GAME_STATE.RETRYWAIT);
+            Assert.False(platform.active);
+            Assert.True((hud ?? GameObject.Find("UI_Dtrap_Main_Prefab")).GetComponent<UIPanel>().IsShowing);
             process.SendMessage("SetGGameState", GGameState.ROUND_GO);
         }
-        foreach (string manager in new[] { "[KayakManager] ", "[DtrapManager] ", "[ArcManager] " })
-            foreach (string state in new[] { "AWARDS_INIT", "ABILITY_INIT", "RESTART" })
-                Assert.Contains(manager + state, EngineHost.Log);
+        // The awards bring the top five, the abilities their view; a restart brings the HUD back.
+        foreach (string sent in new[] { "setRankData has no receiver! (UI_Rankers_Prefab)", "initAbilityData has no receiver! (UI_Player_ability_Prefab)" })
+            Assert.Equal(3, EngineHost.Log.Count(l => l == "Error: SendMessage " + sent));
+        Assert.Equal("3", arc.transform.Find("arrow_cnt").GetComponent<SpriteText>().Text);
+        Assert.Equal("0.00", kayak.transform.Find("record").GetComponent<SpriteText>().Text);
         // Only the kayak takes a state straight from the router.
         Assert.Contains("[KayakManager] ROUND_GO", EngineHost.Log);
         Assert.DoesNotContain("[ArcManager] ROUND_GO", EngineHost.Log);
@@ -112,6 +122,11 @@ public class InGameFlowTests : EventSceneTest
     public void ProcessCheckShowsAPendingRewardFirstThenTheMissionElseTheTotalResult()
     {
         BaseGame.gameIndex = 8;
+        Players(1);
+        BaseGame.playerMaxCout = 1;
+        BaseGame.baseValues = new[] { new BaseValues() };
+        Make("UI_Arc_Main_Prefab").AddComponent<UIPanel>();
+        Make("UI_PlayerList_Result_Prefab");
         Make("ArcStarter").AddComponent<ArcMain>();
         GameObject process = Make("Game_Process");
         process.AddComponent<Starter>();
@@ -134,9 +149,10 @@ public class InGameFlowTests : EventSceneTest
 
         BaseQuest.instance().mission_id = 0;
         process.SendMessage("Change_state", GAME_STATE.PROCESS_CHECK);
+        const string results = "Error: SendMessage setListData has no receiver! (UI_PlayerList_Result_Prefab)";
         EngineHost.RunFor(1.9f);
-        Assert.DoesNotContain("[ArcManager] TOTAL_RESULT", EngineHost.Log);
+        Assert.DoesNotContain(results, EngineHost.Log);
         EngineHost.RunFor(0.2f);
-        Assert.Contains("[ArcManager] TOTAL_RESULT", EngineHost.Log);
+        Assert.Contains(results, EngineHost.Log);
     }
 }

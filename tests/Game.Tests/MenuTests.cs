@@ -11,6 +11,16 @@ public class MenuTests : MenuSceneTest
 	}
 
 	[Fact]
+	public void MenuStartsItsStadiumEmptyOnAClearDay()
+	{
+		Menu(0);
+		StadiumTests.Build();
+		EngineHost.RunFrame(0.1f);
+		Assert.Null(GameObject.Find("night_light"));
+		Assert.False(GameObject.Find("bg_star_people").renderer.enabled);
+	}
+
+	[Fact]
 	public void BarButtonsOpenEachScreenAfterItsAtlasesAndBackGoesHome()
 	{
 		Menu(0, 1);

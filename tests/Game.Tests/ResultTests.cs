@@ -94,4 +94,35 @@ public class ResultTests : ResultTest
         EngineHost.RunFrame(0.1f);
         Assert.Equal("Swimming", BaseGame.loadState);
     }
+
+    [Fact]
+    public void DoubleTrapPlaysUnderItsHudThenTakesThePlacesShowsTheResultsAndReplays()
+    {
+        // Fourth and no personal best: the results show without the server.
+        Race(9, 0, 4, 3);
+        BaseGame.gameIndex = 7;
+        BaseGame.humanObj[Me]._playerAttrs._my_record[7] = 5;
+        foreach (playerObject player in BaseGame.humanObj) player._body.AddComponent<Animation>();
+        GameObject platform = Make("honor_platform");
+        DtrapGameState state = EventSceneTest.DoubleTrap().getManager().getGameState();
+        Make("Game_Process").AddComponent<Starter>();
+
+        Assert.True(RunUntil(() => state.state == GGameState.ROUND_SHOT));
+        EngineHost.RunFor(0.6f);
+        Assert.True(Showing("UI_Dtrap_Main_Prefab"));
+        Assert.False(platform.active);
+        EventSceneTest.TapAim();
+        EventSceneTest.TapAim();
+        Assert.True(RunUntil(() => state.nowSet == 1));
+        Assert.True(GameObject.Find("font_set2").active);
+
+        Assert.True(ResultsShown());
+        Assert.False(Showing("UI_Dtrap_Main_Prefab"));
+        Assert.Equal("2", Row(4, "06_record").GetComponent<SpriteText>().Text);
+
+        TapResult("11_btn_replay");
+        Tap("P_ID_PP_300", "ok");
+        Assert.Equal(2, EngineHost.Log.Count(l => l == "[DtrapManager] RESTART"));
+        Assert.True(RunUntil(() => !Showing("UI_PlayerList_Result_Prefab") && Showing("UI_Dtrap_Main_Prefab")));
+    }
 }

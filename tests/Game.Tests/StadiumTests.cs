@@ -3,12 +3,21 @@ using Xunit;
 
 public class StadiumTests : EventSceneTest
 {
-    /// <summary>The stadium of a level, set up as the event's main does it; seed picks the crowd and the sky.</summary>
+    /// <summary>The stadium of a level, set up by an event's main as it starts; seed picks the crowd and the sky.</summary>
     static void Stadium(string level, int mode, int seed, int players = 0)
     {
         Application.LoadLevel(level);
         if (players > 0) Players(players);
         BaseGame.gameMode = mode;
+        Build();
+        Random.InitState(seed);
+        Make("ArcStarter").AddComponent<ArcMain>();
+        EngineHost.RunFrame(0.01f);
+    }
+
+    /// <summary>The stadium's objects (crowd, lights, flags, sky) and its obj_background on Game_BackGround.</summary>
+    internal static void Build()
+    {
         var crowd = Make("bg_star_people");
         crowd.AddComponent<Renderer>();
         crowd.AddComponent<AudioSource>().clip = new AudioClip();
@@ -17,10 +26,7 @@ public class StadiumTests : EventSceneTest
         for (int i = 1; i < 9; i++) Make("sky_cloud_0" + i).AddComponent<Renderer>();
         Make("flag", Make("flag_point_stand")).AddComponent<Animation>().AddClip(new AnimationClip(), "wave");
         AssetBundleManager._assetBundle = new AssetBundle();
-        var bg = Make("Game_BackGround").AddComponent<obj_background>();
-        Random.InitState(seed);
-        bg.Local_Awake();
-        bg.Local_Start();
+        Make("Game_BackGround").AddComponent<obj_background>();
     }
 
     static bool On(string name) { return GameObject.Find(name) != null; }
