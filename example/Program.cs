@@ -41,8 +41,8 @@ static class Program
 		if (!string.IsNullOrEmpty(language))
 			PlayerPrefs.SetString("PlayerLanguage", language);
 
-		EngineHost.SceneLoaded += Build;
-		Build("ci");
+		EngineHost.SceneLoaded += Scenes.Build;
+		Scenes.Build("ci");
 		bool downloadStarted = false;
 		string scene = null;
 		while (scene != "menu_main" && scene != "AddCharacter" && Time.time < 300f)
@@ -86,65 +86,5 @@ static class Program
 			texts += " " + text.name + "=\"" + text.Text + "\"";
 		Console.WriteLine("[player] taps OK on " + popup + texts);
 		go.transform.Find("ok").GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
-	}
-
-	static GameObject Make(string name, GameObject parent = null)
-	{
-		var go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(string name, GameObject parent = null) where T : Component
-	{
-		return Make(name, parent).AddComponent<T>();
-	}
-
-	/// <summary>The objects of a scene that the game's scripts look up by name.</summary>
-	static void Build(string scene)
-	{
-		switch (scene)
-		{
-		case "ci":
-			Add<SpriteText>("DownloadLabel");
-			Add<Renderer>("pp_ci_text");
-			Add<AssetBundleManager>("AssetBundleManager");
-			Add<Download>("Download");
-			break;
-
-		case "Title":
-			Add<Renderer>("title_bg");
-			Make("MaterialHolder");
-			Add<OlympicsIAPAndroid>("OlympicsIAPAndroid");
-			Add<AudioSource>("Sound_mgmt").gameObject.AddComponent<cm_sound>();
-			foreach (string panel in new[] { "title_logo_panel", "title_line1_panel", "title_line2_panel", "title_line3_panel",
-				"title_line4_panel", "title_line5_panel", "title_loading_panel", "title_fade_panel" })
-				Add<UIPanel>(panel);
-
-			cm_pause_popup language = Add<UIPanel>("UI_Language_popup").gameObject.AddComponent<cm_pause_popup>();
-			UIButton ok = Add<UIButton>("ok", language.gameObject);
-			ok.scriptWithMethodToInvoke = language;
-			ok.methodToInvoke = "set_btn_ok";
-
-			GameObject firstGift = Add<UIPanel>("gift_first_popup").gameObject;
-			Add<UIButton>("ok", firstGift);
-			Add<SpriteText>("pay_text", firstGift);
-
-			GameObject giftList = Add<UIPanel>("gift_list_poup").gameObject;
-			giftList.AddComponent<cm_giftlist_popup>();
-			Add<UIButton>("ok", giftList);
-			Add<SpriteText>("name_text", giftList);
-			Add<SpriteText>("pay_text", giftList);
-
-			Add<Title>("Title");
-			break;
-
-		case "Loading_Scenes":
-			Add<Renderer>("00_BackGround");
-			Loading_script loading = Add<Loading_script>("Loading");
-			loading._tipLabel = Add<SpriteText>("tip_label").gameObject;
-			break;
-		}
 	}
 }
