@@ -1,12 +1,15 @@
 // The engine's part (and the player's taps) for the game's start, and no more: it creates the
-// objects of the scenes `ci`, `Title` and `Loading_Scenes` that the game's scripts look up by name,
-// runs frames, taps OK on a popup once it is shown, and stops when the game asks for `menu_main` or
-// `AddCharacter` (or the bundle download fails); then it prints the scene asked for and the save.
+// objects of the scenes `ci`, `Title`, `Loading_Scenes` and `AddCharacter` that the game's scripts
+// look up by name, runs frames, taps OK on a popup once it is shown, makes the first character in
+// `AddCharacter` (a new player), and stops when the game asks for `menu_main` (or the bundle
+// download fails, or the name is refused); then it prints the scene asked for and the save.
 //
 // Settings: GAME_SERVER=off runs with no game server (the failure path; the bundle then comes from
 // the cache of an earlier run); GIFT=name:stars puts a gift into the game-server stand-in;
 // PLAYER_LANGUAGE=ko|en|zh-Hans|ja|fr|ru|es|de is the device's language; ENGINE_DATA_PATH is where
-// PlayerPrefs, the save and the bundle cache are kept (./persistent by default).
+// PlayerPrefs, the save and the bundle cache are kept (./persistent by default); CHARACTER_PICK is
+// how many times the player taps next before OK in AddCharacter (0 by default), CHARACTER_NAME the
+// name he types ("Player" by default).
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -45,7 +48,8 @@ static class Program
 		Scenes.Build("ci");
 		bool downloadStarted = false;
 		string scene = null;
-		while (scene != "menu_main" && scene != "AddCharacter" && Time.time < 300f)
+		bool characterMade = false;
+		while (scene != "menu_main" && Time.time < 300f)
 		{
 			EngineHost.RunFrame(1f / 30f);
 			scene = EngineHost.RequestedScene;
@@ -62,6 +66,14 @@ static class Program
 			}
 			foreach (string popup in s_popups)
 				TapOkWhenShown(popup);
+			if (!characterMade && Application.loadedLevelName == "AddCharacter")
+			{
+				characterMade = true;
+				MakeCharacter();
+				continue;
+			}
+			if (characterMade && scene == "AddCharacter" && TapOkWhenShown(POPUP_ID.P_ID_PP_100.ToString()))
+				break;
 			Thread.Sleep(1);
 		}
 
@@ -71,20 +83,42 @@ static class Program
 			Console.WriteLine("Loading tip: " + tip.GetComponent<SpriteText>().Text);
 		Console.WriteLine("Scene asked for: " + (scene ?? "(none)"));
 		Console.WriteLine("Save: language " + save.language + ", firstGame " + save.firstGame + ", star " + save.star + ", slotCreateCount " + save.slotCreateCount);
+		BaseChar character = Util.Get_MyChrData(0);
+		if (character != null)
+			Console.WriteLine("Slot 0: " + character._playerName + " (" + save.slotname[0] + ", " + character.gender + ", stamina " + save.stamina[0] + ")");
 		if (server != null)
 			server.Dispose();
 	}
 
-	static void TapOkWhenShown(string popup)
+	/// <summary>The new player's part in AddCharacter: picks a character, types a name, taps OK.</summary>
+	static void MakeCharacter()
+	{
+		EngineHost.RunFrame(1f / 30f);
+		int pick = int.Parse(Environment.GetEnvironmentVariable("CHARACTER_PICK") ?? "0");
+		for (int i = 0; i < pick; ++i)
+			Tap(GameObject.Find("btn_next"));
+		string name = Environment.GetEnvironmentVariable("CHARACTER_NAME") ?? "Player";
+		GameObject.Find("name_field").GetComponent<UITextField>().Text = name;
+		Console.WriteLine("[player] picks " + GameObject.Find("chr_text").GetComponent<SpriteText>().Text + ", types \"" + name + "\", taps OK");
+		Tap(GameObject.Find("btn_ok"));
+	}
+
+	static void Tap(GameObject go)
+	{
+		go.GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
+	}
+
+	static bool TapOkWhenShown(string popup)
 	{
 		GameObject go = GameObject.Find(popup);
 		UIPanel panel = go != null ? go.GetComponent<UIPanel>() : null;
 		if (panel == null || !panel.IsShowing || panel.Transitions[0].IsRunning() || panel.Transitions[1].IsRunning())
-			return;
+			return false;
 		string texts = "";
 		foreach (SpriteText text in go.GetComponentsInChildren<SpriteText>())
 			texts += " " + text.name + "=\"" + text.Text + "\"";
 		Console.WriteLine("[player] taps OK on " + popup + texts);
-		go.transform.Find("ok").GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });
+		Tap(go.transform.Find("ok").gameObject);
+		return true;
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The objects of the first scenes (ci, Title, Loading_Scenes) that the game's scripts look up by
+/// The objects of the first scenes (ci, Title, Loading_Scenes, AddCharacter) that the game's scripts look up by
 /// name, as the engine's part makes them; the tests build their scenes with these too.
 /// </summary>
 public static class Scenes
@@ -26,6 +26,7 @@ public static class Scenes
 		case "ci": BuildCi(); break;
 		case "Title": BuildTitle(); break;
 		case "Loading_Scenes": BuildLoading(); break;
+		case "AddCharacter": BuildAddCharacter(); break;
 		}
 	}
 
@@ -76,5 +77,15 @@ public static class Scenes
 		Loading_script loading = Add<Loading_script>("Loading");
 		loading._tipLabel = Add<SpriteText>("tip_label").gameObject;
 		return loading;
+	}
+
+	public static AddCharacter BuildAddCharacter()
+	{
+		BuildSound();
+		foreach (string button in new[] { "btn_prev", "btn_next", "btn_ok" })
+			Add<UIButton>(button);
+		Add<SpriteText>("chr_text");
+		Add<UITextField>("name_field");
+		return Add<AddCharacter>("AddCharacter");
 	}
 }

@@ -267,7 +267,8 @@ public static class Util
 			data.stamina[BaseGame.slotIndex] += ((CommonVariables.ShopItemRow_Stamina)shopItem.ShopItemDB).Add_stamina_cnt;
 			break;
 		case ENWItemType.CharacterItem:
-			if (!Add_playerData((CommonVariables.ShopItemRow_Character)shopItem.ShopItemDB))
+			CommonVariables.ShopItemRow_Character row = (CommonVariables.ShopItemRow_Character)shopItem.ShopItemDB;
+			if (!Add_playerData(row, row.Chr_name))
 				return false;
 			break;
 		case ENWItemType.StatItem:
@@ -285,10 +286,10 @@ public static class Util
 	}
 
 	/// <summary>
-	/// A bought character in the first empty slot: the row's look and stats, its main stat the
-	/// highest; then BaseGame.humanObj is loaded again.
+	/// A character of the character table, named so, in the first empty slot: the row's look and
+	/// stats, its main stat the highest; then BaseGame.humanObj is loaded again.
 	/// </summary>
-	static bool Add_playerData(CommonVariables.ShopItemRow_Character row)
+	public static bool Add_playerData(CommonVariables.ShopItemRow_Character row, string name)
 	{
 		int slotIndex = Get_EmptySlotIndex();
 		if (slotIndex < 0)
@@ -296,7 +297,7 @@ public static class Util
 
 		BaseChar baseChar = new BaseChar();
 		baseChar._gender = row.Gender.Equals("male") ? BaseChar.EN_GENDER.DEF_MALE : BaseChar.EN_GENDER.DEF_FEMALE;
-		baseChar._playerName = row.Chr_name;
+		baseChar._playerName = name;
 		int[] stat = { row.Str, row.Bal, row.Agi, row.Acc, row.Flx, row.Mnd };
 		int[] statMax = { row.Str_max, row.Bal_max, row.Agi_max, row.Acc_max, row.Flx_max, row.Mnd_max };
 		baseChar._mainstet = 1;
@@ -313,11 +314,11 @@ public static class Util
 			return false;
 
 		GameSaveData data = GameSaveLoad.instance.Get_Data();
-		string name = "chr" + data.slotCreateCount;
-		data.slotname[slotIndex] = name;
+		string fileName = "chr" + data.slotCreateCount;
+		data.slotname[slotIndex] = fileName;
 		data.slotCreateCount++;
 		data.stamina[slotIndex] = row.Stamina_max;
-		Save_playerData(name, baseChar);
+		Save_playerData(fileName, baseChar);
 		ShopItemMgmt.Instance.NewCharacterSlotIndex = slotIndex;
 		Load_playerData();
 		return true;

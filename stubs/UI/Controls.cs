@@ -1,5 +1,6 @@
 // Stand-in for the UI toolkit's sprite controls: AutoSpriteControlBase and the controls built on it
-// (UIButton, UIStateToggleBtn, UIRadioBtn, UIPanelTab, UIProgressBar, UISlider, UIScrollKnob).
+// (UIButton, UIStateToggleBtn, UIRadioBtn, UIPanelTab, UIProgressBar, UISlider, UIScrollKnob,
+// UITextField).
 // Nothing is drawn: each control keeps what the game sets (text, state, value, hidden, enabled,
 // colour, size) and answers a pointer handed to OnInput the way the game's handlers expect.
 using UnityEngine;
@@ -178,6 +179,9 @@ public class UIPanelTab : UIRadioBtn
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && panelManager != null && panel != null) panelManager.BringIn(panel);
     }
 }
+
+/// <summary>A field the player types into: what was typed is its Text, set by the host as a keyboard would.</summary>
+public class UITextField : AutoSpriteControlBase { }
 
 /// <summary>A bar filled to Value (0..1) over its width.</summary>
 public class UIProgressBar : AutoSpriteControlBase

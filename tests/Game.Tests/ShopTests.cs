@@ -15,7 +15,7 @@ public class ShopTests : EngineTest
         Install();
         Assert.True(ShopItemMgmt.Instance.IsInstall);
         Assert.Equal(new[] { 100 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(UICommonShopLocker.EPanelTabBtn.Panel_0)));
-        Assert.Equal(new[] { 300 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(UICommonShopLocker.EPanelTabBtn.Panel_3)));
+        Assert.Equal(new[] { 300, 301 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(UICommonShopLocker.EPanelTabBtn.Panel_3)));
         Assert.Equal(new[] { 402, 1202 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(UICommonShopLocker.EItemListChangeBtn.ItemListBtn00)));
         Assert.Equal(new[] { 1201, 1202, 1203 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(EItemPanelType.Begin_Game_group)));
         Assert.Equal(new[] { 1001, 1002, 1003 }, Keys(ShopItemMgmt.Instance.GetPanelShopItemList(UICommonShopLocker.EItemListChangeBtn.ItemListBtn06)));
