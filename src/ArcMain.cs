@@ -12,6 +12,7 @@ public class ArcMain : MonoBehaviour
 
 	void Awake()
 	{
+		Util.Create_LineUpBodies();
 		ArcGame.init();
 		_manager = new ArcManager { _uiPopupDelegate = new UIPopupDelegate { _arcMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
 	}

@@ -65,6 +65,12 @@ internal class Data_NetWork
 	/// </summary>
 	public WeeklyLbResultNew chrRakingList;
 
+	/// <summary>
+	/// The other players of the game about to start, with their records (their characters are in
+	/// ChrData, in the same order).
+	/// </summary>
+	public List<BestRecord> competitorList;
+
 	public bool ischeck_server;
 
 	public List<Check> check;

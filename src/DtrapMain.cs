@@ -14,6 +14,7 @@ public class DtrapMain : MonoBehaviour
 
 	void Awake()
 	{
+		Util.Create_LineUpBodies();
 		// The prompts find the manager through this script, so the manager comes first.
 		_manager = new DtrapManager(this) { _uiPopupDelegate = new UIPopupDelegate { _dtrapMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
 		_guiManager = new DtrapGuiManager();

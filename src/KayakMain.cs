@@ -12,6 +12,7 @@ public class KayakMain : MonoBehaviour
 
 	void Awake()
 	{
+		Util.Create_LineUpBodies();
 		_manager = new KayakManager { _uiPopupDelegate = new UIPopupDelegate { _kayakMain = this, honorPlatformObj = GameObject.Find("honor_platform") } };
 	}
 

@@ -21,6 +21,7 @@ public class MainSwim : MonoBehaviour
 
 	void Awake()
 	{
+		Util.Create_LineUpBodies();
 		_swimGameType = BaseGame.gameIndex == (int)CM_EVENT.SWIM_MEDLEY_BUTTERFLY ? ESwimGameType.Butterfly : ESwimGameType.Freestyle;
 	}
 }

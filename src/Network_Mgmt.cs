@@ -182,6 +182,30 @@ public class Network_Mgmt : MonoBehaviour
 		return true;
 	}
 	/// <summary>
+	/// The other players of a game (gameId as the game log's): each one's character, base64, into
+	/// Data_NetWork.ChrData, and the list, with their records, in Data_NetWork.competitorList.
+	/// </summary>
+	public void Request_Competitors_Get(long gameId)
+	{
+		WWWForm form = Session_Form();
+		form.AddField("game_id", gameId.ToString());
+		Post(NET_STATE.COMPETITORS_GET, "competitors_get", form, Reply_Competitors);
+	}
+
+	private bool Reply_Competitors(string reply)
+	{
+		var list = m_parser.parseCompetitorsListFromJsonString(reply);
+		if (list == null)
+			return false;
+
+		Data_NetWork.instance.initLogData();
+		for (int i = 0; i < list.Count && i < Data_NetWork.instance.ChrData.Length; ++i)
+			Data_NetWork.instance.ChrData[i] = list[i].character_str;
+		Data_NetWork.instance.competitorList = list;
+		return true;
+	}
+
+	/// <summary>
 	/// Keeps the player's character record (a cm_logSystem's BufChrString) in the server's storage.
 	/// </summary>
 	public void Request_Storage_Save(string data)

@@ -142,6 +142,19 @@ public static class Util
 	}
 
 	/// <summary>
+	/// The bodies of the match's lines (BaseGame.humanObj), made as the event's scene loads: its
+	/// main script calls this as it wakes, before it needs them.
+	/// </summary>
+	public static void Create_LineUpBodies()
+	{
+		for (int i = 0; i < BaseGame.humanObj.Length; ++i)
+		{
+			if (BaseGame.humanObj[i]._body == null)
+				BaseGame.humanObj[i].create("player" + i, false, EN_GAMETYPE.EN_RUN);
+		}
+	}
+
+	/// <summary>
 	/// The slot's character as saved, or null for an empty slot.
 	/// </summary>
 	public static BaseChar Get_MyChrData(int slotIndex)

@@ -127,8 +127,8 @@ public class cm_menucmd : MonoBehaviour
 		// ObjectNames and MethodNames are parallel arrays: entry i of one goes with entry i of the
 		// other. The star and stamina handlers appear twice, once for the bar button and once for
 		// the popup background, so tapping either one toggles the popup.
-		string[] ObjectNames = new string[] {"01_btn_back", "02_btn_shop", "08_btn_help", "04_btn_trophy", "05_btn_locker", "06_btn_option", "07_btn_rank", "07_btn_pshop", "08_btn_sshop", "03_star_poup_bgBtn", "03_stamina_poup_bgBtn", "09_btn_social"};
-		string[] MethodNames = new string[] {"set_btn_back", "tab_btn_shop", "tab_btn_help", "tab_btn_trophy", "tab_btn_locker", "tab_btn_option", "set_btn_ranking", "set_btn_star", "set_btn_stamina", "set_btn_star", "set_btn_stamina", "set_btn_social"};
+		string[] ObjectNames = new string[] {"01_btn_back", "02_btn_shop", "08_btn_help", "04_btn_trophy", "05_btn_locker", "06_btn_option", "07_btn_rank", "07_btn_pshop", "08_btn_sshop", "03_star_poup_bgBtn", "03_stamina_poup_bgBtn", "09_btn_social", "00_btn_play", "10_btn_back", "11_btn_next"};
+		string[] MethodNames = new string[] {"set_btn_back", "tab_btn_shop", "tab_btn_help", "tab_btn_trophy", "tab_btn_locker", "tab_btn_option", "set_btn_ranking", "set_btn_star", "set_btn_stamina", "set_btn_star", "set_btn_stamina", "set_btn_social", "set_btn_game", "set_btn_slotback", "set_btn_slotnext"};
 		
 		// Counts only toggle buttons. Objects that have a UIButton are wired but not stored, so
 		// the first seven toggles found fill menuBtns in array order. A missing toggle shifts the
@@ -348,6 +348,39 @@ public class cm_menucmd : MonoBehaviour
             m_topPanelType = TOPPANEL_TYPE.NULL;
             break;
         }
+    }
+    /// ///PLAYボタン押下時処理///
+    /// <summary>
+    /// From the home screen, opens the mode select in place of the character bar and the ability
+    /// panel; back returns.
+    /// </summary>
+    public void set_btn_game() {
+        if (BaseMenu.menuIndex != CM_MENU.MAIN || !PressMenuBtn()) return;
+        BaseGame.sound.Play_Sound(CM_SOUND.SFX_BASIC_BUTTON);
+        ObjectTools.panelDismissBack("01_other");
+        ObjectTools.panelDismissBack("03_chr_bar_panel");
+        DismissBack_05_ability_panel();
+        Display_Util.Hide_SlotBtn();
+        BringInForward_menu_modeSelect_panel();
+        DelaySoundPlayer.Add(CM_SOUND.SFX_SLOT_MOVE, 0.05f);
+        Util.Set_MenuState(CM_MENU.GAME_SELECT);
+        SetMenuBtnState(CM_MENU.GAME_SELECT);
+    }
+    /// ///slot back/nextボタン押下時処理///
+    public void set_btn_slotback() {
+        Set_Slot(BaseGame.slotIndex - 1);
+    }
+    public void set_btn_slotnext() {
+        Set_Slot(BaseGame.slotIndex + 1);
+    }
+    /// <summary>
+    /// Steps to that slot (kept within the slots); DelaySlotUpdater shows it, or the nearest
+    /// character when it is empty.
+    /// </summary>
+    private void Set_Slot(int slotIndex) {
+        BaseGame.sound.Play_Sound(CM_SOUND.SFX_SLOT_MOVE);
+        BaseGame.slotIndex = Mathf.Clamp(slotIndex, 0, CommonVariables.MAX_CHARACTER_NUM - 1);
+        DelaySlotUpdater.SlotUpdate();
     }
     /// ///socialボタン―ボタン押下時処理///
     public void set_btn_social() {

@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The main menu scene's control, on "Menu_Control". It loads the saved characters into
 /// BaseGame.humanObj, makes their bodies (dressed for the menu) and puts the menu's command bar
-/// (cm_menucmd on "menu_cmd") and the slot updater into the scene. The selected slot's body is the
-/// one that stands in the menu; Set_SlotData shows a slot's character: its body, its name and
+/// (cm_menucmd on "menu_cmd"), the slot updater and the mode select (menu_modeSelect on
+/// "menu_modeSelect_panel") into the scene. The selected slot's body is the one that stands in
+/// the menu; Set_SlotData shows a slot's character: its body, its name and
 /// stats on the ability panel ("name_text", "lv_text", "str_text" … "mnd_text" under
 /// "05_ability_panel") and its stamina on the top bar.
 /// </summary>
@@ -24,6 +25,7 @@ public class menu_main : MonoBehaviour
 			CharacterWear.instance().WearsMainmenu(i, BaseGame.humanObj[i]._playerAttrs);
 		}
 		_menuCmd = GameObject.Find("menu_cmd").AddComponent<cm_menucmd>();
+		GameObject.Find("menu_modeSelect_panel").AddComponent<menu_modeSelect>();
 		gameObject.AddComponent<DelaySlotUpdater>();
 	}
 

@@ -16,14 +16,15 @@ public class playerObject
 	}
 
 	/// <summary>
-	/// Makes the character's body, a placeholder object of that name (the same for every kind of
-	/// event); isRandom first gives the character a random outfit.
+	/// Makes the character's body, a placeholder object of that name with its Animation (the same
+	/// for every kind of event); isRandom first gives the character a random outfit.
 	/// </summary>
 	public void create(string name, bool isRandom, EN_GAMETYPE gameType)
 	{
 		if (isRandom)
 			_playerAttrs.RandomWear();
 		_body = new GameObject(name);
+		_body.AddComponent<Animation>();
 	}
 
 	/// <summary>

@@ -3,12 +3,13 @@
 // answers each request from what was sent to it: the members that logged in (a platform id gets a
 // member and a token on its first login), the gifts put in through AddGift (the stand-in-only
 // call of a test or the example; each member is handed each gift once) and the game logs members
-// sent, from which the weekly boards are counted, and the storage each member saved. Replies are
+// sent, from which the weekly boards are counted, and the storage each member saved (the
+// competitors of a game are the other members with a saved character and a log of it). Replies are
 // JSON the way NWParser reads them: "value" first, then "result_msg". GET /bundle hands out the
 // bundle's bytes.
 //
 // A request is a form POST to /<name>; each name has its own method below (Login, GiftList,
-// GameLogAdd, WeekNation, WeekChrNation, StorageSave).
+// GameLogAdd, WeekNation, WeekChrNation, StorageSave, CompetitorsGet).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,6 +98,7 @@ public sealed class GameServer : IDisposable
 		case "/week_nation_get": return WeekNation(form);
 		case "/week_chrnation_get": return WeekChrNation(form);
 		case "/storage_save": return StorageSave(form);
+		case "/competitors_get": return CompetitorsGet(form);
 		}
 		return null;
 	}
@@ -225,5 +227,23 @@ public sealed class GameServer : IDisposable
 			return Reply(null, "INVALID_AUTH_TOKEN");
 		Storage[m.member_id] = form.GetValueOrDefault("data");
 		return Reply(true, "API_OK");
+	}
+
+	// competitors_get: member_id, token, game_id → the other members who saved a character and
+	// sent a log of that game: each one's character (its storage) and the record of its latest log.
+	byte[] CompetitorsGet(Dictionary<string, string> form)
+	{
+		Member m = Session(form);
+		if (m == null)
+			return Reply(null, "INVALID_AUTH_TOKEN");
+		long gameId = Field(form, "game_id");
+		var list = new List<object>();
+		foreach (Member other in m_members.Values)
+		{
+			GameLog last = Logs.LastOrDefault(l => l.member_id == other.member_id && l.game_id == gameId);
+			if (other != m && last != null && Storage.TryGetValue(other.member_id, out string character))
+				list.Add(new { other.member_id, other.pp_id, game_id = gameId.ToString(), last.record, character_str = character });
+		}
+		return Reply(list, "API_OK");
 	}
 }

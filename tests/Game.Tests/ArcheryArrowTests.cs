@@ -12,6 +12,7 @@ public class ArcheryArrowTests : EventSceneTest
         sound.AddComponent<AudioSource>();
         sound.AddComponent<cm_sound>();
         AssetBundleManager._assetBundle = new AssetBundle();
+        Players(1);
         Make("ArcStarter").AddComponent<ArcMain>();
         Make("Game_BackGround").AddComponent<BgControl>();
         _in = Path("ap_target_in");

@@ -6,11 +6,9 @@ public class DoubleTrapMatchTests : EventSceneTest
 {
     DtrapMain Scene()
     {
-        BaseGame.gameIndex = 7;
-        Players(1, DtrapPlayerManager.ANI_STAY, DtrapPlayerManager.ANI_AIM, DtrapPlayerManager.ANI_EMPTY, DtrapPlayerManager.ANI_SHOT);
-        BaseGame.playerMaxCout = 1;
-        BaseGame.baseValues = new[] { new BaseValues() };
-        BaseGame.humanObj[0]._playerAttrs._my_record[7] = 99;
+        StartMatch("DoubleModeBtn");
+        Application.LoadLevel(BaseGame.loadState);
+        Bodies(DtrapPlayerManager.ANI_STAY, DtrapPlayerManager.ANI_AIM, DtrapPlayerManager.ANI_EMPTY, DtrapPlayerManager.ANI_SHOT);
         Make("UI_PlayerList_Result_Prefab");
         GuiCamera();
         var main = DoubleTrap();

@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts on an empty engine, a fresh data folder, the game's singletons unmade and no
-/// delayed sound waiting.
+/// Each test starts on an empty engine, a fresh data folder, the game's singletons unmade, its
+/// state as a new run finds it and no delayed sound waiting.
 /// </summary>
 public abstract class EngineTest : IDisposable
 {
@@ -29,8 +29,10 @@ public abstract class EngineTest : IDisposable
         }
         // The delayed sounds wait in a static queue that outlives a scene.
         ((System.Collections.IList)typeof(DelaySoundPlayer).GetField("_delaySounds", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-        new BaseGame();
-        new BaseMenu();
+        // The game's state as a new run of the program finds it.
+        foreach (Type t in new[] { typeof(BaseGame), typeof(BaseMenu) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public))
+                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
     }
 
     public virtual void Dispose()

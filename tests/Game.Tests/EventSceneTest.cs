@@ -3,15 +3,23 @@ using UnityEngine;
 /// <summary>
 /// Scene pieces the event scenes look up: the players' bodies, the UI camera, particle holders.
 /// </summary>
-public abstract class EventSceneTest : EngineTest
+public abstract class EventSceneTest : StartTest
 {
     /// <summary>BaseGame.humanObj with one body per line, each with an Animation holding the clips (1 s long unless given).</summary>
     protected static void Players(int count, params string[] clips)
     {
         BaseGame.humanObj = new playerObject[count];
         for (int i = 0; i < count; i++)
+            BaseGame.humanObj[i] = new playerObject();
+        Bodies(clips);
+    }
+
+    /// <summary>The lines' bodies, as the event's character art makes them: each with an Animation holding the clips.</summary>
+    protected static void Bodies(params string[] clips)
+    {
+        for (int i = 0; i < BaseGame.humanObj.Length; i++)
         {
-            BaseGame.humanObj[i] = new playerObject { _body = Make("player" + i) };
+            BaseGame.humanObj[i]._body = Make("player" + i);
             var ani = BaseGame.humanObj[i]._body.AddComponent<Animation>();
             foreach (string clip in clips) ani.AddClip(new AnimationClip { name = clip }, clip);
         }

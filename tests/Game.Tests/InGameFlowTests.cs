@@ -121,10 +121,8 @@ public class InGameFlowTests : EventSceneTest
     [Fact]
     public void ProcessCheckShowsAPendingRewardFirstThenTheMissionElseTheTotalResult()
     {
-        BaseGame.gameIndex = 8;
-        Players(1);
-        BaseGame.playerMaxCout = 1;
-        BaseGame.baseValues = new[] { new BaseValues() };
+        StartMatch("ArcheryModeBtn");
+        Application.LoadLevel(BaseGame.loadState);
         Make("UI_Arc_Main_Prefab").AddComponent<UIPanel>();
         Make("UI_PlayerList_Result_Prefab");
         Make("ArcStarter").AddComponent<ArcMain>();

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The main menu scene as the engine loads menu_main: the objects cm_menucmd and menu_main look up
-/// (top bar, bar buttons, panels, the character bar), the shop, locker and help screens, and the
+/// (top bar, bar buttons, the play control and slot buttons, panels, the character bar, the mode
+/// select with its event buttons and mode toggle), the shop, locker and help screens, and the
 /// scene's control on "Menu_Control"; the save holds characters in the given slots.
 /// </summary>
 public abstract class MenuSceneTest : HelpSceneTest
@@ -10,9 +11,10 @@ public abstract class MenuSceneTest : HelpSceneTest
 	static readonly string[] BarButtons = { "01_btn_back", "02_btn_shop", "08_btn_help", "04_btn_trophy", "05_btn_locker", "06_btn_option", "07_btn_rank" };
 	static readonly string[] Panels = { "01_other", "03_chr_bar_panel", "menu_modeSelect_ability_panel", "ability_stat_panel", "06_lock_panel",
 		"lock_big_panel", "lock_small_panel", "UI_Pause_Prefab", "Pause_popup_panel", "UI trophy_root", "trophy_pannel", "trophy_bg_pannel",
-		"TpSecondView", "00_national_rank", "01_chracter_rank", "10_star_poup", "11_stamina_poup" };
+		"TpSecondView", "00_national_rank", "01_chracter_rank", "10_star_poup", "11_stamina_poup", "menu_modeSelect_bl1_panel",
+		"menu_modeSelect_bl2_panel", "menu_modeSelect_bl3_panel" };
 
-	protected static void Menu(params int[] slots)
+	internal static void Menu(params int[] slots)
 	{
 		LoadScene("menu_main");
 		ShopScene.Install();
@@ -34,8 +36,13 @@ public abstract class MenuSceneTest : HelpSceneTest
 			go.AddComponent<Renderer>();
 			go.AddComponent<UIStateToggleBtn>().states = new[] { "normal", "active" };
 		}
-		foreach (string name in new[] { "07_btn_pshop", "08_btn_sshop", "03_stamina_poup_bgBtn" })
-			Make(name).AddComponent<UIButton>();
+		foreach (string name in new[] { "07_btn_pshop", "08_btn_sshop", "03_stamina_poup_bgBtn", "00_btn_play", "10_btn_back", "11_btn_next" })
+			Make(name).AddComponent<UIButton>().gameObject.AddComponent<Renderer>();
+		GameObject modeSelect = Make("menu_modeSelect_panel");
+		modeSelect.AddComponent<UIPanel>();
+		foreach (string name in new[] { "FreestyleModeBtn", "ButterflyModeBtn", "CanoeModeBtn", "DoubleModeBtn", "ArcheryModeBtn" })
+			Make(name, modeSelect).AddComponent<ModeSelectBtn>();
+		Make("ModeToggleBtn", modeSelect).AddComponent<UIStateToggleBtn>().states = new[] { "training", "olympic" };
 		foreach (string name in Panels)
 			Make(name).AddComponent<UIPanel>();
 		GameObject ability = Make("05_ability_panel");

@@ -106,20 +106,30 @@ public class MenuTests : MenuSceneTest
 	}
 
 	[Fact]
-	public void SlotUpdateMovesAnEmptySlotToTheNearestCharacterAfterItsWait()
+	public void SlotButtonsStepToTheOtherCharacterAndAnEmptySlotMovesToTheNearestAfterItsWait()
 	{
 		Menu(0, 1);
-		BaseGame.slotIndex = 3;
+		GameSaveLoad.instance.Get_Data().stamina[1] = 12;
 		EngineHost.RunFrame(0.1f);
-		Assert.True(Showing("06_lock_panel"));
-		Assert.Equal("0/0", Get<UIProgressBar>("03_stamina_gauge").Text);
+		Tap("11_btn_next");
+		EngineHost.RunFrame(0.1f);
+		Assert.True(BaseGame.humanObj[1]._body.active);
+		Assert.False(BaseGame.humanObj[0]._body.active);
+		Assert.Equal("12/20", Get<UIProgressBar>("03_stamina_gauge").Text);
 
-		DelaySlotUpdater.SlotUpdate();
-		EngineHost.RunFor(0.3f);
-		Assert.Equal(3, BaseGame.slotIndex);
+		Tap("11_btn_next");
+		EngineHost.RunFrame(0.1f);
+		Assert.Equal(2, BaseGame.slotIndex);
+		Assert.Equal("0/0", Get<UIProgressBar>("03_stamina_gauge").Text);
+		EngineHost.RunFor(0.2f);
+		Assert.Equal(2, BaseGame.slotIndex);
 		EngineHost.RunFor(0.2f);
 		Assert.Equal(1, BaseGame.slotIndex);
-		Assert.True(BaseGame.humanObj[1]._body.active);
+		Assert.Equal("12/20", Get<UIProgressBar>("03_stamina_gauge").Text);
+
+		Tap("10_btn_back");
+		EngineHost.RunFrame(0.1f);
+		Assert.True(BaseGame.humanObj[0]._body.active);
 		Assert.Equal("20/20", Get<UIProgressBar>("03_stamina_gauge").Text);
 	}
 

@@ -2,10 +2,10 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// A freestyle race (olympic mode) at its end, as the result flow finds it: the swimmers with
-/// their records, the sound, the UI and action cameras, the result panel with its rows and
-/// buttons, the panels it sends to, and the network managers signed in to the platform. The
-/// player swims on line Me in slot 0 ("Mina", 5 stamina).
+/// A match started from the main menu in the olympic mode (by the event's button), at its end as
+/// the result flow finds it: the lines with their records, the sound, the UI and action cameras,
+/// the result panel with its rows and buttons, and the panels it sends to. The player plays on
+/// line Me in slot 0 ("Mina", 5 stamina).
 /// </summary>
 public abstract class ResultTest : StartTest
 {
@@ -13,11 +13,10 @@ public abstract class ResultTest : StartTest
     protected static readonly string[] Names = { "Ana", "Mina", "Yuki", "Alexandrina" };
     const string Panel = "UI_PlayerList_Result_Prefab";
 
-    protected static void Race(params int[] records)
+    protected static void Race(string eventButton, params int[] records)
     {
-        Application.LoadLevel("Swimming");
-        BaseGame.gameIndex = 4;
-        BaseGame.gameMode = 1;
+        StartMatch(eventButton, 1);
+        Application.LoadLevel(BaseGame.loadState);
         BaseGame.myLineNumber = Me;
         BaseGame.playerMaxCout = records.Length;
         GameSaveLoad.instance.Get_Data().slotname[0] = "Mina";
@@ -33,7 +32,12 @@ public abstract class ResultTest : StartTest
             chr.readChrdata = chr.char_write();
             BaseGame.baseValues[i] = new BaseValues { record = records[i] };
         }
+        ResultScene(records.Length);
+    }
 
+    /// <summary>The event scene's sound, cameras and result panel (with a row for each line).</summary>
+    protected static void ResultScene(int rows)
+    {
         AssetBundleManager._assetBundle = new AssetBundle();
         BuildSound();
         Make("UIManager").AddComponent<UIManager>().rayCamera = Make("GUICamera").AddComponent<Camera>();
@@ -53,21 +57,18 @@ public abstract class ResultTest : StartTest
         Make("00_star_text", panel).AddComponent<SpriteText>();
         foreach (string button in new[] { "11_btn_menu", "11_btn_replay", "11_btn_next" })
             Make(button, panel).AddComponent<UIButton>();
-        for (int i = 1; i <= records.Length; i++)
+        for (int i = 1; i <= rows; i++)
         {
             GameObject bar = Make("0" + i + "_bar", panel);
             bar.AddComponent<UIStateToggleBtn>();
             Make("03_flags", bar).AddComponent<UIStateToggleBtn>();
             foreach (string text in new[] { "02_nation", "04_PlayerName", "06_record" })
                 Make(text, bar).AddComponent<SpriteText>();
+            Make("05_medal", bar).AddComponent<UIButton>();
             foreach (string reward in new[] { "07_OrReward", "07_TrReward" })
                 Make(reward, bar).AddComponent<UIStateToggleBtn>().states = new[] { "wr", "or", "pb1", "medal" };
         }
         panel.AddComponent<cm_playerlist_result>();
-
-        Data_NetWork.instance.netmgmt = Util_Network.Get_Network_Mgmt();
-        Data_NetWork.instance.ppmgmt = Util_Network.Get_PP_Mgmt();
-        Data_NetWork.instance.ppmgmt.InitPmangPlus();
         EngineHost.RunFrame(0.01f);
     }
 

@@ -10,7 +10,7 @@ public class ResultTests : ResultTest
     public void PodiumRaceUploadsLogStorageAndPlatformThenShowsTheRowsAndNextGoesOn()
     {
         StartServer();
-        Race(6400, 6234, 6500, 0);
+        Race("FreestyleModeBtn", 6400, 6234, 6500, 0);
         RaceEnds();
         Assert.True(ResultsShown());
 
@@ -47,7 +47,7 @@ public class ResultTests : ResultTest
         string url = DeadUrl();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
         // Fourth, but a personal best: the result is still sent.
-        Race(6000, 6600, 6100, 6200);
+        Race("FreestyleModeBtn", 6000, 6600, 6100, 6200);
         RaceEnds();
         Assert.True(RunUntil(() => GameObject.Find("P_ID_PP_600") && Showing("P_ID_PP_600")));
         Assert.False(Showing("UI_PlayerList_Result_Prefab"));
@@ -61,7 +61,7 @@ public class ResultTests : ResultTest
 
         TapResult("11_btn_menu");
         EngineHost.RunFor(0.4f);
-        Assert.Null(BaseGame.loadState);
+        Assert.NotEqual("menu_main", BaseGame.loadState);
         EngineHost.RunFor(0.2f);
         Assert.Equal("menu_main", BaseGame.loadState);
     }
@@ -70,7 +70,7 @@ public class ResultTests : ResultTest
     public void ReplayAsksForStaminaAndSpendsItToRestart()
     {
         // Fourth and no personal best: nothing is sent.
-        Race(6000, 6600, 6100, 6200);
+        Race("FreestyleModeBtn", 6000, 6600, 6100, 6200);
         BaseGame.humanObj[Me]._playerAttrs._my_record[4] = 6500;
         GameSaveData save = GameSaveLoad.instance.Get_Data();
         save.stamina[0] = 0;
@@ -99,8 +99,7 @@ public class ResultTests : ResultTest
     public void DoubleTrapPlaysUnderItsHudThenTakesThePlacesShowsTheResultsAndReplays()
     {
         // Fourth and no personal best: the results show without the server.
-        Race(9, 0, 4, 3);
-        BaseGame.gameIndex = 7;
+        Race("DoubleModeBtn", 9, 0, 4, 3);
         BaseGame.humanObj[Me]._playerAttrs._my_record[7] = 5;
         foreach (playerObject player in BaseGame.humanObj) player._body.AddComponent<Animation>();
         GameObject platform = Make("honor_platform");

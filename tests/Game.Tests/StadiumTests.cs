@@ -4,10 +4,10 @@ using Xunit;
 public class StadiumTests : EventSceneTest
 {
     /// <summary>The stadium of a level, set up by an event's main as it starts; seed picks the crowd and the sky.</summary>
-    static void Stadium(string level, int mode, int seed, int players = 0)
+    static void Stadium(string level, int mode, int seed)
     {
         Application.LoadLevel(level);
-        if (players > 0) Players(players);
+        Players(1);
         BaseGame.gameMode = mode;
         Build();
         Random.InitState(seed);
@@ -75,7 +75,7 @@ public class StadiumTests : EventSceneTest
     [Fact]
     public void RailCameraKeepsLevelWithTheRunner()
     {
-        Stadium("Athletics_100", 1, 5, 1);
+        Stadium("Athletics_100", 1, 5);
         GameObject cam = GameObject.Find("obj_railcam");
         Assert.NotNull(cam.GetComponent<obj_railcam>());
         BaseGame.humanObj[0]._body.transform.position = new Vector3(30f, 0f, 2f);

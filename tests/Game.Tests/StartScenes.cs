@@ -84,6 +84,27 @@ public abstract class StartTest : EngineTest
         return Scenes.BuildLoading();
     }
 
+    /// <summary>
+    /// A match started as a player starts one: the main menu with slot 0's character, the play
+    /// control, the mode (1: olympic) and the event's button. With no server set the login fails
+    /// and the player plays alone. Ends when the event's scene is asked for.
+    /// </summary>
+    protected static void StartMatch(string eventButton, int mode = 0)
+    {
+        if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null)
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", DeadUrl());
+        MenuSceneTest.Menu(0);
+        // The managers as the title leaves them, signed in to the platform.
+        Data_NetWork.instance.netmgmt = Util_Network.Get_Network_Mgmt();
+        Data_NetWork.instance.ppmgmt = Util_Network.Get_PP_Mgmt();
+        Data_NetWork.instance.ppmgmt.InitPmangPlus();
+        EngineHost.RunFor(2.1f);
+        ShopScene.Tap(GameObject.Find("00_btn_play"));
+        if (mode == 1) ShopScene.Tap(GameObject.Find("ModeToggleBtn"));
+        ShopScene.Tap(GameObject.Find(eventButton));
+        if (!RunUntil(() => BaseGame.loadState != null)) throw new Exception("the match did not start");
+    }
+
     protected static void BuildCi() { Scenes.BuildCi(); }
 
     protected static cm_sound BuildSound() { return Scenes.BuildSound(); }
