@@ -151,10 +151,10 @@ public class BaseChar{
         writer.Write((byte)_ethnicity);
         writer.Write(_nationality);
 
-        // The length prefix is a single byte and counts characters, not encoded bytes. Names
-        // longer than 255 characters wrap, and a multi-byte encoding would write a truncated name.
-        int name_length = _playerName.Length;
+        // The length prefix is a single byte and counts the name's encoded bytes; names longer
+        // than 255 bytes wrap.
         byte[] nameByte = Util.StrToByteArray(_playerName);
+        int name_length = nameByte.Length;
         writer.Write((byte)name_length);
         writer.Write(nameByte, 0, name_length);
 

@@ -51,12 +51,14 @@ public class CharacterRecordTests : EngineTest
     }
 
     [Fact]
-    public void ReadFromTheSessionsBase64Slot()
+    public void ReadFromTheSessionsBase64SlotWithAKoreanNameWhole()
     {
-        Data_NetWork.instance.ChrData[1] = Util_Network.EncodeTo64(Sample().char_write());
+        BaseChar c = Sample();
+        c._playerName = "김민아";
+        Data_NetWork.instance.ChrData[1] = Util_Network.EncodeTo64(c.char_write());
         var back = new BaseChar();
         back.chr_readfile(1);
-        Assert.Equal("Runner", back._playerName);
+        Assert.Equal("김민아", back._playerName);
         Assert.Equal(back.readChrdata, Util_Network.DecodeFrom64(Data_NetWork.instance.ChrData[1]));
     }
 
