@@ -80,6 +80,7 @@ public class obj_arrow_move : MonoBehaviour {
 		isStop = false;
 		isTriggerEnter = false;
 		isXten = false;
+		isCollision = new bool[11];
 		_percentage = 0;
 		
 		// Attached manager

@@ -70,7 +70,7 @@ public class ArcheryArrowTests : EventSceneTest
     }
 
     [Fact]
-    public void XTenIsTenMarkedXAndMissesAimOffTheTarget()
+    public void XTenIsTenMarkedXMissesAimOffTheTargetAndEachShotScoresItsOwnRings()
     {
         obj_arrow_move move = Scene();
         move.CreatPath(TARGET_TYPE.TARGET_OUTSIDE_LEFT, new Vector2(1f, 4f));
@@ -96,5 +96,14 @@ public class ArcheryArrowTests : EventSceneTest
         Assert.Equal(10, board.score);
         Assert.Equal(10, ArcGame.getScore());
         Assert.Equal(2, GameObject.Find("Sound_mgmt").GetComponent<AudioSource>().played.Count);
+
+        // Fired once more, it scores only the rings of this shot.
+        move.goArrow();
+        EngineHost.RunFrame(0.02f);
+        Hit("target_3");
+        Hit("target_0");
+        EngineHost.RunFrame(0.02f);
+        Assert.Equal(3, board.score);
+        Assert.Equal(13, ArcGame.getScore());
     }
 }
