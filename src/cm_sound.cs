@@ -327,31 +327,3 @@ public class cm_sound : MonoBehaviour
         audio_music_main.Stop();
     }
 }
-
-
-/// <summary>
-/// Sound clips by their index in cm_sound._audioClipNames (the value is the index).
-/// </summary>
-public enum CM_SOUND
-{
-	VOICE_ONYOURMARK = 0,
-	VOICE_GETSET = 1,
-	VOICE_READY = 2,
-	VOICE_GO = 3,
-	VOICE_FOUL = 4,
-	VOICE_TIMEOUT = 5,
-	VOICE_FIRST_TRIAL = 6,
-	VOICE_SECOND_TRIAL = 7,
-	VOICE_THIRD_TRIAL = 8,
-	SFX_SPEED_LOCK = 25,
-	BG_POPUP_RESULT = 40,
-	SFX_START_LINE01 = 41,
-	VOICE_DISQUALIFIED = 42,
-	SFX_SWIM_TURN = 47,
-	BG_TITLE_MENU = 48,
-	SFX_ARC_TARGET = 74,
-	BG_BASIC_MENU = 87,
-	SFX_SLOT_MOVE = 88,
-	SFX_BASIC_BUTTON = 89,
-	SFX_POPUP_RESULTIND = 91,
-}
