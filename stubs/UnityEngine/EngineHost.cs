@@ -82,7 +82,7 @@ namespace UnityEngine
             s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroyQueue.Clear();
             s_pendingLoad = null; s_pendingLevel = null; RequestedScene = null; SceneLoaded = null;
             Application.loadedLevelName = ""; Application.openedUrls.Clear();
-            Log.Clear(); Time.Reset(); Random.InitState(0);
+            Log.Clear(); Time.Reset();
         }
 
         static IEnumerable<Behaviour> Live()

@@ -125,10 +125,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Seedable: InitState makes a run repeatable.</summary>
+    /// <summary>Seeded from the clock, as the engine is; InitState makes a run repeatable.</summary>
     public static class Random
     {
-        static System.Random s_rng = new System.Random(0);
+        static System.Random s_rng = new System.Random(Environment.TickCount);
         public static void InitState(int seed) { s_rng = new System.Random(seed); }
         /// <summary>min inclusive, max exclusive (min when max is not above it).</summary>
         public static int Range(int min, int max) { return max <= min ? min : s_rng.Next(min, max); }
