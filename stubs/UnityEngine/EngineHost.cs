@@ -120,8 +120,9 @@ namespace UnityEngine
         static void SwitchScene(string name)
         {
             s_pendingLevel = null;
-            foreach (GameObject go in s_objects.ToArray())
-                if (!Object.IsNull(go) && go.transform.parent == null && !go.m_keepOnLoad) go.DestroyNow();
+            GameObject[] going = s_objects.Where(go => !Object.IsNull(go) && go.transform.parent == null && !go.m_keepOnLoad).ToArray();
+            foreach (GameObject go in going) go.DisableTree();
+            foreach (GameObject go in going) go.DestroyNow(true);
             Application.loadedLevelName = name;
             Application.loadedLevel++;
             SceneLoaded?.Invoke(name);

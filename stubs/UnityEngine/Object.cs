@@ -184,11 +184,11 @@ namespace UnityEngine
             m_components.Add(c);
             if (c is Behaviour b) EngineHost.Track(b);
         }
-        internal void RemoveComponent(Component c)
+        internal void RemoveComponent(Component c, bool disable = true)
         {
             if (c is Behaviour b && b.m_awake)
             {
-                if (m_active && b.enabled) EngineHost.Message(b, "OnDisable");
+                if (disable && m_active && b.enabled) EngineHost.Message(b, "OnDisable");
                 EngineHost.Message(b, "OnDestroy");
             }
             m_components.Remove(c);
@@ -239,12 +239,20 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-        internal void DestroyNow()
+        /// <summary>OnDisable reaches every behaviour of the tree before any component goes, as in the engine.</summary>
+        internal void DisableTree()
+        {
+            foreach (Transform child in transform.Children.ToArray()) child.gameObject.DisableTree();
+            foreach (Component c in m_components.ToArray())
+                if (c is Behaviour b && b.m_awake && m_active && b.enabled) EngineHost.Message(b, "OnDisable");
+        }
+        internal void DestroyNow(bool disabled = false)
         {
             if (m_destroyed) return;
-            foreach (Transform child in transform.Children.ToArray()) child.gameObject.DestroyNow();
+            if (!disabled) DisableTree();
+            foreach (Transform child in transform.Children.ToArray()) child.gameObject.DestroyNow(true);
             foreach (Component c in m_components.ToArray())
-                if (!(c is Transform)) RemoveComponent(c);
+                if (!(c is Transform)) RemoveComponent(c, false);
             if (transform.parent != null) transform.parent = null;
             m_transform.m_destroyed = true;
             m_destroyed = true;

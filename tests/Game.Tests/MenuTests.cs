@@ -171,10 +171,14 @@ public class MenuTests : MenuSceneTest
 		Assert.False(first);
 		Assert.Equal(-1.3f, GameObject.Find("random").transform.position.x, 3);
 
+		// The scene goes with the icon shown: the icon lets its texture go before its renderer goes.
+		icon.active = true;
 		preview.SendMessage("onPressed_back");
 		EngineHost.RunFrame(0.1f);
 		Assert.Equal("menu_lockerroom", EngineHost.RequestedScene);
+		Assert.Equal("menu_lockerroom", Application.loadedLevelName);
 		Assert.True(holder);
 		Assert.False(preview);
+		Assert.False(icon);
 	}
 }
