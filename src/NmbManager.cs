@@ -71,19 +71,19 @@ public class NmbManager
 	}
 
 	/// <summary>
-	/// The mission of that id, or null.
+	/// The mission of that id, or an empty row (id 0) when there is none: callers compare the id.
 	/// </summary>
 	public static CommonVariables.CMISSION FindQuestId(int id)
 	{
 		NMB_Reader.CNMB_MISSION mission = GetMission();
 		if (mission == null)
-			return null;
+			return new CommonVariables.CMISSION();
 		foreach (CommonVariables.CMISSION data in mission.m_Container)
 		{
 			if (data.Id == id)
 				return data;
 		}
-		return null;
+		return new CommonVariables.CMISSION();
 	}
 
 	/// <summary>
@@ -100,7 +100,7 @@ public class NmbManager
 	public static int GetCompleteUserScript(int id)
 	{
 		CommonVariables.CMISSION mission = FindQuestId(id);
-		return mission != null ? mission.DataCompleteUserScript : 0;
+		return mission.Id == id ? mission.DataCompleteUserScript : 0;
 	}
 
 	/// <summary>
@@ -110,7 +110,7 @@ public class NmbManager
 	public static bool IsQuest()
 	{
 		BaseQuest quest = BaseQuest.instance();
-		if (FindQuestId(quest.mission_id) == null)
+		if (FindQuestId(quest.mission_id).Id != quest.mission_id)
 			return false;
 		foreach (RequestInfo goal in quest.GetGoals())
 		{

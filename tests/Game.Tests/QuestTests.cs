@@ -46,6 +46,11 @@ public class QuestTests : EngineTest
         Assert.Equal(0, NmbManager.FindQuestId(1000).Goal);
         quest.SetNowReward(1001);
         Assert.Equal(5, quest.GetFirstInfo().val);
+
+        // An id the table lacks is logged and gives no reward.
+        quest.SetNowReward(2000);
+        Assert.Contains("Error: mision_.id is error : mission_.Id0 quest.id=2000", EngineHost.Log);
+        Assert.False(NmbManager.IsSecondAward(2000));
     }
 
     [Fact]
