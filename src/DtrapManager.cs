@@ -133,11 +133,13 @@ public class DtrapManager
 
 	/// <summary>
 	/// The player fires: a bullet goes and breaks the first clay still in the air, which scores 1.
-	/// With no bullet left the shooter only shows the empty gun.
+	/// With no bullet left the shooter only shows the empty gun. A tap inside the cool time (the
+	/// shooter's MND) does nothing.
 	/// </summary>
 	public void shot()
 	{
 		if (_gameState.state != GGameState.ROUND_SHOT) return;
+		if (!_gameState.isPassedCooltime(_dtrapMain.getStatInfluence(BASE_STATE.MND, 0))) return;
 
 		int line = BaseGame.myLineNumber;
 		if (_gameState.getRemainedBullet() <= 0)

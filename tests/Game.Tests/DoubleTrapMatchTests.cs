@@ -31,6 +31,8 @@ public class DoubleTrapMatchTests : EventSceneTest
     {
         DtrapManager manager = Scene().getManager();
         DtrapGameState state = manager.getGameState();
+        // MND 1000: no cool time between shots.
+        BaseGame.humanObj[0]._playerAttrs._playerStats[(int)BASE_STATE.MND, (int)BASE_VALUE.NUM] = 1000;
 
         RunUntil(state, GGameState.ROUND_SHOT);
         Assert.Equal(1, Count("Ready - start"));
@@ -65,11 +67,13 @@ public class DoubleTrapMatchTests : EventSceneTest
         TapAim();
         Assert.Equal(10, state.getRemainedBullet());
 
+        // MND 900: a cool time of 0.125 s, so a second tap at once does not fire.
+        BaseGame.humanObj[0]._playerAttrs._playerStats[(int)BASE_STATE.MND, (int)BASE_VALUE.NUM] = 900;
         RunUntil(state, GGameState.ROUND_SHOT);
         TapAim();
         TapAim();
         Assert.Equal(1, state.getSetScore(0));
-        Assert.Equal(8, state.getRemainedBullet());
+        Assert.Equal(9, state.getRemainedBullet());
 
         state.remainedBullet = 0;
         EngineHost.RunFor(0.5f);

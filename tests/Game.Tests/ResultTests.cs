@@ -102,6 +102,7 @@ public class ResultTests : ResultTest
         Race(9, 0, 4, 3);
         BaseGame.gameIndex = 7;
         BaseGame.humanObj[Me]._playerAttrs._my_record[7] = 5;
+        BaseGame.humanObj[Me]._playerAttrs._playerStats[(int)BASE_STATE.MND, (int)BASE_VALUE.NUM] = 1000; // no cool time
         foreach (playerObject player in BaseGame.humanObj) player._body.AddComponent<Animation>();
         GameObject platform = Make("honor_platform");
         DtrapGameState state = EventSceneTest.DoubleTrap().getManager().getGameState();
