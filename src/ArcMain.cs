@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The archery scene's main script, on ArcStarter: a new match and its manager with the event's UI
 /// calls (a UIPopupDelegate set to this script; the honour platform is the scene's
-/// "honor_platform"); it sets up the stadium.
+/// "honor_platform"); it sets up the stadium and starts the match.
 /// </summary>
 public class ArcMain : MonoBehaviour
 {
@@ -19,6 +19,7 @@ public class ArcMain : MonoBehaviour
 	void Start()
 	{
 		Util.Init_Stadium();
+		_manager.setState(GGameState.RESTART);
 	}
 
 	public ArcManager getManager()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The kayak scene's main script, on KayakStarter: the match manager with the event's UI calls (a
 /// UIPopupDelegate set to this script; the honour platform is the scene's "honor_platform"); it
-/// sets up the stadium.
+/// sets up the stadium and starts the match.
 /// </summary>
 public class KayakMain : MonoBehaviour
 {
@@ -18,6 +18,7 @@ public class KayakMain : MonoBehaviour
 	void Start()
 	{
 		Util.Init_Stadium();
+		_manager.setState(GGameState.RESTART);
 	}
 
 	public KayakManager getManager()

@@ -45,6 +45,15 @@ public abstract class EventSceneTest : EngineTest
         return Make("DtrapStarter").AddComponent<DtrapMain>();
     }
 
+    /// <summary>The archery HUD: the arrows left in the set and the wind.</summary>
+    public static GameObject ArcHud()
+    {
+        var hud = Make("UI_Arc_Main_Prefab");
+        hud.AddComponent<UIPanel>();
+        foreach (string label in new[] { "arrow_cnt", "wind" }) Make(label, hud).AddComponent<SpriteText>();
+        return hud;
+    }
+
     public static void TapAim()
     {
         GameObject.Find("UI_Dtrap_Main_Prefab").transform.Find("target").GetComponent<UIButton>().OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP });

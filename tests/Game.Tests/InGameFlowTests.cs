@@ -83,20 +83,17 @@ public class InGameFlowTests : EventSceneTest
     {
         GameObject platform = Make("honor_platform");
         GuiCamera();
-        var arc = Make("UI_Arc_Main_Prefab");
-        arc.AddComponent<UIPanel>();
-        Make("arrow_cnt", arc).AddComponent<SpriteText>().Text = "0";
-        Make("wind", arc).AddComponent<SpriteText>();
+        GameObject arc = ArcHud();
         var kayak = Make("UI_Kayak_Main_Prefab");
         kayak.AddComponent<UIPanel>();
         Make("record", kayak).AddComponent<SpriteText>();
         foreach (string panel in new[] { "UI_Rankers_Prefab", "UI_PlayerList_Result_Prefab", "UI_Player_ability_Prefab" }) Make(panel);
-        Dtrap();
-        Make("KayakStarter").AddComponent<KayakMain>();
-        Make("ArcStarter").AddComponent<ArcMain>();
         foreach (var (game, hud) in new[] { (7, null), (6, kayak), (8, arc) })
         {
             BaseGame.gameIndex = game;
+            // Each event's main finds the platform of its scene and starts its match in its own event.
+            platform.active = true;
+            if (game == 7) Dtrap(); else if (game == 6) Make("KayakStarter").AddComponent<KayakMain>(); else Make("ArcStarter").AddComponent<ArcMain>();
             GameObject process = Make("Game_Process");
             process.AddComponent<Starter>();
             EngineHost.RunFrame(0.01f);
@@ -125,7 +122,7 @@ public class InGameFlowTests : EventSceneTest
         Players(1);
         BaseGame.playerMaxCout = 1;
         BaseGame.baseValues = new[] { new BaseValues() };
-        Make("UI_Arc_Main_Prefab").AddComponent<UIPanel>();
+        ArcHud();
         Make("UI_PlayerList_Result_Prefab");
         Make("ArcStarter").AddComponent<ArcMain>();
         GameObject process = Make("Game_Process");

@@ -10,6 +10,7 @@ public class KayakAnimationTests : EventSceneTest
         GameObject body = BaseGame.humanObj[1]._body;
         body.animation["kay_roll"].clip.length = 2f;
         Make("KayakStarter").AddComponent<KayakMain>();
+        EngineHost.RunFrame(0.01f);
         PlayerData paddler = Game_Data.player_data[1];
 
         paddler.AniStart(body, "kay_row", 0.3f);
