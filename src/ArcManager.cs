@@ -13,11 +13,16 @@ public class ArcManager
 	}
 
 	/// <summary>
-	/// The board shows the arrows shot and the match's score.
+	/// The HUD shows the arrows left in the set and the match's score; after the set's last arrow
+	/// the match goes on to its result.
 	/// </summary>
 	public void UpdateScore()
 	{
 		Debug.Log("[ArcManager] arrows " + ArcGame.getArrowCount() + ", score " + ArcGame.getScore());
+		UIArcMainMgmt.SetArrowCnt(ArcGame.getSetRemainedArrow());
+		UIArcMainMgmt.SetScore(ArcGame.getScore());
+		if (ArcGame.getArrowCount() == ArcGame.SET_ARROW)
+			setState(GGameState.TOTAL_RESULT);
 	}
 
 	/// <summary>
@@ -53,8 +58,8 @@ public class ArcManager
 		case GGameState.RESTART:
 			_uiPopupDelegate.ShowHonorPlatform(false);
 			ArcGame.init();
-			UpdateScore();
 			_uiPopupDelegate.openMainUIMgmt();
+			UpdateScore();
 			break;
 		case GGameState.TOTAL_RESULT:
 			_uiPopupDelegate.hideMainUIMgmt();

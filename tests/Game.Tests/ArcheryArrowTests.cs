@@ -3,11 +3,19 @@ using Xunit;
 
 public class ArcheryArrowTests : EventSceneTest
 {
-    GameObject _arrow, _shake;
+    GameObject _arrow, _shake, _hud;
     iTweenPath _in, _out;
 
+    /// <summary>The archery scene with one archer on line 0, its HUD and the result list.</summary>
     obj_arrow_move Scene()
     {
+        BaseGame.gameIndex = 8;
+        Players(1);
+        BaseGame.playerMaxCout = 1;
+        BaseGame.baseValues = new[] { new BaseValues() };
+        BaseGame.humanObj[0]._playerAttrs._my_record[8] = 99;
+        Make("UI_PlayerList_Result_Prefab");
+        _hud = ArcHud();
         var sound = Make("Sound_mgmt");
         sound.AddComponent<AudioSource>();
         sound.AddComponent<cm_sound>();
@@ -30,6 +38,8 @@ public class ArcheryArrowTests : EventSceneTest
         path.nodes.AddRange(new[] { Vector3.zero, new Vector3(0f, 0f, 5f), new Vector3(0f, 0f, 10f) });
         return path;
     }
+
+    string Hud(string label) { return _hud.transform.Find(label).GetComponent<SpriteText>().Text; }
 
     void Hit(string tag)
     {
@@ -78,10 +88,12 @@ public class ArcheryArrowTests : EventSceneTest
         Assert.Equal(Vector3.zero, _in.nodes[1] - new Vector3(0f, 0f, 5f));
 
         BgControl board = GameObject.Find("Game_BackGround").GetComponent<BgControl>();
+        Assert.Equal(("3", "0"), (Hud("arrow_cnt"), Hud("score")));
         move.goArrow();
         Hit("wall");
         EngineHost.RunFrame(0.02f);
         Assert.Equal(0, board.score);
+        Assert.Equal(("2", "0"), (Hud("arrow_cnt"), Hud("score")));
 
         // The same arrow again: the wall and the back of the target in one step count once.
         move.CreatPath(TARGET_TYPE.TARGET_LEFT, new Vector2(0f, 2f));
@@ -95,9 +107,10 @@ public class ArcheryArrowTests : EventSceneTest
         Assert.True(board.isXten && move._isXten);
         Assert.Equal(10, board.score);
         Assert.Equal(10, ArcGame.getScore());
+        Assert.Equal(("1", "10"), (Hud("arrow_cnt"), Hud("score")));
         Assert.Equal(2, GameObject.Find("Sound_mgmt").GetComponent<AudioSource>().played.Count);
 
-        // Fired once more, it scores only the rings of this shot.
+        // Fired once more, it scores only the rings of this shot; the set's last arrow ends the round.
         move.goArrow();
         EngineHost.RunFrame(0.02f);
         Hit("target_3");
@@ -105,5 +118,9 @@ public class ArcheryArrowTests : EventSceneTest
         EngineHost.RunFrame(0.02f);
         Assert.Equal(3, board.score);
         Assert.Equal(13, ArcGame.getScore());
+        Assert.Equal(13, BaseGame.baseValues[0].record);
+        EngineHost.RunFor(1f);
+        Assert.False(_hud.GetComponent<UIPanel>().IsShowing);
+        Assert.Contains("Error: SendMessage setListData has no receiver! (UI_PlayerList_Result_Prefab)", EngineHost.Log);
     }
 }

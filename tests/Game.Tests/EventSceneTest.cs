@@ -45,12 +45,12 @@ public abstract class EventSceneTest : EngineTest
         return Make("DtrapStarter").AddComponent<DtrapMain>();
     }
 
-    /// <summary>The archery HUD: the arrows left in the set and the wind.</summary>
+    /// <summary>The archery HUD: the arrows left in the set, the wind and the score.</summary>
     public static GameObject ArcHud()
     {
         var hud = Make("UI_Arc_Main_Prefab");
         hud.AddComponent<UIPanel>();
-        foreach (string label in new[] { "arrow_cnt", "wind" }) Make(label, hud).AddComponent<SpriteText>();
+        foreach (string label in new[] { "arrow_cnt", "wind", "score" }) Make(label, hud).AddComponent<SpriteText>();
         return hud;
     }
 

@@ -11,6 +11,8 @@ public class StadiumTests : EventSceneTest
         BaseGame.gameMode = mode;
         Build();
         Random.InitState(seed);
+        BaseGame.gameIndex = 8;
+        ArcHud();
         Make("ArcStarter").AddComponent<ArcMain>();
         EngineHost.RunFrame(0.01f);
     }
