@@ -5,7 +5,8 @@ using UnityEngine;
 /// The in-game scene's command queue, on its own object made by GetInstance. Each command waits
 /// its delay, then runs: the UI commands through JoinGameUIMgmt.ShowCommonUI (connected while the
 /// queue lives), SceneStateChange makes subType the scene's state (SceneState, which the event
-/// follows), SceneChangeSportMenu goes back to menu_main and RestartPlay plays the event again.
+/// follows; state 11 brings on the awards), SceneChangeSportMenu goes back to menu_main and
+/// RestartPlay plays the event again.
 /// </summary>
 public class SceneStageManager : MonoBehaviour
 {
@@ -72,6 +73,15 @@ public class SceneStageManager : MonoBehaviour
 		case ESceneCommand.SceneStateChange:
 			Debug.Log("SceneStageManager - scene state " + stage.subType);
 			_sceneState = stage.subType;
+			// Next on an olympic result: the awards, as AWARDS_INIT brings them for events 6-8, with
+			// the UI camera that the result turned off back on.
+			if (_sceneState == 11)
+			{
+				iTweenCameraMgmt.GetInstance().SetEnableScreenGuiCamera(true);
+				UIPopupDelegate awards = new UIPopupDelegate { honorPlatformObj = GameObject.Find("honor_platform") };
+				awards.ShowHonorPlatform(true);
+				awards.openRankersUI();
+			}
 			break;
 		case ESceneCommand.SceneChangeSportMenu:
 			Util.Set_LoadLevel("menu_main");

@@ -44,6 +44,7 @@ public abstract class ResultTest : StartTest
         Make("ActionCamera").AddComponent<ActionCamera>()._path = Enumerable.Repeat(shot, 18).ToArray();
         Make("UI_Player_end_Prefab");
         Make("UI_Toppoint_Prefab");
+        Make("UI_Rankers_Prefab");
         Make("UI_Result_Fade_Prefab").AddComponent<UIPanel>();
 
         GameObject panel = Make(Panel);

@@ -34,11 +34,15 @@ public class ResultTests : ResultTest
         Assert.True(Shown("11_btn_next") && !Shown("11_btn_menu") && !Shown("11_btn_replay"));
 
         TapResult("11_btn_next");
-        EngineHost.RunFor(1f);
-        Assert.Equal(11, SceneStageManager.GetInstance().SceneState);
+        EngineHost.RunFor(0.5f);
         Assert.False(iTweenCameraMgmt.GetInstance().GetGuiCamera().enabled);
+        EngineHost.RunFor(0.5f);
+        Assert.Equal(11, SceneStageManager.GetInstance().SceneState);
         Assert.Equal(1f, iTween.GetAlpha(GameObject.Find("CameraFade")));
         Assert.False(GameObject.Find("UI_PlayerList_Result_Prefab").GetComponent<UIPanel>().IsShowing);
+        // State 11 brings on the awards under the UI camera.
+        Assert.True(iTweenCameraMgmt.GetInstance().GetGuiCamera().enabled);
+        Assert.Contains("Error: SendMessage setRankData has no receiver! (UI_Rankers_Prefab)", EngineHost.Log);
     }
 
     [Fact]
