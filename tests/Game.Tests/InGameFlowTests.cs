@@ -97,12 +97,14 @@ public class InGameFlowTests : EventSceneTest
             GameObject process = Make("Game_Process");
             process.AddComponent<Starter>();
             EngineHost.RunFrame(0.01f);
+            GameObject shown = hud ?? GameObject.Find("UI_Dtrap_Main_Prefab");
+            Assert.True(shown.GetComponent<UIPanel>().IsShowing);
             process.SendMessage("Change_state", GAME_STATE.AWARDS_INIT);
             Assert.True(platform.active);
             process.SendMessage("Change_state", GAME_STATE.ABILITY_INIT);
             process.SendMessage("Change_state", GAME_STATE.RETRYWAIT);
             Assert.False(platform.active);
-            Assert.True((hud ?? GameObject.Find("UI_Dtrap_Main_Prefab")).GetComponent<UIPanel>().IsShowing);
+            Assert.True(shown.GetComponent<UIPanel>().IsShowing);
             process.SendMessage("SetGGameState", GGameState.ROUND_GO);
         }
         // The awards bring the top five, the abilities their view; a restart brings the HUD back.
