@@ -82,7 +82,7 @@ namespace UnityEngine
             s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroyQueue.Clear();
             s_pendingLoad = null; s_pendingLevel = null; RequestedScene = null; SceneLoaded = null;
             Application.loadedLevelName = ""; Application.openedUrls.Clear();
-            Log.Clear(); Time.Reset(); Random.InitState(0);
+            Log.Clear(); Time.Reset();
         }
 
         static IEnumerable<Behaviour> Live()
@@ -120,8 +120,9 @@ namespace UnityEngine
         static void SwitchScene(string name)
         {
             s_pendingLevel = null;
-            foreach (GameObject go in s_objects.ToArray())
-                if (!Object.IsNull(go) && go.transform.parent == null && !go.m_keepOnLoad) go.DestroyNow();
+            GameObject[] going = s_objects.Where(go => !Object.IsNull(go) && go.transform.parent == null && !go.m_keepOnLoad).ToArray();
+            foreach (GameObject go in going) go.DisableTree();
+            foreach (GameObject go in going) go.DestroyNow(true);
             Application.loadedLevelName = name;
             Application.loadedLevel++;
             SceneLoaded?.Invoke(name);
