@@ -37,10 +37,11 @@ public static class ArcGame
 	public const int SET_ARROW = 3;
 
 	/// <summary>
-	/// The arrows still to shoot in the set being played.
+	/// The arrows still to shoot in the set being played: all of them before the first, none after
+	/// the last.
 	/// </summary>
 	public static int getSetRemainedArrow()
 	{
-		return SET_ARROW - _arrowCount % SET_ARROW;
+		return _arrowCount == 0 ? SET_ARROW : (SET_ARROW - _arrowCount % SET_ARROW) % SET_ARROW;
 	}
 }

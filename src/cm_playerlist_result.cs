@@ -143,11 +143,12 @@ public class cm_playerlist_result : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaves the result screen for a replay. It is reached only through RETRY_STAMINA, after
-	/// stamina has been handled.
+	/// Leaves the result screen (and the ability view, whose replay leads here) for a replay. It is
+	/// reached only through RETRY_STAMINA, after stamina has been handled.
 	/// </summary>
 	public void go_Retrywait()
 	{
+		ObjectTools.panelDismissBack("UI_Player_ability_Prefab");
 		switch(BaseGame.gameIndex){
 		case 0:
 		case 1:

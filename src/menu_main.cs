@@ -60,14 +60,18 @@ public class menu_main : MonoBehaviour
 		}
 
 		if (!Util.Check_SlotEmpty(slotIndex))
-		{
-			BaseChar baseChar = BaseGame.humanObj[slotIndex]._playerAttrs;
-			GameObject panel = GameObject.Find("05_ability_panel");
-			Text(panel, "name_text").Text = baseChar._playerName;
-			for (BASE_STATE state = BASE_STATE.LV; state < BASE_STATE.STATE_MAX; ++state)
-				Text(panel, state.ToString().ToLower() + "_text").Text = baseChar._playerStats[(int)state, (int)BASE_VALUE.NUM].ToString();
-		}
+			Set_AbilityText(GameObject.Find("05_ability_panel"), BaseGame.humanObj[slotIndex]._playerAttrs);
 		_menuCmd.Set_TopMenu();
+	}
+
+	/// <summary>
+	/// A character's name and stats on an ability panel (the menu's, the ability view after a match).
+	/// </summary>
+	public static void Set_AbilityText(GameObject panel, BaseChar baseChar)
+	{
+		Text(panel, "name_text").Text = baseChar._playerName;
+		for (BASE_STATE state = BASE_STATE.LV; state < BASE_STATE.STATE_MAX; ++state)
+			Text(panel, state.ToString().ToLower() + "_text").Text = baseChar._playerStats[(int)state, (int)BASE_VALUE.NUM].ToString();
 	}
 
 	static SpriteText Text(GameObject panel, string name)

@@ -114,7 +114,7 @@ public class ArcheryArrowTests : EventSceneTest
         Hit("target_0");
         EngineHost.RunFrame(0.02f);
         Assert.Equal(3, board.score);
-        Assert.Equal(13, ArcGame.getScore());
+        Assert.Equal(("0", "13"), (Hud("arrow_cnt"), Hud("score")));
         Assert.Equal(13, BaseGame.baseValues[0].record);
         EngineHost.RunFor(1f);
         Assert.False(_hud.GetComponent<UIPanel>().IsShowing);

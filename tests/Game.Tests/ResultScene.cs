@@ -35,7 +35,7 @@ public abstract class ResultTest : StartTest
         ResultScene(records.Length);
     }
 
-    /// <summary>The event scene's sound, cameras and result panel (with a row for each line).</summary>
+    /// <summary>The event scene's sound, cameras, result panel (with a row for each line), top bar and ability view.</summary>
     protected static void ResultScene(int rows)
     {
         AssetBundleManager._assetBundle = new AssetBundle();
@@ -47,8 +47,15 @@ public abstract class ResultTest : StartTest
         shot._lookTarget = Make("look");
         Make("ActionCamera").AddComponent<ActionCamera>()._path = Enumerable.Repeat(shot, 18).ToArray();
         Make("UI_Player_end_Prefab");
-        Make("UI_Toppoint_Prefab");
+        Make("UI_Toppoint_Prefab").AddComponent<UIPanel>().gameObject.AddComponent<cm_toppoint>();
+        Make("11_stamina_poup").AddComponent<UIPanel>();
         Make("UI_Rankers_Prefab");
+        GameObject ability = Make("UI_Player_ability_Prefab");
+        ability.AddComponent<UIPanel>();
+        foreach (string text in new[] { "name_text", "lv_text", "str_text", "bal_text", "agi_text", "acc_text", "flx_text", "mnd_text" })
+            Make(text, ability).AddComponent<SpriteText>();
+        foreach (string button in new[] { "11_btn_menu", "11_btn_replay" })
+            Make(button, ability).AddComponent<UIButton>();
         Make("UI_Result_Fade_Prefab").AddComponent<UIPanel>();
 
         GameObject panel = Make(Panel);
@@ -70,6 +77,7 @@ public abstract class ResultTest : StartTest
                 Make(reward, bar).AddComponent<UIStateToggleBtn>().states = new[] { "wr", "or", "pb1", "medal" };
         }
         panel.AddComponent<cm_playerlist_result>();
+        ability.AddComponent<cm_player_ability>();
         EngineHost.RunFrame(0.01f);
     }
 

@@ -40,9 +40,20 @@ public class ResultTests : ResultTest
         Assert.Equal(11, SceneStageManager.GetInstance().SceneState);
         Assert.Equal(1f, iTween.GetAlpha(GameObject.Find("CameraFade")));
         Assert.False(GameObject.Find("UI_PlayerList_Result_Prefab").GetComponent<UIPanel>().IsShowing);
-        // State 11 brings on the awards under the UI camera.
+        // State 11 brings on the awards under the UI camera; after their wait comes the ability view, whose replay plays the race again.
         Assert.True(iTweenCameraMgmt.GetInstance().GetGuiCamera().enabled);
         Assert.Contains("Error: SendMessage setRankData has no receiver! (UI_Rankers_Prefab)", EngineHost.Log);
+        EngineHost.RunFor(1.5f);
+        Assert.False(GameObject.Find("UI_Player_ability_Prefab").GetComponent<UIPanel>().IsShowing);
+        Assert.True(RunUntil(() => Showing("UI_Player_ability_Prefab")));
+        Assert.Contains("Error: SendMessage stop_moveAni has no receiver! (UI_Rankers_Prefab)", EngineHost.Log);
+        Assert.Equal("Mina", TextOf("UI_Player_ability_Prefab", "name_text"));
+        Tap("UI_Player_ability_Prefab", "11_btn_replay");
+        Tap("P_ID_PP_300", "ok");
+        EngineHost.RunFrame(0.1f);
+        Assert.Equal("Swimming", BaseGame.loadState);
+        Assert.Equal(4, GameSaveLoad.instance.Get_Data().stamina[0]);
+        Assert.DoesNotContain(EngineHost.Log, l => l.Contains("(UI_Player_ability_Prefab)") || l.Contains("(UI_Toppoint_Prefab)"));
     }
 
     [Fact]
@@ -86,7 +97,7 @@ public class ResultTests : ResultTest
         EngineHost.RunFor(0.3f);
         Assert.True(Showing("P_ID_PP_301"));
         Tap("P_ID_PP_301", "ok");
-        Assert.Contains("Error: SendMessage Active_StaminaPanel has no receiver! (UI_Toppoint_Prefab)", EngineHost.Log);
+        Assert.True(RunUntil(() => Showing("11_stamina_poup")));
 
         save.stamina[0] = 5;
         TapResult("11_btn_replay");
