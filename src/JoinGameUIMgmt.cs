@@ -127,6 +127,7 @@ public class JoinGameUIMgmt {
 			break;
 
 		case ESceneCommand.ShowUIPlayerAbility:
+			iTweenCameraMgmt.GetInstance().SetEnableScreenGuiCamera(true);
 			ObjectTools.Use_GameObj_Method("UI_Player_ability_Prefab", "initAbilityData");			
 			break;	
 

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// A match started from the main menu in the olympic mode (by the event's button), at its end as
+/// A match started from the main menu (by the event's button, in the given mode), at its end as
 /// the result flow finds it: the lines with their records, the sound, the UI and action cameras,
 /// the result panel with its rows and buttons, and the panels it sends to. The player plays on
 /// line Me in slot 0 ("Mina", 5 stamina).
@@ -13,9 +13,9 @@ public abstract class ResultTest : StartTest
     protected static readonly string[] Names = { "Ana", "Mina", "Yuki", "Alexandrina" };
     const string Panel = "UI_PlayerList_Result_Prefab";
 
-    protected static void Race(string eventButton, params int[] records)
+    protected static void Race(string eventButton, int mode, params int[] records)
     {
-        StartMatch(eventButton, 1);
+        StartMatch(eventButton, mode);
         Application.LoadLevel(BaseGame.loadState);
         BaseGame.myLineNumber = Me;
         BaseGame.playerMaxCout = records.Length;

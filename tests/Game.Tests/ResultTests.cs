@@ -10,7 +10,7 @@ public class ResultTests : ResultTest
     public void PodiumRaceUploadsLogStorageAndPlatformThenShowsTheRowsAndNextGoesOn()
     {
         StartServer();
-        Race("FreestyleModeBtn", 6400, 6234, 6500, 0);
+        Race("FreestyleModeBtn", 1, 6400, 6234, 6500, 0);
         RaceEnds();
         Assert.True(ResultsShown());
 
@@ -57,12 +57,25 @@ public class ResultTests : ResultTest
     }
 
     [Fact]
+    public void TrainingRaceNextBringsTheAbilityViewUnderTheUiCamera()
+    {
+        Race("FreestyleModeBtn", 0, 6400, 6234, 6500, 0);
+        RaceEnds();
+        Assert.True(ResultsShown());
+        TapResult("11_btn_next");
+        Assert.True(RunUntil(() => Showing("UI_Player_ability_Prefab")));
+        Assert.True(iTweenCameraMgmt.GetInstance().GetGuiCamera().enabled);
+        Tap("UI_Player_ability_Prefab", "11_btn_menu");
+        Assert.True(RunUntil(() => BaseGame.loadState == "menu_main"));
+    }
+
+    [Fact]
     public void FailedServerShowsTheRetryPopupAndOkTriesAgainThenMenuLeaves()
     {
         string url = DeadUrl();
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
         // Fourth, but a personal best: the result is still sent.
-        Race("FreestyleModeBtn", 6000, 6600, 6100, 6200);
+        Race("FreestyleModeBtn", 1, 6000, 6600, 6100, 6200);
         RaceEnds();
         Assert.True(RunUntil(() => GameObject.Find("P_ID_PP_600") && Showing("P_ID_PP_600")));
         Assert.False(Showing("UI_PlayerList_Result_Prefab"));
@@ -85,7 +98,7 @@ public class ResultTests : ResultTest
     public void ReplayAsksForStaminaAndSpendsItToRestart()
     {
         // Fourth and no personal best: nothing is sent.
-        Race("FreestyleModeBtn", 6000, 6600, 6100, 6200);
+        Race("FreestyleModeBtn", 1, 6000, 6600, 6100, 6200);
         BaseGame.humanObj[Me]._playerAttrs._my_record[4] = 6500;
         GameSaveData save = GameSaveLoad.instance.Get_Data();
         save.stamina[0] = 0;
@@ -114,7 +127,7 @@ public class ResultTests : ResultTest
     public void DoubleTrapPlaysUnderItsHudThenTakesThePlacesShowsTheResultsAndReplays()
     {
         // Fourth and no personal best: the results show without the server.
-        Race("DoubleModeBtn", 9, 0, 4, 3);
+        Race("DoubleModeBtn", 1, 9, 0, 4, 3);
         BaseGame.humanObj[Me]._playerAttrs._my_record[7] = 5;
         BaseGame.humanObj[Me]._playerAttrs._playerStats[(int)BASE_STATE.MND, (int)BASE_VALUE.NUM] = 1000; // no cool time
         foreach (playerObject player in BaseGame.humanObj) player._body.AddComponent<Animation>();
