@@ -155,6 +155,7 @@ public class ActionCamera : MonoBehaviour
 		float time = 10f;
 		
 		camera_state = state; 
+		_isFreeMoving = false;
 		iTween.EaseType easeType = iTween.EaseType.linear;
 		iTween.LoopType loopType = iTween.LoopType.none;
 		int camera_state_index = (int)state;

@@ -175,6 +175,8 @@ public class AssetBundleManager : MonoBehaviour {
 			_downloadLabel.Text = "Update failed.";
 			_state = State.ERROR;
 			_showRetryBtn = true;
+			_www.Dispose();
+			_www = null;
 
 		} else {
 			if (isUpdate) {

@@ -151,10 +151,10 @@ public class BaseChar{
         writer.Write((byte)_ethnicity);
         writer.Write(_nationality);
 
-        // The length prefix is a single byte and counts the name's encoded bytes; names longer
-        // than 255 bytes wrap.
+        // The length prefix is a single byte and counts the name's encoded bytes; a longer name is
+        // cut at 255 bytes.
         byte[] nameByte = Util.StrToByteArray(_playerName);
-        int name_length = nameByte.Length;
+        int name_length = Mathf.Min(nameByte.Length, 255);
         writer.Write((byte)name_length);
         writer.Write(nameByte, 0, name_length);
 

@@ -119,7 +119,8 @@ public class Download : MonoBehaviour
 			_isUpdate = false;
 		}
 
-		// Releases the chars taken above on every poll, whether or not a URL arrived.
+		// Releases the chars and the string taken above on every poll, whether or not a URL arrived.
 		JNI.ReleaseStringUTFChars(result, str);
+		JNI.DeleteLocalRef(result);
 	}
 }

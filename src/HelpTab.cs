@@ -37,7 +37,10 @@ public class HelpTab : MonoBehaviour
 		switch ( _helpType )
 		{
 		case HelpType.HELP_MAIN:
-			return null;
+			paths = new string[2];
+			paths[0] = "Sprite Atlases/Help/help window";
+			paths[1] = "Sprite Atlases/Help/help main menu 0";
+			return paths;
 		case HelpType.HELP_100M :
 			paths = new string[2];
 			paths[0] = "Sprite Atlases/Help/help window";
@@ -112,8 +115,7 @@ public class HelpTab : MonoBehaviour
 			delay = 3;
 		
 		string[] paths = GetPaths();
-		// The shared window atlas in slot 0 is never unloaded here. GetPaths returns null for
-		// HELP_MAIN, so this line requires one of the event types.
+		// The shared window atlas in slot 0 is never unloaded here.
 		paths[0] = string.Empty;
 		
 		// 도움말 메인과 본종목의 도움말을 번갈아 보기때문에 가끔 메인메뉴로 왔을때 도움말 배경이 언로드 되었을수 있음.

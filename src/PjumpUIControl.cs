@@ -137,7 +137,7 @@ public class PjumpUIControl : MonoBehaviour {
             // returns to -1 on release or Reset.
             if (TouchID == -1) {
                 TouchID = ptr.id;
-                Vector3 pos = ptr.origPos;
+                Vector3 pos = ptr.devicePos;
                 // Sets the depth in front of the GUI camera before ScreenToWorldPoint turns the
                 // screen position into a world point.
                 pos.z = 12.0f;

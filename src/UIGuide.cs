@@ -107,11 +107,10 @@ public abstract class UIGuide : MonoBehaviour
     {
       // 현재 가이드 버튼이면 끔.
       if(_currentGuideBtn == guideBtn)
+      {
         CommonMisc.TransitionStart(guideBtn, UIButton.CONTROL_STATE.NORMAL);
-
-      // The current button is cleared even when type names another button; that button's state is
-      // left as is.
-      _currentGuideBtn = null;
+        _currentGuideBtn = null;
+      }
     }
   }
 

@@ -48,10 +48,7 @@ public class cm_PlayerData {
         if (root == null)
             return false;
 
-        
-        // The newAniName argument is ignored. This tests the animation currently stored in
-        // nowAniName.
-        return root.animation.IsPlaying(nowAniName);
+        return root.animation.IsPlaying(newAniName);
     }
 
     public bool AniStartIdle(GameObject root, string newAniName, float crosfadeLength, bool bImmediately, bool bStoptoplay)
@@ -165,7 +162,7 @@ public class cm_PlayerData {
         if (bImmediately)
             root.animation.Stop();
 
-        // Plays the clip backwards at three times normal speed. percent is not used.
+        // Plays the clip backwards at three times normal speed, from percent of its length.
         root.animation[newAniName].speed = -3f;
         // ------------------  만일 nowAniName 플레이 중이면 그 애니매이션을 newAniName로 crosfadeLength 시간안에 변경
         if (root.animation.IsPlaying(nowAniName) == false)
@@ -181,6 +178,8 @@ public class cm_PlayerData {
                 nowAniName = newAniName;
             }
         }
+
+        root.animation[newAniName].time = (root.animation[newAniName].length * percent) / 100.0f;
     }
 
     #region chrcheck===========

@@ -267,18 +267,18 @@ public class menu_modeHelp : MonoBehaviour {
 		if(obj != null)
 		{
 			UIPanelManager manager = (UIPanelManager)obj.GetComponent("UIPanelManager");
-//is this tab is same have don't do any thing..
-			if (_oldTabIndex == manager.CurrentPanel.index) return;
 			
-			_oldTabIndex = manager.CurrentPanel.index;
-			
-			// Leaving an event page releases its textures. Without this they stay loaded until
-			// that page is unloaded another way.
+			// Leaving an event page releases its textures, even when its control tab is pressed
+			// again. Without this they stay loaded until that page is unloaded another way.
 			if (_controlTabIndex != -1)
 			{
 				UnloadTexture(_controlTabIndex);
 				_controlTabIndex = -1;
 			}
+//is this tab is same have don't do any thing..
+			if (_oldTabIndex == manager.CurrentPanel.index) return;
+			
+			_oldTabIndex = manager.CurrentPanel.index;
 		}
 		
         BaseGame.sound.Play_Sound(CM_SOUND.SFX_BASIC_BUTTON,false);

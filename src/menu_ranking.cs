@@ -71,7 +71,6 @@ public class menu_ranking : MonoBehaviour
 			national_list.ClearList(true);
 			m_panelname = "00_national_rank";
 			_panel = GameObject.Find(m_panelname);
-			m_mynationalindex = Check_myNationalRank();
 
 			if(national_ranking_middlebar == null){
 				national_ranking_nodata = ObjectTools.findChild(_panel, "03_nodata");
@@ -106,9 +105,9 @@ public class menu_ranking : MonoBehaviour
 				national_ranking_bottombar.SetActiveRecursively(true);
 
 				// Sorting by rank before reading element 0 makes the week id come from the top
-				// entry, but the index from Check_myNationalRank was found before this sort and
-				// can point at a different row afterwards.
+				// entry; the player's own row is looked up after the sort.
 				Data_NetWork.instance.nationalRankingList.Sort((WeeklyLbNew p1, WeeklyLbNew p2) => p1.rank.CompareTo(p2.rank));
+				m_mynationalindex = Check_myNationalRank();
 				string _weeklyid = Data_NetWork.instance.nationalRankingList[0].weekly_lb_id + string.Empty;
 
 				_frontbar = ObjectTools.findChild(_panel, "00_topbar");
@@ -185,11 +184,10 @@ public class menu_ranking : MonoBehaviour
 
 			_frontbar = chr_ranking_bottombar;
 
+			Data_NetWork.instance.chrRakingList.ranks.Sort((WeeklyLbNew p1, WeeklyLbNew p2) => p1.rank.CompareTo(p2.rank));
 			// When the player has no own rank the bottom bar is hidden and the list moves down and
 			// grows by one visible row (6 instead of 5).
 			if(Data_NetWork.instance.chrRakingList.rank != null){
-				Data_NetWork.instance.chrRakingList.ranks.Sort((WeeklyLbNew p1, WeeklyLbNew p2) => p1.rank.CompareTo(p2.rank));
-
 				chr_ranking_bottombar.SetActiveRecursively(true);
 				chr_list.gameObject.transform.localPosition = new Vector3(0f, -0.5f, 0f);
 				chr_list.viewableArea.y = 10f;

@@ -315,7 +315,7 @@ public class obj_arrow_move : MonoBehaviour {
 				isStop = true;
 				UpdateToScore();
 			}
-			else if ((_percentage) <= 1)
+			else if ((_percentage) < 1)
 			{
 				transform.Rotate(Vector3.up * Time.deltaTime * 40);
 				iTween.PutOnPath(gameObject, _iTweenPath.nodes.ToArray(), _percentage);

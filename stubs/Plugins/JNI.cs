@@ -131,4 +131,10 @@ public static class JNI
         if (!s_chars.Remove(chars)) throw new ArgumentException("JNI.ReleaseStringUTFChars: the chars were not taken from GetStringUTFChars or are already released.");
         Marshal.FreeHGlobal(chars);
     }
+
+    /// <summary>Frees a local reference the game holds, such as a string GetURL returned.</summary>
+    public static void DeleteLocalRef(IntPtr obj)
+    {
+        if (!s_handles.Remove(obj)) throw new ArgumentException("JNI.DeleteLocalRef: invalid handle 0x" + obj.ToString("x"));
+    }
 }

@@ -16,6 +16,8 @@ public struct POINTER_INFO
     public int id;
     /// <summary>Screen position where the pointer went down.</summary>
     public Vector3 origPos;
+    /// <summary>Screen position of the pointer at this event.</summary>
+    public Vector3 devicePos;
     /// <summary>How far the pointer moved since the last event, in the control's units (what a DRAG moves by).</summary>
     public Vector3 inputDelta;
     /// <summary>The object hit; OnInput fills it with the control when the host leaves it null.</summary>

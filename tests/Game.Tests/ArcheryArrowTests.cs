@@ -74,6 +74,11 @@ public class ArcheryArrowTests : EventSceneTest
         Vector3 hit = _arrow.transform.position;
         EngineHost.RunFor(0.5f, 0.02f);
         Assert.Equal(hit, _arrow.transform.position);
+
+        // Fired again, it flies its whole path touching nothing: the turn ends with no score.
+        move.goArrow();
+        EngineHost.RunFor(1.5f, 0.02f);
+        Assert.Contains("[ArcManager] arrows 2, score 9", EngineHost.Log);
     }
 
     [Fact]

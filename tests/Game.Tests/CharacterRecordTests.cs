@@ -60,6 +60,13 @@ public class CharacterRecordTests : EngineTest
         back.chr_readfile(1);
         Assert.Equal("김민아", back._playerName);
         Assert.Equal(back.readChrdata, Util_Network.DecodeFrom64(Data_NetWork.instance.ChrData[1]));
+
+        // A name over the prefix's 255 bytes is cut there, and the fields after it read back.
+        c._playerName = new string('a', 300);
+        Data_NetWork.instance.ChrData[1] = Util_Network.EncodeTo64(c.char_write());
+        back.chr_readfile(1);
+        Assert.Equal(new string('a', 255), back._playerName);
+        Assert.Equal(123456789012L, back._character_id);
     }
 
     [Fact]

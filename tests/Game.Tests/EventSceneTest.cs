@@ -69,6 +69,6 @@ public abstract class EventSceneTest : StartTest
 
     protected static POINTER_INFO Touch(POINTER_INFO.INPUT_EVENT evt, int id, float x = 0f)
     {
-        return new POINTER_INFO { evt = evt, id = id, origPos = new Vector3(x, 40f, 0f), inputDelta = new Vector3(x, 0f, 0f) };
+        return new POINTER_INFO { evt = evt, id = id, origPos = new Vector3(x, 40f, 0f), devicePos = new Vector3(x, 40f, 0f), inputDelta = new Vector3(x, 0f, 0f) };
     }
 }

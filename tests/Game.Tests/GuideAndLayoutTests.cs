@@ -23,6 +23,7 @@ public class GuideAndLayoutTests : HelpSceneTest
 		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, State("SwimTurn"));
 		guide.SetVisibleCurrentGuide(true);
 		Assert.Equal(UIButton.CONTROL_STATE.ACTIVE, State("SwimTurn"));
+		guide.ShowGuideUI(0, false);
 		guide.ShowGuideUI(2, false);
 		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, State("SwimTurn"));
 
