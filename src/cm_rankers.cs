@@ -13,63 +13,63 @@ public class cm_rankers : MonoBehaviour {
 		
 		Util.Check_RankRecord();
 		
-		GameObject _go, _go1;
-		string tmp_str;
-		SpriteText tmpText;
+		GameObject goRow, goChild;
+		string playerName;
+		SpriteText label;
 
 		bool isMe = false;
 
-		int tmp_my_value = BaseGame.baseValues[BaseGame.myLineNumber].record;
-		int tmp_rank_value = 0;
+		int myRecord = BaseGame.baseValues[BaseGame.myLineNumber].record;
+		int rankRecord = 0;
 
 		for(int i=0; i<BaseGame.playerMaxCout; i++) {
-			_go = ObjectTools.findChild(go_Root, "rank"+(i+1));
-			if(_go == null) continue;
+			goRow = ObjectTools.findChild(go_Root, "rank"+(i+1));
+			if(goRow == null) continue;
 
-			_go1 = ObjectTools.findChild(_go, "num");
-			UIStateToggleBtn tmpToggle = (UIStateToggleBtn)_go1.GetComponent("UIStateToggleBtn");
-			if(tmpToggle != null) tmpToggle.SetToggleState(i);
+			goChild = ObjectTools.findChild(goRow, "num");
+			UIStateToggleBtn toggle = (UIStateToggleBtn)goChild.GetComponent("UIStateToggleBtn");
+			if(toggle != null) toggle.SetToggleState(i);
 
-			_go1 = ObjectTools.findChild(_go, "Name");
-			tmp_str = BaseGame.humanObj[BaseGame.ranking[i]]._playerAttrs._playerName;
-			char[] tmp_char = tmp_str.ToCharArray();
+			goChild = ObjectTools.findChild(goRow, "Name");
+			playerName = BaseGame.humanObj[BaseGame.ranking[i]]._playerAttrs._playerName;
+			char[] nameChars = playerName.ToCharArray();
 
-			bool isTitle = false;
+			bool isLongName = false;
 			// Names longer than 6 characters whose 7th character is not '\0' are cut to 6
 			// characters plus '.'.
-			if(tmp_char.Length > 6
-			&& tmp_char[6] != (char)0) {
-				isTitle = true;
+			if(nameChars.Length > 6
+			&& nameChars[6] != (char)0) {
+				isLongName = true;
 			}
 
-			tmpText = _go1.GetComponent<SpriteText>();
-			if(!isTitle) {
-				tmpText.Text = tmp_str;
+			label = goChild.GetComponent<SpriteText>();
+			if(!isLongName) {
+				label.Text = playerName;
 			} else {
-				string tmp_str2 = tmp_str.Substring(0, 6);
-				tmpText.Text = string.Format("{0}.", tmp_str2);
+				string shortName = playerName.Substring(0, 6);
+				label.Text = string.Format("{0}.", shortName);
 			}
 
-			_go1 = ObjectTools.findChild(_go, "score");
-			tmpText = (SpriteText)_go1.GetComponent("SpriteText");
+			goChild = ObjectTools.findChild(goRow, "score");
+			label = (SpriteText)goChild.GetComponent("SpriteText");
 			
-			tmp_rank_value = BaseGame.record[i];
-			tmpText.Text = Util.Convert_RecordText(BaseGame.gameIndex, tmp_rank_value, false);
+			rankRecord = BaseGame.record[i];
+			label.Text = Util.Convert_RecordText(BaseGame.gameIndex, rankRecord, false);
 
-			_go1 = ObjectTools.findChild(_go, "noN");
-			tmpToggle = (UIStateToggleBtn)_go1.GetComponent("UIStateToggleBtn");
+			goChild = ObjectTools.findChild(goRow, "noN");
+			toggle = (UIStateToggleBtn)goChild.GetComponent("UIStateToggleBtn");
 
-			if(tmpToggle != null) {
+			if(toggle != null) {
 				// Only the first row whose name and record both match the player is marked as the
 				// owner. Rows that look the same later on are shown as "other".
 				if(!isMe
-				&& tmp_str.Equals(BaseGame.humanObj[BaseGame.myLineNumber]._playerAttrs._playerName)
-				&& tmp_rank_value == tmp_my_value) {
+				&& playerName.Equals(BaseGame.humanObj[BaseGame.myLineNumber]._playerAttrs._playerName)
+				&& rankRecord == myRecord) {
 				
 					isMe = true;
-					tmpToggle.SetToggleState("owner");
+					toggle.SetToggleState("owner");
 				} else {
-					tmpToggle.SetToggleState("other");
+					toggle.SetToggleState("other");
 				}
 			}
 		}
