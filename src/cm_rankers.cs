@@ -46,8 +46,7 @@ public class cm_rankers : MonoBehaviour {
 			if(!isLongName) {
 				label.Text = playerName;
 			} else {
-				string shortName = playerName.Substring(0, 6);
-				label.Text = string.Format("{0}.", shortName);
+				label.Text = string.Format("{0}.", playerName.Substring(0, 6));
 			}
 
 			goChild = ObjectTools.findChild(goRow, "score");
