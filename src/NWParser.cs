@@ -2355,7 +2355,7 @@ public class NWParser
 	{
 		// The flag never changes. The loop ends only by a break.
 		bool isLoop = true;
-		ReWard dummy;
+		ReWard item;
 		// A list, not a dictionary, so rewards that share a reward_id are all kept.
 		List<ReWard> data = new List<ReWard>();
 		reader.Read ();
@@ -2367,11 +2367,11 @@ public class NWParser
 					break;
 				}
 				
-				dummy = null;
-				dummy = Get_RewardItem (reader);
-				if (dummy != null) 
+				item = null;
+				item = Get_RewardItem (reader);
+				if (item != null) 
 				{
-					data.Add(dummy);
+					data.Add(item);
 				}
 				else 
 				{
@@ -2492,7 +2492,7 @@ public class NWParser
     public List<CouPon> Get_CoponList(LitJson.JsonReader reader)
     {
         bool isLoop = true;
-        CouPon dummy;
+        CouPon item;
         // Coupons are kept in server order, and duplicates are allowed.
         List<CouPon> data = new List<CouPon>();
         reader.Read();
@@ -2506,12 +2506,12 @@ public class NWParser
             //LitJson 특성상 ']'를 ObjectStart으로 받아서 ArrayEnd인지 알 방법이 없다.
             break;
         }
-                dummy = null;
-                dummy = Get_Copon(reader);
+                item = null;
+                item = Get_Copon(reader);
 
-                if (dummy != null)
+                if (item != null)
                 {
-                    data.Add(dummy);
+                    data.Add(item);
                 }
                 else
                 {
@@ -2571,7 +2571,7 @@ public class NWParser
     //멤버 베스트 기록 리스트
     public List<MemberBestRecord>  Get_MemberBestRecorList (LitJson.JsonReader reader) {
 		bool isLoop = true;
-		MemberBestRecord dummy;
+		MemberBestRecord item;
         // Entries are kept in server order, and duplicates are allowed.
         List<MemberBestRecord> data = new List<MemberBestRecord>();
 		reader.Read ();
@@ -2583,12 +2583,12 @@ public class NWParser
 					//LitJson 특성상 ']'를 ObjectStart으로 받아서 ArrayEnd인지 알 방법이 없다.
 					break;
 				}
-				dummy = null;
-				dummy = Get_MemberBestRecor (reader);
+				item = null;
+				item = Get_MemberBestRecor (reader);
 				
-				if (dummy != null) 
+				if (item != null) 
 				{
-					data.Add(dummy);
+					data.Add(item);
 				}
 				else 
 				{
@@ -2658,7 +2658,7 @@ public class NWParser
 	//Weekly 리스트
 	public List<WeeklyLbNew> Get_WeeklyLbNewList (LitJson.JsonReader reader) {
 		bool isLoop = true;
-        WeeklyLbNew dummy;
+        WeeklyLbNew item;
         // Entries keep the server's order, which is the order callers display.
         List<WeeklyLbNew> data = new List<WeeklyLbNew>();
 		reader.Read ();
@@ -2669,12 +2669,12 @@ public class NWParser
 					//LitJson 특성상 ']'를 ObjectStart으로 받아서 ArrayEnd인지 알 방법이 없다.
 					break;
 				}
-				dummy = null;
-				dummy = Get_WeeklyLbNew (reader);
+				item = null;
+				item = Get_WeeklyLbNew (reader);
 				
-				if (dummy != null) 
+				if (item != null) 
 				{
-					data.Add(dummy);
+					data.Add(item);
 				}
 				else 
 				{
@@ -2744,7 +2744,7 @@ public class NWParser
 	//캐릭터 - 리스트
 	public List<CharacterLb> Get_Get_CharacterLbList (LitJson.JsonReader reader) {
 		bool isLoop = true;
-        CharacterLb dummy;
+        CharacterLb item;
         // Entries keep the server's order.
         List<CharacterLb> data = new List<CharacterLb>();
 		reader.Read ();
@@ -2756,11 +2756,11 @@ public class NWParser
 					break;
 				}
 				
-				dummy = null;
-				dummy = Get_CharacterLb (reader);
-				if (dummy != null) 
+				item = null;
+				item = Get_CharacterLb (reader);
+				if (item != null) 
 				{
-					data.Add(dummy);
+					data.Add(item);
 				}
 				else 
 				{
