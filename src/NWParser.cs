@@ -414,12 +414,12 @@ public class NWParser
 	}
 
 	//파싱 서버에서 출력된 Error를 판단.
-	public static bool Check_ResultSuccess (string jsonStr, string _getStr)
+	public static bool Check_ResultSuccess (string jsonStr, string resultKey)
 	{
 		
 		// Codes that mean the request reached the server but failed. The strings must match the
 		// server byte for byte, since they are compared with Equals.
-		string[] ResultString = {
+		string[] errorCodes = {
 			"API_ERR_REQ_WRONG",
 			"API_ERR_EXEC",
 			"INVALID_AUTH_TOKEN",
@@ -442,29 +442,29 @@ public class NWParser
 			"EXPECT_ABUSING"
 		};
 		
-		string data = string.Empty;
+		string resultCode = string.Empty;
 		// Cleared first, so if parsing throws before the assignment below, the code from an
 		// earlier reply does not linger.
 		Data_NetWork.instance.errorMsg = string.Empty;
 		// The whole reply is parsed again into a tree here, separately from the streaming reader
 		// the callers use.
 		LitJson.JsonData jsonObj = LitJson.JsonMapper.ToObject (jsonStr);
-		// The code is read as a string. A non-string value under _getStr cannot pass through this
+		// The code is read as a string. A non-string value under resultKey cannot pass through this
 		// cast.
-		data = (string)jsonObj [_getStr];
+		resultCode = (string)jsonObj [resultKey];
 		// Every code is stored, "API_OK" included. Callers therefore see the code of the latest
 		// reply, success or not.
-		Data_NetWork.instance.errorMsg = data;
+		Data_NetWork.instance.errorMsg = resultCode;
 
 		// The normal case. The loop below runs only for codes other than "API_OK".
-		if (data.Equals ("API_OK")) {
+		if (resultCode.Equals ("API_OK")) {
 			//통신 OK일 때.
 			return true;
 		}
 		
 		// A linear scan over about twenty codes, run once for each reply.
-		for (int i =0; i<ResultString.Length; i++) {
-			if (data.Equals (ResultString [i])) {
+		for (int i =0; i<errorCodes.Length; i++) {
+			if (resultCode.Equals (errorCodes [i])) {
 				//통신성공은 했지만 중간에 Error가 걸린경우
 				return false;
 			}
