@@ -259,12 +259,12 @@ public class ShopItemMgmt
             }
         }
 
-        ShopItemSorted ssID = new ShopItemSorted();
+        ShopItemSorted itemComparer = new ShopItemSorted();
         for (EItemPanelType typeIdx = EItemPanelType.VCash; typeIdx < EItemPanelType.Max; ++typeIdx)
         {
-            _panelShopItemMap[typeIdx].Sort(ssID);
+            _panelShopItemMap[typeIdx].Sort(itemComparer);
         }
-        ssID = null;
+        itemComparer = null;
 
         // This must follow loading every catalogue file, because the save is matched against the
         // full _keyItemMap. The consumable table is built only after counts are loaded.
@@ -914,12 +914,12 @@ public class ShopItemMgmt
                 }
                 else
                 {
-                    CommonVariables.ShopItemRow_Consume okShopItemRow_Consume = (CommonVariables.ShopItemRow_Consume)_memberConsumeItems[(int)baseStat].ShopItemDB;
-                    if (shopItemRow_Consume.Add_exp_cnt > okShopItemRow_Consume.Add_exp_cnt)
+                    CommonVariables.ShopItemRow_Consume keptShopItemRow_Consume = (CommonVariables.ShopItemRow_Consume)_memberConsumeItems[(int)baseStat].ShopItemDB;
+                    if (shopItemRow_Consume.Add_exp_cnt > keptShopItemRow_Consume.Add_exp_cnt)
                     {
                         _memberConsumeItems[(int)baseStat] = shopItem;
                     }
-                    else if (shopItemRow_Consume.Add_exp_cnt == okShopItemRow_Consume.Add_exp_cnt)
+                    else if (shopItemRow_Consume.Add_exp_cnt == keptShopItemRow_Consume.Add_exp_cnt)
                     {
                         if (shopItem.MemberItemAccumulated < _memberConsumeItems[(int)baseStat].MemberItemAccumulated)
                         {
