@@ -482,7 +482,7 @@ public class ShopItemMgmt
             Debug.LogError("ShopItemMgmt - GetItemKeyID() - [ ERROR ] - keyID : " + keyID);
             return null;
         }
-        return (ShopItem)_keyItemMap[keyID];
+        return _keyItemMap[keyID];
     }
 
     /// <summary>
@@ -1214,7 +1214,7 @@ public class ShopItemMgmt
     public void RefreshCharMeshIndex(SlotWearMemberItem slotWearMemberItem, BaseChar baseChar)
     {
         baseChar._hairIndex = (short)slotWearMemberItem.GetWearItemMeshindex(EItemPanelType.Begin_Game_group, ENWItemWearType.HAIR);
-        baseChar._hair_color = (Vector4)Avatar.instance().GetHairColor(baseChar._gender, (int)baseChar._hairIndex);
+        baseChar._hair_color = Avatar.instance().GetHairColor(baseChar._gender, (int)baseChar._hairIndex);
 
         baseChar._faceIndex = (short)slotWearMemberItem.GetWearItemMeshindex(EItemPanelType.Begin_Game_group, ENWItemWearType.FACE);
         baseChar._maskIndex.Clear();
