@@ -53,7 +53,7 @@ public class ShopItemMgmt
         }
 
         // One entry per BASE_STATE target, from LV to MND.
-        _memberConsumeItems = new ShopItem[7];
+        _memberConsumeItems = new ShopItem[(int)BASE_STATE.STATE_MAX];
         _basicWearItemList = new List<ShopItem>();
     }
     /// <summary>
