@@ -11,12 +11,12 @@ public class obj_standeffect : MonoBehaviour {
 	private int _textureMaxcount;
 	private Texture2D[] _texture;
 
-	public void Set_standType(STARDIUM_STAND _standTytpe)
+	public void Set_standType(STARDIUM_STAND standType)
 	{
-		bool swf = false ;
+		bool fromAssetBundle = false ;
 		string filename = string.Empty;
 
-		m_standType = _standTytpe;
+		m_standType = standType;
 		
 		switch(m_standType)
 		{
@@ -32,7 +32,7 @@ public class obj_standeffect : MonoBehaviour {
 			break ;
 		case STARDIUM_STAND.LARGE:
 			isupdate = true;
-			swf = true ;
+			fromAssetBundle = true ;
 			filename = "chr_opex2_0" ;
 			renderer.enabled  = true ;
 			break ;
@@ -44,13 +44,13 @@ public class obj_standeffect : MonoBehaviour {
 		if(m_standType != STARDIUM_STAND.NULL){
 			_texture = new Texture2D[_textureMaxcount];
 			for(int cnt = 1 ; cnt < _textureMaxcount+1 ; cnt++){
-				string num = (cnt < 10) ? "0" + cnt : "" + cnt ;
-				if(swf == true){
+				string frameSuffix = (cnt < 10) ? "0" + cnt : "" + cnt ;
+				if(fromAssetBundle == true){
 					// Large-crowd frames come from the asset bundle; small-crowd frames come from
 					// Resources.
-					_texture[cnt-1] = AssetBundleManager._assetBundle.Load(filename+num,typeof(Texture2D)) as Texture2D ;
+					_texture[cnt-1] = AssetBundleManager._assetBundle.Load(filename+frameSuffix,typeof(Texture2D)) as Texture2D ;
 				}else{
-					_texture[cnt-1] = (Texture2D)Resources.Load(filename+num);
+					_texture[cnt-1] = (Texture2D)Resources.Load(filename+frameSuffix);
 				}
 			}
 		}
