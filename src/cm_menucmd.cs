@@ -133,7 +133,7 @@ public class cm_menucmd : MonoBehaviour
 		// Counts only toggle buttons. Objects that have a UIButton are wired but not stored, so
 		// the first seven toggles found fill menuBtns in array order. A missing toggle shifts the
 		// later ones down an index. More than seven toggles would overrun the array.
-		int menuIndex = 0;
+		int menuBtnCount = 0;
         for (int i = 0; i < ObjectNames.Length; i++) {
         	GameObject go = GameObject.Find(ObjectNames[i]);
             if (go != null) {
@@ -147,7 +147,7 @@ public class cm_menucmd : MonoBehaviour
 					// UIButton.
 					uiStateToggleBtn.scriptWithMethodToInvoke = this;
 					uiStateToggleBtn.methodToInvoke = MethodNames[i];
-					menuBtns[menuIndex++] = uiStateToggleBtn;
+					menuBtns[menuBtnCount++] = uiStateToggleBtn;
 				}
             }
         }
@@ -290,12 +290,12 @@ public class cm_menucmd : MonoBehaviour
             // The gauge fill is stamina divided by its maximum, for example 30/60 gives 0.5. An
             // empty slot shows "0/0" and an empty bar.
             if (Util.Check_SlotEmpty(BaseGame.slotIndex) == false) { // not a new slot
-                int VALUE = 0;
-                int VALUE_MAX = 0;
-                VALUE = Util.Get_Stamina(BaseGame.slotIndex);
-				VALUE_MAX = Util.Get_StaminaMax(BaseGame.slotIndex);
-                progressBar.Text = string.Format("{0}/{1}", VALUE, VALUE_MAX);
-                float valueAsPrecentage = ((float)VALUE)/((float)VALUE_MAX);
+                int stamina = 0;
+                int staminaMax = 0;
+                stamina = Util.Get_Stamina(BaseGame.slotIndex);
+				staminaMax = Util.Get_StaminaMax(BaseGame.slotIndex);
+                progressBar.Text = string.Format("{0}/{1}", stamina, staminaMax);
+                float valueAsPrecentage = ((float)stamina)/((float)staminaMax);
                 scroller.SetTarget(valueAsPrecentage);
             } else {
                 progressBar.Text = string.Format("{0}/{1}", 0, 0);
@@ -1196,8 +1196,8 @@ public class cm_menucmd : MonoBehaviour
 			
             go = GameObject.Find("UI_Help_Prefab");
             if(go != null) {
-                menu_modeHelp mh1 = (menu_modeHelp)go.GetComponent("menu_modeHelp");
-				mh1.SetMenuInHelp();
+                menu_modeHelp modeHelp = (menu_modeHelp)go.GetComponent("menu_modeHelp");
+				modeHelp.SetMenuInHelp();
             }
             ObjectTools.panelBringInForward("UI_Help_Prefab");
             DelaySoundPlayer.Add(CM_SOUND.SFX_SLOT_MOVE, 0.05f);
@@ -1442,13 +1442,13 @@ public class cm_menucmd : MonoBehaviour
 		if(_isview) {
 			// The trophy grade picks the bar's toggle state, clamped to 0..3. For example, -1
 			// gives 0 and 5 gives 3.
-			int icondisp = BaseTrophy.instance().IsGradePlatform();
-			if(icondisp < 0) {
-				icondisp = 0;
-			} else if(3 < icondisp) {
-				icondisp = 3;
+			int platformGrade = BaseTrophy.instance().IsGradePlatform();
+			if(platformGrade < 0) {
+				platformGrade = 0;
+			} else if(3 < platformGrade) {
+				platformGrade = 3;
 			}
-			uiStateToggleBtn.SetState(icondisp);
+			uiStateToggleBtn.SetState(platformGrade);
 			ObjectTools.panelBringInForward("03_chr_bar_panel");
 			
 		} else {
