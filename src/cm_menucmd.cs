@@ -551,11 +551,11 @@ public class cm_menucmd : MonoBehaviour
     private void Hide_TopShopBtn(bool hide) {
         GameObject go = GameObject.Find("07_btn_pshop");
         if(go != null) {
-			((AutoSpriteControlBase)(go.GetComponent<UIButton>())).Hide(hide);
+			go.GetComponent<UIButton>().Hide(hide);
         }
         go = GameObject.Find("08_btn_sshop");
         if(go != null) {
-			((AutoSpriteControlBase)(go.GetComponent<UIButton>())).Hide(hide);
+			go.GetComponent<UIButton>().Hide(hide);
         }
     }
 	
@@ -978,7 +978,7 @@ public class cm_menucmd : MonoBehaviour
 			SetMenuBtnState(CM_MENU.TROPHY);
 			// TpFirstView must exist at this point, or the Find result is null and GetComponent
 			// throws before the check below.
-			TpFirstView firstView = (TpFirstView)GameObject.Find("TpFirstView").GetComponent<TpFirstView>();
+			TpFirstView firstView = GameObject.Find("TpFirstView").GetComponent<TpFirstView>();
 			if(firstView) {
 				firstView.UpdateButton();
 			}
