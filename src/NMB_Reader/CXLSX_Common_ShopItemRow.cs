@@ -161,8 +161,8 @@ namespace NMB_Reader
 				base.Draw_Data(shopItemRow);
 				// The cast succeeds only because AllocateShopItemRow in this class creates
 				// ShopItemRow_VCash rows.
-				CommonVariables.ShopItemRow_VCash temp = (CommonVariables.ShopItemRow_VCash)shopItemRow;
-				GUILayout.TextField(temp.VCash_recharge.ToString(), GUILayout.Width(60), GUILayout.Height(20));
+				CommonVariables.ShopItemRow_VCash vcashRow = (CommonVariables.ShopItemRow_VCash)shopItemRow;
+				GUILayout.TextField(vcashRow.VCash_recharge.ToString(), GUILayout.Width(60), GUILayout.Height(20));
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -190,8 +190,8 @@ namespace NMB_Reader
 			{
 				base.Draw_Data(shopItemRow);
 				
-				CommonVariables.ShopItemRow_Stamina temp = (CommonVariables.ShopItemRow_Stamina)shopItemRow;
-				GUILayout.TextField(temp.Add_stamina_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				CommonVariables.ShopItemRow_Stamina staminaRow = (CommonVariables.ShopItemRow_Stamina)shopItemRow;
+				GUILayout.TextField(staminaRow.Add_stamina_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -223,26 +223,26 @@ namespace NMB_Reader
 				
 				// The cast depends on this class's own AllocateShopItemRow producing
 				// ShopItemRow_Character rows.
-				CommonVariables.ShopItemRow_Character  c = (CommonVariables.ShopItemRow_Character )shopItemRow;
-				GUILayout.TextField(c.Str.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Str_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Bal.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Bal_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Agi.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Agi_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Acc.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Acc_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Flx.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Flx_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Mnd.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Mnd_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Stamina_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Gender, GUILayout.Width(60), GUILayout.Height(20));
-				GUILayout.TextField(c.Face_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Hair_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(c.Make_up_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));		
-				GUILayout.TextField(c.Chr_name, GUILayout.Width(60), GUILayout.Height(20));
-				GUILayout.TextField(c.Local_cd, GUILayout.Width(40), GUILayout.Height(20));
+				CommonVariables.ShopItemRow_Character  characterRow = (CommonVariables.ShopItemRow_Character )shopItemRow;
+				GUILayout.TextField(characterRow.Str.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Str_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Bal.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Bal_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Agi.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Agi_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Acc.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Acc_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Flx.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Flx_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Mnd.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Mnd_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Stamina_max.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Gender, GUILayout.Width(60), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Face_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Hair_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Make_up_id.ToString(), GUILayout.Width(40), GUILayout.Height(20));		
+				GUILayout.TextField(characterRow.Chr_name, GUILayout.Width(60), GUILayout.Height(20));
+				GUILayout.TextField(characterRow.Local_cd, GUILayout.Width(40), GUILayout.Height(20));
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -271,11 +271,11 @@ namespace NMB_Reader
 			{
 				base.Draw_Data(shopItemRow);
 				
-				CommonVariables.ShopItemRow_Consume  temp = (CommonVariables.ShopItemRow_Consume )shopItemRow;
-				GUILayout.TextField(temp.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
-				GUILayout.TextField(temp.Product_Amount.ToString(), GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(temp.Add_target_type, GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(temp.Add_exp_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				CommonVariables.ShopItemRow_Consume  consumeRow = (CommonVariables.ShopItemRow_Consume )shopItemRow;
+				GUILayout.TextField(consumeRow.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
+				GUILayout.TextField(consumeRow.Product_Amount.ToString(), GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(consumeRow.Add_target_type, GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(consumeRow.Add_exp_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -303,11 +303,11 @@ namespace NMB_Reader
 			{
 				base.Draw_Data(shopItemRow);
 				
-				CommonVariables.ShopItemRow_Stat  temp = (CommonVariables.ShopItemRow_Stat )shopItemRow;
-				GUILayout.TextField(temp.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
-				GUILayout.TextField(temp.Add_target_type, GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(temp.Add_stat_type, GUILayout.Width(40), GUILayout.Height(20));
-				GUILayout.TextField(temp.Add_stat_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));		
+				CommonVariables.ShopItemRow_Stat  statRow = (CommonVariables.ShopItemRow_Stat )shopItemRow;
+				GUILayout.TextField(statRow.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
+				GUILayout.TextField(statRow.Add_target_type, GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(statRow.Add_stat_type, GUILayout.Width(40), GUILayout.Height(20));
+				GUILayout.TextField(statRow.Add_stat_cnt.ToString(), GUILayout.Width(40), GUILayout.Height(20));		
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -335,10 +335,10 @@ namespace NMB_Reader
 			{
 				base.Draw_Data(shopItemRow);
 
-				CommonVariables.ShopItemRow_GameOpen temp = (CommonVariables.ShopItemRow_GameOpen)shopItemRow;
-				GUILayout.TextField(temp.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
-				GUILayout.TextField(temp.Game_open_type, GUILayout.Width(120), GUILayout.Height(20));
-				GUILayout.TextField(temp.Open_game, GUILayout.Width(50), GUILayout.Height(20));			
+				CommonVariables.ShopItemRow_GameOpen gameOpenRow = (CommonVariables.ShopItemRow_GameOpen)shopItemRow;
+				GUILayout.TextField(gameOpenRow.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
+				GUILayout.TextField(gameOpenRow.Game_open_type, GUILayout.Width(120), GUILayout.Height(20));
+				GUILayout.TextField(gameOpenRow.Open_game, GUILayout.Width(50), GUILayout.Height(20));			
 			}
 			GUILayout.EndHorizontal();
 		}
@@ -367,20 +367,20 @@ namespace NMB_Reader
 			{
 				base.Draw_Data(shopItemRow);
 
-				CommonVariables.ShopItemRow_Wear temp = (CommonVariables.ShopItemRow_Wear)shopItemRow;
-				GUILayout.TextField(temp.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
-				GUILayout.TextField(temp.Basic_yn, GUILayout.Width(20), GUILayout.Height(20));
-				GUILayout.TextField(temp.Wear_type, GUILayout.Width(70), GUILayout.Height(20));
-				GUILayout.TextField(temp.Wear_Game_group, GUILayout.Width(100), GUILayout.Height(20));
-				GUILayout.TextField(temp.Mesh_index.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Gender, GUILayout.Width(60), GUILayout.Height(20));
-				GUILayout.TextField(temp.Str.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Bal.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Agi.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Acc.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Flx.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Mnd.ToString(), GUILayout.Width(30), GUILayout.Height(20));
-				GUILayout.TextField(temp.Stamina_max.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				CommonVariables.ShopItemRow_Wear wearRow = (CommonVariables.ShopItemRow_Wear)shopItemRow;
+				GUILayout.TextField(wearRow.Recommend_yn, GUILayout.Width(20), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Basic_yn, GUILayout.Width(20), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Wear_type, GUILayout.Width(70), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Wear_Game_group, GUILayout.Width(100), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Mesh_index.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Gender, GUILayout.Width(60), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Str.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Bal.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Agi.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Acc.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Flx.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Mnd.ToString(), GUILayout.Width(30), GUILayout.Height(20));
+				GUILayout.TextField(wearRow.Stamina_max.ToString(), GUILayout.Width(30), GUILayout.Height(20));
 			}
 			GUILayout.EndHorizontal();
 		}
