@@ -169,8 +169,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_VCash cData = new CommonVariables.ShopItemRow_VCash();
-			return cData;
+			return new CommonVariables.ShopItemRow_VCash();
 		}
 	}
 	
@@ -198,8 +197,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_Stamina cData = new CommonVariables.ShopItemRow_Stamina();
-			return cData;
+			return new CommonVariables.ShopItemRow_Stamina();
 		}
 	}
 	
@@ -250,8 +248,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_Character cData = new CommonVariables.ShopItemRow_Character();
-			return cData;
+			return new CommonVariables.ShopItemRow_Character();
 		}
 	}
 	
@@ -282,8 +279,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_Consume cData = new CommonVariables.ShopItemRow_Consume();
-			return cData;
+			return new CommonVariables.ShopItemRow_Consume();
 		}
 	}
 	
@@ -314,8 +310,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_Stat cData = new CommonVariables.ShopItemRow_Stat();
-			return cData;
+			return new CommonVariables.ShopItemRow_Stat();
 		}
 	}
 	
@@ -345,8 +340,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_GameOpen cData = new CommonVariables.ShopItemRow_GameOpen();
-			return cData;
+			return new CommonVariables.ShopItemRow_GameOpen();
 		}
 	}
 	
@@ -387,8 +381,7 @@ namespace NMB_Reader
 		
 		protected override CommonVariables.Common_ShopItemRow AllocateShopItemRow()
 		{
-			CommonVariables.ShopItemRow_Wear cData = new CommonVariables.ShopItemRow_Wear();
-			return cData;
+			return new CommonVariables.ShopItemRow_Wear();
 		}
 	}
 
