@@ -170,11 +170,11 @@ public class cm_sound : MonoBehaviour
         {
             // The bundle is searched by file name only. For example, "Sound/Swim/sfx_swim_turn"
             // becomes "sfx_swim_turn", so two paths with the same file name load the same asset.
-            string temp = _audioClipNames[index].Substring(_audioClipNames[index].LastIndexOf('/') + 1);
+            string clipName = _audioClipNames[index].Substring(_audioClipNames[index].LastIndexOf('/') + 1);
 
-            audioClip = AssetBundleManager._assetBundle.Load(temp, typeof(AudioClip)) as AudioClip;
+            audioClip = AssetBundleManager._assetBundle.Load(clipName, typeof(AudioClip)) as AudioClip;
             // A failed load stores null, so the next call tries the bundle again.
-            if (audioClip == null) Debug.Log("GetAudioClip : " + temp);
+            if (audioClip == null) Debug.Log("GetAudioClip : " + clipName);
             audio_clips[index] = audioClip;
         }
 
