@@ -99,7 +99,7 @@ public class StatInfluence
 
     public float GetKayakhery_MND()
     {
-        float curACC = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.MND, BASE_VALUE.NUM);
-        return (float)(curACC * 0.0125f + 77.5f) / 100f;
+        float curMND = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.MND, BASE_VALUE.NUM);
+        return (float)(curMND * 0.0125f + 77.5f) / 100f;
     }
 }
