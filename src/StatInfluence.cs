@@ -60,7 +60,7 @@ public class StatInfluence
     public float GetArchery_BAL()
     {
         float curBAL = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.BAL, BASE_VALUE.NUM);
-        return (float)(curBAL * 0.00625f + 56.75f);
+        return curBAL * 0.00625f + 56.75f;
     }
 
     public float GetArchery_ACC()
@@ -68,38 +68,38 @@ public class StatInfluence
         float curACC = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.ACC, BASE_VALUE.NUM);
         // Never below 2.5, which means ACC up to about 285 all returns the 2.5 floor. Example: 600
         // gives 400*0.0293 = 11.72.
-        return Mathf.Max((float)((curACC - 200.0f) * 0.1875f * 0.625f * 0.25f), 2.5f);
+        return Mathf.Max((curACC - 200.0f) * 0.1875f * 0.625f * 0.25f, 2.5f);
     }
 
     public float GetArchery_MND()
     {
         float curMND = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.MND, BASE_VALUE.NUM);
-        return (float)(curMND * 0.00250f + 0.500f);
+        return curMND * 0.00250f + 0.500f;
     }
 
     public float GetKayakhery_AGI()
     {
         float curAgi = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.AGI, BASE_VALUE.NUM);
         // 200 AGI gives (2.5+97.5)/100 = 1.0, and each additional 80 points adds 0.01.
-        return (float)(curAgi * 0.0125f + 97.5f) / 100f;
+        return (curAgi * 0.0125f + 97.5f) / 100f;
     }
 
     public float GetKayakhery_BAL()
     {
         float curBAL = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.BAL, BASE_VALUE.NUM);
-        return (float)(curBAL * 0.0125f + 97.5f) / 100f;
+        return (curBAL * 0.0125f + 97.5f) / 100f;
     }
 
     public float GetKayakhery_ACC()
     {
         float curACC = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.ACC, BASE_VALUE.NUM);
         // 200 ACC gives (1.25+38.75)/40 = 1.0.
-        return (float)(curACC * 0.00625f + 38.75f) / 40f;
+        return (curACC * 0.00625f + 38.75f) / 40f;
     }
 
     public float GetKayakhery_MND()
     {
         float curMND = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.MND, BASE_VALUE.NUM);
-        return (float)(curMND * 0.0125f + 77.5f) / 100f;
+        return (curMND * 0.0125f + 77.5f) / 100f;
     }
 }
