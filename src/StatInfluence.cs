@@ -23,8 +23,7 @@ public class StatInfluence
     {
         int ACC = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.ACC, BASE_VALUE.NUM);
         // 200 gives 0.25-0.25 = 0, and 1000 gives 1.0. Anything below 200 comes out negative.
-        float ACC_ratio = ACC * 125.0f / 100000.0f - 0.25f;
-        return ACC_ratio;
+        return ACC * 125.0f / 100000.0f - 0.25f;
     }
 
     //// 동시치기에서 FLX의 영향력을 살펴보자
