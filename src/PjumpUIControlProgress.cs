@@ -123,10 +123,10 @@ public class PjumpUIControlProgress : MonoBehaviour {
     public void UpdateProgressBar(float value) {
         _progressBar.Value = value;
 
-        Vector3 setAmount = _progressPos.transform.localPosition;
+        Vector3 markerPos = _progressPos.transform.localPosition;
         // The marker is placed at the bar's filled length; for example a width of 200 and a value
         // of 0.25 gives x = 50.
-        setAmount.x = _progressBar.width * _progressBar.Value;
-        _progressPos.transform.localPosition = setAmount;
+        markerPos.x = _progressBar.width * _progressBar.Value;
+        _progressPos.transform.localPosition = markerPos;
     }
 }
