@@ -15,7 +15,7 @@ public class GameGuide : MonoBehaviour
 				for (int i=0, max=gameObject.transform.GetChildCount(); i<max; ++i)
 				{
 					Renderer render;
-					render = ((Transform)(this.gameObject.transform.GetChild(i))).GetComponent<Renderer>();
+					render = this.gameObject.transform.GetChild(i).GetComponent<Renderer>();
 					if (render != null)
 						render.enabled = false;
 				}
