@@ -8,8 +8,8 @@ public class GameGuide : MonoBehaviour
 		if(GameSaveLoad.instance.Get_Data().isguide == false) {
 
 			// minigame1, 4
-			if( BaseGame.gameIndex == 3 || Application.loadedLevelName == "Polejump" ||
-				BaseGame.gameIndex == 5 || BaseGame.gameIndex == 4 || Application.loadedLevelName == "Swimming" )
+			if( BaseGame.gameIndex == (int)CM_GAMEINDEX.POLEJUMP || Application.loadedLevelName == "Polejump" ||
+				BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY || BaseGame.gameIndex == (int)CM_GAMEINDEX.FREESTYLE || Application.loadedLevelName == "Swimming" )
 			{
 				this.gameObject.GetComponent<Renderer>().enabled = false;
 				for (int i=0, max=gameObject.transform.GetChildCount(); i<max; ++i)
