@@ -259,8 +259,8 @@ public class cm_menucmd : MonoBehaviour
     public void Update_Star() {
         GameObject go = GameObject.Find("menu_cmd");
         if(go != null) {
-            GameObject gameObject = ObjectTools.findChild(go, "02_star_text");
-            SpriteText text = (SpriteText)gameObject.GetComponent("SpriteText");
+            GameObject starTextObj = ObjectTools.findChild(go, "02_star_text");
+            SpriteText text = (SpriteText)starTextObj.GetComponent("SpriteText");
             text.Text = GameSaveLoad.instance.Get_Data().star + "";
         }
     }
@@ -273,8 +273,8 @@ public class cm_menucmd : MonoBehaviour
 		}
         Util.Update_Stamina();
         {
-            GameObject gameObject = ObjectTools.findChild(go, "02_star_text");
-            SpriteText text = (SpriteText)gameObject.GetComponent("SpriteText");
+            GameObject starTextObj = ObjectTools.findChild(go, "02_star_text");
+            SpriteText text = (SpriteText)starTextObj.GetComponent("SpriteText");
           	text.Text = m_saveload.Get_Data().star+"";
             // Star counts longer than 7 characters, such as 12345678, are drawn at 85% scale so
             // they fit. Shorter counts go back to full size.
