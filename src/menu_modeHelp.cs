@@ -44,14 +44,14 @@ public class menu_modeHelp : MonoBehaviour {
 		
 		// Tabs are stored by each panel's own index, not by child order. Children without a
 		// UIPanel are skipped.
-		for(int newIndex = 0; newIndex < obj.GetChildCount(); newIndex++)
+		for(int childIndex = 0; childIndex < obj.GetChildCount(); childIndex++)
 		{			
-			Transform childAtIndex = obj.GetChild(newIndex);			
-			UIPanel childBtn = childAtIndex.gameObject.GetComponent<UIPanel>();
+			Transform childAtIndex = obj.GetChild(childIndex);			
+			UIPanel childPanel = childAtIndex.gameObject.GetComponent<UIPanel>();
 			
-			if(childBtn != null)
+			if(childPanel != null)
 			{
-				_helpTaps[childBtn.index] = childBtn.GetComponent<HelpTab>();
+				_helpTaps[childPanel.index] = childPanel.GetComponent<HelpTab>();
 			}
 		}
 	}
@@ -544,13 +544,13 @@ public class menu_modeHelp : MonoBehaviour {
 		// taken off here is then overwritten by the label's own y.
 		SetCharSize();
 		
-		SpriteText _spriteText = go.GetComponent<SpriteText>();
+		SpriteText spriteText = go.GetComponent<SpriteText>();
 		
-		_spriteText.multiline = true;//enable multi line sprite text
+		spriteText.multiline = true;//enable multi line sprite text
 				
 		// Wrap 2 units inside the tab width, e.g. 40 -> 38 on the about tab and 24 -> 22 on event
 		// tabs.
-		_spriteText.maxWidth = _maxWidth - 2;
+		spriteText.maxWidth = _maxWidth - 2;
 		
 		bool bFont = false;
 		if( Util_Language.instance.DefaultLanguage == CM_LANGUAGE.ENG || 
@@ -562,11 +562,11 @@ public class menu_modeHelp : MonoBehaviour {
 			Util_Language.instance.DefaultLanguage == CM_LANGUAGE.JPN )
 		{
 			bFont = true;
-			_spriteText.lineSpacing = 0.8f;
+			spriteText.lineSpacing = 0.8f;
 		}
 		else 
 		{
-			_spriteText.lineSpacing = 1.0f;
+			spriteText.lineSpacing = 1.0f;
 		}
 		
 		// Both branches set the same sizes. Only the language group changes them: 1.7 for the
@@ -575,22 +575,22 @@ public class menu_modeHelp : MonoBehaviour {
 		{
 			if ( bFont == true )
 			{
-				_spriteText.characterSize = 1.7f;
+				spriteText.characterSize = 1.7f;
 			}
 			else
 			{
-				_spriteText.characterSize = 1.5f;
+				spriteText.characterSize = 1.5f;
 			}
 		}
 		else
 		{
 			if ( bFont == true )
 			{
-				_spriteText.characterSize = 1.7f;
+				spriteText.characterSize = 1.7f;
 			}
 			else
 			{
-				_spriteText.characterSize = 1.5f;
+				spriteText.characterSize = 1.5f;
 			}
 		}
 		
@@ -626,7 +626,7 @@ public class menu_modeHelp : MonoBehaviour {
 			_resetOffset = false;
 			_lineOffset = go.transform.position.y;
 		}
-		_spriteText.transform.position = new Vector3(_spriteText.transform.position.x, _lineOffset, _spriteText.transform.position.z);
+		spriteText.transform.position = new Vector3(spriteText.transform.position.x, _lineOffset, spriteText.transform.position.z);
 
         // These keys are only positioned. No text is fetched or set for them.
         if(key == -3 || key == -2 || key == -1) return;
@@ -645,11 +645,11 @@ public class menu_modeHelp : MonoBehaviour {
 			result = "[#4276c5]"+result;
 		}
 
-        _spriteText.SetColor(Color.white);
+        spriteText.SetColor(Color.white);
 
-        Util_Language.instance.Set_DirectSpriteText(_spriteText.gameObject, result);
+        Util_Language.instance.Set_DirectSpriteText(spriteText.gameObject, result);
 
-        int lineNum = _spriteText.GetDisplayLineCount(); //number of line
+        int lineNum = spriteText.GetDisplayLineCount(); //number of line
         // Move the cursor below this label by its rendered height in layout units (_characterSize,
         // not the SpriteText size). A 3-line small label drops it by 3 * 0.8 + 0.2 = 2.6. A 2-line
         // big label drops it by 2 * 1.0 + 0.3 = 2.3, plus the 0.6 gap SetCharSize took off first.
