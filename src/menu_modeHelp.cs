@@ -665,7 +665,7 @@ public class menu_modeHelp : MonoBehaviour {
 			
 			if(obj != null)
 			{
-				UIPanelTab btn = (UIPanelTab)obj.GetComponent<UIPanelTab>();
+				UIPanelTab btn = obj.GetComponent<UIPanelTab>();
 				btn.Hide(!enable);
 			}
 		}
