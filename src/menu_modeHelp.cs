@@ -721,22 +721,22 @@ public class menu_modeHelp : MonoBehaviour {
             // 4 -> panel 10 and butterfly 5 -> panel 9. Any other value leaves the current panel.
             switch (BaseGame.gameIndex)
             {
-                case 0: //100m_h
+                case (int)CM_EVENT.SPRINT_1: //100m_h
                     manager.BringIn(7); //08_100m help
                     break;
-                case 1: //110m
+                case (int)CM_EVENT.SPRINT_2: //110m
                     manager.BringIn(6); //07_110m help
                     break;
-                case 2: //triple
+                case (int)CM_EVENT.ATHLETICS_TRIPLE_JUMP: //triple
                     manager.BringIn(5); //06_triple help
                     break;
-                case 3: //pole
+                case (int)CM_EVENT.ATHLETICS_POLE_VAULT: //pole
                     manager.BringIn(8); //09_pole help
                     break;
-                case 4: //freestyle
+                case (int)CM_EVENT.SWIM_MEDLEY_FREESTYLE: //freestyle
                     manager.BringIn(10); //11_freestyle help
                     break;
-                case 5: //butterfly
+                case (int)CM_EVENT.SWIM_MEDLEY_BUTTERFLY: //butterfly
                     manager.BringIn(9); //10_butterfly help
                     break;
 				case (int)CM_EVENT.ARCHERY:
