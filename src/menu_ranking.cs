@@ -136,7 +136,7 @@ public class menu_ranking : MonoBehaviour
 						_text.gameObject.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
 	
 					_button = ObjectTools.findChild(_selectrow, "ranking_item_button").GetComponent<UIButton>();
-					((UIButton)_button).AddInputDelegate(SelectButtonDelegate);
+					_button.AddInputDelegate(SelectButtonDelegate);
 					Set_NationalRank(_selectrow, Data_NetWork.instance.nationalRankingList[i]);
 					
 					national_list.AddItem(_selectrow);
@@ -158,7 +158,7 @@ public class menu_ranking : MonoBehaviour
 					Set_NationalRank(_frontbar, Data_NetWork.instance.nationalRankingList[m_mynationalindex]);
 					
 					_button = _frontbar.GetComponent<UIButton>();
-					((UIButton)_button).AddInputDelegate(SelectButtonDelegate);
+					_button.AddInputDelegate(SelectButtonDelegate);
 				}
 			}
 			else{
@@ -173,8 +173,8 @@ public class menu_ranking : MonoBehaviour
 		else{
 			_frontbar = ObjectTools.findChild(_panel, "00_topbar");
 			_button = (UIButton)ObjectTools.findChild(_frontbar, "00_back_img").GetComponent("UIButton"); 
-			((UIButton)_button).scriptWithMethodToInvoke = this;
-			((UIButton)_button).methodToInvoke = "Set_BackNationList";
+			_button.scriptWithMethodToInvoke = this;
+			_button.methodToInvoke = "Set_BackNationList";
 			_toggle = (UIStateToggleBtn)ObjectTools.findChild(_frontbar, "01_flags").GetComponent("UIStateToggleBtn");
 			// Flag and country name come from the first ranked player, so this assumes the player
 			// list is not empty.
