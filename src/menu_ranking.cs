@@ -319,9 +319,7 @@ public class menu_ranking : MonoBehaviour
 		if(Data_NetWork.instance.chrRakingList.rank == null)
 			return -1;
 
-		int _chrindex = (int)Data_NetWork.instance.chrRakingList.rank.rank;
-
-		return _chrindex;
+		return (int)Data_NetWork.instance.chrRakingList.rank.rank;
 	}
 
 	// Update is called once per frame
