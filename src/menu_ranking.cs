@@ -25,7 +25,7 @@ public class menu_ranking : MonoBehaviour
 	GameObject national_ranking_bottombar;
 	GameObject chr_ranking_bottombar;
 
-	int m_mychrindex;
+	int m_mychrrank;
 	int m_mynationalindex;
 	int m_slectlistitem;
 
@@ -88,7 +88,7 @@ public class menu_ranking : MonoBehaviour
 			m_panelname = "01_chracter_rank";
 			_panel = GameObject.Find(m_panelname);
 
-			m_mychrindex = Check_myChrRank();
+			m_mychrrank = Check_myChrRank();
 
 			if(chr_ranking_bottombar == null){
 				chr_ranking_bottombar = ObjectTools.findChild(_panel, "02_buttonbar");
@@ -212,7 +212,7 @@ public class menu_ranking : MonoBehaviour
 				_row = ranking_chr_other;
 				// The player's own rank is 1-based while i is 0-based, so rank 1 highlights the
 				// first row; -1 from Check_myChrRank matches no row.
-				if(m_mychrindex - 1 == i){
+				if(m_mychrrank - 1 == i){
 					_row = ranking_chr_my;
 				}
 				_selectrow = (GameObject)Instantiate(_row);
