@@ -62,7 +62,7 @@ public class menu_ranking : MonoBehaviour
  		UISlider _scrollbar = null;
 
 		SpriteText _text = null;
-		GameObject _selectrow = null;
+		GameObject _newrow = null;
 		GameObject _row = null;
 		UIButton _button = null;
 		UIStateToggleBtn _toggle = null;
@@ -127,19 +127,19 @@ public class menu_ranking : MonoBehaviour
 					if(m_mynationalindex == i){
 						_row = ranking_national_my;
 					}
-					_selectrow = (GameObject)Instantiate(_row);
+					_newrow = (GameObject)Instantiate(_row);
 					
-					_text = ObjectTools.findChild(_selectrow, "01_num_text").GetComponent<SpriteText>();
+					_text = ObjectTools.findChild(_newrow, "01_num_text").GetComponent<SpriteText>();
 					_text.text = (i + 1) + string.Empty;
 					// Row numbers of five or more digits are shrunk to fit the cell.
 					if(_text.Text.Length > 4)
 						_text.gameObject.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
 	
-					_button = ObjectTools.findChild(_selectrow, "ranking_item_button").GetComponent<UIButton>();
+					_button = ObjectTools.findChild(_newrow, "ranking_item_button").GetComponent<UIButton>();
 					_button.AddInputDelegate(SelectButtonDelegate);
-					Set_NationalRank(_selectrow, Data_NetWork.instance.nationalRankingList[i]);
+					Set_NationalRank(_newrow, Data_NetWork.instance.nationalRankingList[i]);
 					
-					national_list.AddItem(_selectrow);
+					national_list.AddItem(_newrow);
 				}
 
 				_frontbar = national_ranking_bottombar;
@@ -215,12 +215,12 @@ public class menu_ranking : MonoBehaviour
 				if(m_mychrrank - 1 == i){
 					_row = ranking_chr_my;
 				}
-				_selectrow = (GameObject)Instantiate(_row);
-				_text = ObjectTools.findChild(_selectrow, "01_num_text").GetComponent<SpriteText>();
+				_newrow = (GameObject)Instantiate(_row);
+				_text = ObjectTools.findChild(_newrow, "01_num_text").GetComponent<SpriteText>();
 				_text.text = (i + 1) + string.Empty;
-				Set_ChrRank(_selectrow, Data_NetWork.instance.chrRakingList.ranks[i]);
+				Set_ChrRank(_newrow, Data_NetWork.instance.chrRakingList.ranks[i]);
 
-				chr_list.AddItem(_selectrow);
+				chr_list.AddItem(_newrow);
 			}
 
 			chr_list.UpdateCamera();
