@@ -99,21 +99,21 @@ public class menu_social : MonoBehaviour
 		
 		// The third button only gets a reference, because it has no target method; _targetfunc has
 		// two entries, so i = 2 must never reach it.
-		string[] _name = { "10_btn_facebook", "11_btn_twitter", "12_img_socialback"};
+		string[] _buttonnames = { "10_btn_facebook", "11_btn_twitter", "12_img_socialback"};
 		string[] _targetfunc = { "set_btn_facebook", "set_btn_twitter"};
 		UIButton _buttonobj = null;
-		for (int i = 0; i < _name.Length; i++)
+		for (int i = 0; i < _buttonnames.Length; i++)
 		{
 			if(i == 0){
-				buttonObjfacebook = ObjectTools.findChild(_mainobj, _name[i]).GetComponent<UIButton>();
+				buttonObjfacebook = ObjectTools.findChild(_mainobj, _buttonnames[i]).GetComponent<UIButton>();
 				_buttonobj = buttonObjfacebook;
 			}
 			else if(i == 1){
-				buttonObjtwitter = ObjectTools.findChild(_mainobj, _name[i]).GetComponent<UIButton>();
+				buttonObjtwitter = ObjectTools.findChild(_mainobj, _buttonnames[i]).GetComponent<UIButton>();
 				_buttonobj = buttonObjtwitter;
 			}
 			else if(i == 2){
-				buttonObjsocialBack = ObjectTools.findChild(_mainobj, _name[i]).GetComponent<UIButton>();
+				buttonObjsocialBack = ObjectTools.findChild(_mainobj, _buttonnames[i]).GetComponent<UIButton>();
 				_buttonobj = null;
 			}
 
