@@ -295,9 +295,7 @@ public class menu_social : MonoBehaviour
 			_selectimage = _type - 3 + 1;
 		}
 
-		byte[] _testArray = _socialimage[_selectimage].EncodeToPNG(); 
-
-		return _testArray;
+		return _socialimage[_selectimage].EncodeToPNG();
 	}
 
 	/// <summary>
