@@ -264,26 +264,26 @@ public class BaseQuest
     {
         RewardInfo add_reward_info = new RewardInfo();
 
-        CommonVariables.CMISSION mison_ = NmbManager.FindQuestId(id_);
+        CommonVariables.CMISSION mission = NmbManager.FindQuestId(id_);
 
         // A mismatch is only logged; the reward is still built from the record that was returned.
-        if (id_ != mison_.Id)
+        if (id_ != mission.Id)
         {
-            Debug.LogError("mision_.id is error : mission_.Id" + mison_.Id + " quest.id=" + id_);
+            Debug.LogError("mision_.id is error : mission_.Id" + mission.Id + " quest.id=" + id_);
         }
 
-        add_reward_info.quest_id = mison_.Id;
+        add_reward_info.quest_id = mission.Id;
         // Goal 0 means the mission is not yet completed, so the first-clear reward is used;
         // otherwise the retry reward is used.
-        if (mison_.Goal == 0)
+        if (mission.Goal == 0)
         {
-            add_reward_info.item_id = mison_.DataSucessitemFirst;
-            add_reward_info.val = mison_.DataSucesssFirst;
+            add_reward_info.item_id = mission.DataSucessitemFirst;
+            add_reward_info.val = mission.DataSucesssFirst;
         }
         else
         {
-            add_reward_info.item_id = mison_.DataSucessitemRetry;
-            add_reward_info.val = mison_.DataSucesssRetry;
+            add_reward_info.item_id = mission.DataSucessitemRetry;
+            add_reward_info.val = mission.DataSucesssRetry;
         }
 
         if (reward_lists == null)
@@ -301,26 +301,26 @@ public class BaseQuest
         Debug.Log("SetNowReward" );
         _now_reward.Clear();
 
-        CommonVariables.CMISSION mison_ = NmbManager.FindQuestId(id_);
+        CommonVariables.CMISSION mission = NmbManager.FindQuestId(id_);
 
-        if (id_ != mison_.Id)
+        if (id_ != mission.Id)
         {
-            Debug.LogError("mision_.id is error : mission_.Id" + mison_.Id + " quest.id=" + id_);
+            Debug.LogError("mision_.id is error : mission_.Id" + mission.Id + " quest.id=" + id_);
             return ;
         }
 
         RewardInfo add_reward_info = new RewardInfo();
 
-        add_reward_info.quest_id = mison_.Id;
-        if (mison_.Goal == 0)
+        add_reward_info.quest_id = mission.Id;
+        if (mission.Goal == 0)
         {
-            add_reward_info.item_id = mison_.DataSucessitemFirst;
-            add_reward_info.val = mison_.DataSucesssFirst;
+            add_reward_info.item_id = mission.DataSucessitemFirst;
+            add_reward_info.val = mission.DataSucesssFirst;
         }
         else
         {
-            add_reward_info.item_id = mison_.DataSucessitemRetry;
-            add_reward_info.val = mison_.DataSucesssRetry;
+            add_reward_info.item_id = mission.DataSucessitemRetry;
+            add_reward_info.val = mission.DataSucesssRetry;
         }
 
         if (reward_lists == null)
@@ -329,22 +329,22 @@ public class BaseQuest
         _now_reward.Add(add_reward_info);
 
 		// The exact text "training mode" selects mode 0; any other text selects mode 1.
-		if(mison_.DataMode.Equals("training mode")) gameMode = 0;
+		if(mission.DataMode.Equals("training mode")) gameMode = 0;
 		else gameMode = 1;
 
-        if (NmbManager.IsSecondAward(mison_.Id))
+        if (NmbManager.IsSecondAward(mission.Id))
         {
-            int data = NmbManager.GetCompleteUserScript(mison_.Id);
-            if (data <= 0)
+            int user_script = NmbManager.GetCompleteUserScript(mission.Id);
+            if (user_script <= 0)
                 return ;
 
             RewardInfo add_reward_info2nd = new RewardInfo();
-            add_reward_info2nd.quest_id = mison_.Id;
+            add_reward_info2nd.quest_id = mission.Id;
             add_reward_info2nd.item_id = 0;
             // val carries the current gameIndex, and GetSecondInfo reads it back as the game
             // index.
             add_reward_info2nd.val = gameIndex;
-            add_reward_info2nd.complete_user_script = string.Empty + data;
+            add_reward_info2nd.complete_user_script = string.Empty + user_script;
 
             _now_reward.Add(add_reward_info2nd);
         }
@@ -438,18 +438,18 @@ public class BaseQuest
             return null;
         
         QuestSecondInfo ret = new QuestSecondInfo();
-        RewardInfo now_rewards = _now_reward[1];
+        RewardInfo second_reward = _now_reward[1];
         // The script string holds a number; dividing it by 10 gives the slot type. For example, 35
         // gives type 3.
-        int val = int.Parse(now_rewards.complete_user_script);
+        int user_script = int.Parse(second_reward.complete_user_script);
 
-        ret.type = (GAMESLOT_TYPE)(val / 10);
-        ret.index = (CM_GAMEINDEX)now_rewards.val;
+        ret.type = (GAMESLOT_TYPE)(user_script / 10);
+        ret.index = (CM_GAMEINDEX)second_reward.val;
 
         return ret;
     }
 
-    public void SendUpdateQuestComplete(int idx_)
+    public void SendUpdateQuestComplete(int id_)
     {
         NMB_Reader.CNMB_MISSION pNMBMission = NmbManager.GetMission();
 
@@ -457,10 +457,10 @@ public class BaseQuest
 
         // Mission ids start at 1000, so the id minus 1000 is the container position. An already
         // completed mission skips the save.
-        if( ((CommonVariables.CMISSION)pNMBMission.m_Container[idx_ - 1000 ]).Goal == 1)
+        if( ((CommonVariables.CMISSION)pNMBMission.m_Container[id_ - 1000 ]).Goal == 1)
             return;
     
-		((CommonVariables.CMISSION)pNMBMission.m_Container[idx_ - 1000 ]).Goal = 1;
+		((CommonVariables.CMISSION)pNMBMission.m_Container[id_ - 1000 ]).Goal = 1;
 
         PPData.instance().SaveData();
     }
