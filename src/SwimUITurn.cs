@@ -183,18 +183,18 @@ public class SwimUITurn : MonoBehaviour
   protected void SendUITurnClickResult(EClickTiming clickTiming)
   {
     // Any timing other than Awesome or Good falls back to 13.
-    var eStageCommandCommand = 13;
+    var imgFontSubType = 13;
     switch(clickTiming)
     {
       case EClickTiming.Awesome:
-        eStageCommandCommand = 10;
+        imgFontSubType = 10;
         break;
       case EClickTiming.Good:
-        eStageCommandCommand = 12;
+        imgFontSubType = 12;
         break;
     }
 
-    SceneStageManager.GetInstance().PushOneStageCommand(ESceneCommand.ShowUIImgFont, eStageCommandCommand, 0, 0);
+    SceneStageManager.GetInstance().PushOneStageCommand(ESceneCommand.ShowUIImgFont, imgFontSubType, 0, 0);
 
     // 플레이어에게 전파하기 위한 방안
     SwimCharControl playerChar = (SwimCharControl) SwimCharMgmt.GetInstance().PlayerUserAsset.CharControl;
