@@ -183,14 +183,14 @@ public class SwimUITurn : MonoBehaviour
   protected void SendUITurnClickResult(EClickTiming clickTiming)
   {
     // Any timing other than Awesome or Good falls back to 13.
-    var imgFontSubType = 13;
+    var imgFontSubType = (int)EUICommandSubType.ImgFontUIMiss;
     switch(clickTiming)
     {
       case EClickTiming.Awesome:
-        imgFontSubType = 10;
+        imgFontSubType = (int)EUICommandSubType.ImgFontUIAwesome;
         break;
       case EClickTiming.Good:
-        imgFontSubType = 12;
+        imgFontSubType = (int)EUICommandSubType.ImgFontUIGood;
         break;
     }
 
