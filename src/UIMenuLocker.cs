@@ -440,15 +440,15 @@ public class UIMenuLocker : UICommonShopLocker {
                 float progressPercent = _progressAccrueTime / _progressFinishTime;
                 for (int i = 0; i < 7; i++)
                 {
-                    float track = _charInfoStates[i].TargetProgressValue;
+                    float target = _charInfoStates[i].TargetProgressValue;
                     // A bar already at its target is skipped. Once every bar reaches its target,
                     // the outer check stays true until _progressAccrueTime passes
                     // _progressFinishTime.
-                    if (_charInfoStates[i].ProgressBar.Value != track )
+                    if (_charInfoStates[i].ProgressBar.Value != target )
                     {
                         // Mathf.Min caps each bar at its own target. Bars start together and stop
                         // one by one as progressPercent passes their target.
-                        _charInfoStates[i].ProgressBar.Value = Mathf.Min(progressPercent, track);
+                        _charInfoStates[i].ProgressBar.Value = Mathf.Min(progressPercent, target);
                     }
                 }
             }
