@@ -380,7 +380,7 @@ public class UIMenuLocker : UICommonShopLocker {
     {
         PopupMgmt.setListData( POPUP_ID.P_ID_PP_102 );
 
-        PopupMgmt._text = LanguageManager.GetText( 4, msgKey );
+        PopupMgmt._text = LanguageManager.GetText( (int)CM_TEXT.POPUP, msgKey );
 
         if( disposeType == 1 ) {
             PopupMgmt.AddButtonInputDelegate( "ok", this, "PopupCharacterDeleteOk" );
