@@ -135,9 +135,9 @@ class Util_Language {
     {
         // Chinese, Japanese and Korean get their own sprite font; every other language shares one
         // monospace font.
-        bool is_language_specific_language = language == CM_LANGUAGE.CHN || language == CM_LANGUAGE.JPN || language == CM_LANGUAGE.KOR;
+        bool has_own_font = language == CM_LANGUAGE.CHN || language == CM_LANGUAGE.JPN || language == CM_LANGUAGE.KOR;
         string language_postfix;
-        if (is_language_specific_language)
+        if (has_own_font)
         {
             language_postfix = LanguageString.GetLanguageString(language);
         }
