@@ -145,8 +145,6 @@ class Util_Language {
         {
             language_postfix = "LiberationMono";
         }
-        string font_file_path = "SpriteFonts/sf" + language_postfix;
-        
-        return font_file_path;
+        return "SpriteFonts/sf" + language_postfix;
     }
 }
