@@ -286,8 +286,7 @@ public class PjumpUIControl : MonoBehaviour {
     public bool IsControlPushState() {
         if (!IsControlEnabled) return false;
         // Max means both sides; it is true only while both buttons are held at once.
-        bool result = IsValidTouchPush(ETouchControlPos.Max);
-        return result;
+        return IsValidTouchPush(ETouchControlPos.Max);
     }
 
     //---------------------------------------------------------------------------
