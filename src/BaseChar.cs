@@ -190,10 +190,10 @@ public class BaseChar{
 
         size = (short)_accessoryList.Count;
         writer.Write(size);
-        foreach (Accessory idx in _accessoryList)
+        foreach (Accessory accessory in _accessoryList)
         {
-            writer.Write(idx.type);
-            writer.Write(idx.index);
+            writer.Write(accessory.type);
+            writer.Write(accessory.index);
         }
 
         state_write(writer);
@@ -231,22 +231,22 @@ public class BaseChar{
 
         // Lists are cleared before reading, so loading replaces the look rather than adding to it.
         _maskIndex.Clear();
-        short si32MaskSize = reader.ReadInt16();
-        for (int i = 0; i < si32MaskSize; ++i)
+        short count = reader.ReadInt16();
+        for (int i = 0; i < count; ++i)
         {
             _maskIndex.Add((short)reader.ReadInt16());
         }
 
         _bustIndex.Clear();
-        si32MaskSize = reader.ReadInt16();
-        for (int i = 0; i < si32MaskSize; ++i)
+        count = reader.ReadInt16();
+        for (int i = 0; i < count; ++i)
         {
             _bustIndex.Add(reader.ReadInt16());
         }
 
         _pantsIndex.Clear();
-        si32MaskSize = reader.ReadInt16();
-        for (int i = 0; i < si32MaskSize; ++i)
+        count = reader.ReadInt16();
+        for (int i = 0; i < count; ++i)
         {
             _pantsIndex.Add(reader.ReadInt16());
         }
@@ -254,8 +254,8 @@ public class BaseChar{
         _shoesIndex = reader.ReadInt16();
 
         _accessoryList.Clear();
-        si32MaskSize = reader.ReadInt16();
-        for (int i = 0; i < si32MaskSize; ++i)
+        count = reader.ReadInt16();
+        for (int i = 0; i < count; ++i)
         {
             Accessory data = new Accessory();
             data.type = reader.ReadInt16();
@@ -275,8 +275,8 @@ public class BaseChar{
 
     public void chr_readfile(int _index)
     {
-        string nam_chrdata = Data_NetWork.instance.ChrData[_index];
-        readChrdata = Util_Network.DecodeFrom64(nam_chrdata);
+        string encodedChrData = Data_NetWork.instance.ChrData[_index];
+        readChrdata = Util_Network.DecodeFrom64(encodedChrData);
         chr_read(readChrdata);
     }
 
