@@ -234,7 +234,7 @@ public class BaseChar{
         short count = reader.ReadInt16();
         for (int i = 0; i < count; ++i)
         {
-            _maskIndex.Add((short)reader.ReadInt16());
+            _maskIndex.Add(reader.ReadInt16());
         }
 
         _bustIndex.Clear();
