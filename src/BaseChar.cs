@@ -407,18 +407,18 @@ public class BaseChar{
         // limit of 400.
         int[] originMaxLimitByTypeStat = new int[] { 100, 400, 400, 400, 400, 400, 400 };
 
-        _playerStats[0, 0] = 1;
-        _playerStats[0, 1] = 0;
-        _playerStats[0, 2] = Util.Check_MaxStetLv(0, 1);
-        _playerStats[0, 3] = originMaxLimitByTypeStat[0];
+        _playerStats[(int)BASE_STATE.LV, (int)BASE_VALUE.NUM] = 1;
+        _playerStats[(int)BASE_STATE.LV, (int)BASE_VALUE.EXPNOW] = 0;
+        _playerStats[(int)BASE_STATE.LV, (int)BASE_VALUE.EXPMAX] = Util.Check_MaxStetLv((int)BASE_STATE.LV, 1);
+        _playerStats[(int)BASE_STATE.LV, (int)BASE_VALUE.NUMMAX] = originMaxLimitByTypeStat[(int)BASE_STATE.LV];
 
-        for (int i = 1; i < 7; ++i)
+        for (int i = 1; i < (int)BASE_STATE.STATE_MAX; ++i)
         {
-            _playerStats[i, 3] = originMaxLimitByTypeStat[i];
+            _playerStats[i, (int)BASE_VALUE.NUMMAX] = originMaxLimitByTypeStat[i];
 
-            _playerStats[i, 0] = 200;
-            _playerStats[i, 1] = 0;
-            _playerStats[i, 2] = Util.Check_MaxStetLv(i, _playerStats[i, 0]);
+            _playerStats[i, (int)BASE_VALUE.NUM] = 200;
+            _playerStats[i, (int)BASE_VALUE.EXPNOW] = 0;
+            _playerStats[i, (int)BASE_VALUE.EXPMAX] = Util.Check_MaxStetLv(i, _playerStats[i, (int)BASE_VALUE.NUM]);
         }
 
         // -1 marks a record that has not been set yet.
