@@ -13,7 +13,7 @@ public class CharManager
 	{
 		if (_instance == null || _instance._gameIndex != BaseGame.gameIndex)
 		{
-			_instance = (BaseGame.gameIndex == 4 || BaseGame.gameIndex == 5) ? new SwimCharMgmt() : new CharManager();
+			_instance = (BaseGame.gameIndex == (int)CM_GAMEINDEX.FREESTYLE || BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY) ? new SwimCharMgmt() : new CharManager();
 			_instance._gameIndex = BaseGame.gameIndex;
 		}
 		return _instance;

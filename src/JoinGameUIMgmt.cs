@@ -346,7 +346,7 @@ public class JoinGameUIMgmt {
 
 		// Game index 3 always gets a closing camera path, whatever the character state; any other
 		// game gets one only from the branch below.
-		if( BaseGame.gameIndex == 3){
+		if( BaseGame.gameIndex == (int)CM_GAMEINDEX.POLEJUMP){
 			// UnityEngine.Random.Range with int arguments excludes the upper bound, so this picks
 			// camera path 15, 16 or 17.
 			int movieIndex = UnityEngine.Random.Range( 15, 18);

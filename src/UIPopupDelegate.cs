@@ -108,7 +108,7 @@ public class UIPopupDelegate
 
     public void openMainUIMgmt()
     {
-        if (BaseGame.gameIndex == 8)// archery
+        if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)// archery
         {
             // Once created, the HUD is only brought forward again. The wind and arrow reset below
             // runs only on the first open after hideMainUIMgmt.
@@ -129,7 +129,7 @@ public class UIPopupDelegate
 
 
         }
-        else if (BaseGame.gameIndex == 7)//doubletrap
+        else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)//doubletrap
         {
             if (isMainGuiCreate)
             {
@@ -153,7 +153,7 @@ public class UIPopupDelegate
             #endregion
 
         }
-        else if (BaseGame.gameIndex == 6)//kayak
+        else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)//kayak
         {
             if (isMainGuiCreate)
             {
@@ -169,15 +169,15 @@ public class UIPopupDelegate
     {
         // Clearing the flag makes the next open call create() and reinitialise the HUD again.
         isMainGuiCreate = false;
-            if (BaseGame.gameIndex == 8)
+            if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
             {
                 ObjectTools.panelDismissBack("UI_Arc_Main_Prefab");
             }
-            else if (BaseGame.gameIndex == 7)
+            else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)
             {
                 ObjectTools.panelDismissBack("UI_Dtrap_Main_Prefab");
             }
-            else if (BaseGame.gameIndex == 6)
+            else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
             {
                 ObjectTools.panelDismissBack("UI_Kayak_Main_Prefab");
 
