@@ -5,9 +5,9 @@ using UnityEngine;
 
 public class Download : MonoBehaviour
 {
-	private IntPtr _androidPluginClass;
-	private int _connect;
-	private int _getURL;
+	private IntPtr _androidPlugin;
+	private int _connectMethod;
+	private int _getURLMethod;
 
 	private float _time;
 	private bool _isUpdate;
@@ -50,12 +50,12 @@ public class Download : MonoBehaviour
 		
 		IntPtr androidPluginClass = JNI.FindClass("com/android/plugin/AndroidPlugin");
 		int constructor = JNI.GetMethodID(androidPluginClass, "<init>", "(Landroid/app/Activity;)V");
-		IntPtr localAndroidPluginClass = JNI.NewObject(androidPluginClass, constructor, currentActivity);
+		IntPtr localAndroidPlugin = JNI.NewObject(androidPluginClass, constructor, currentActivity);
 		// A global reference keeps the plugin object valid past this call for later frames.
-		_androidPluginClass = JNI.NewGlobalRef(localAndroidPluginClass);
+		_androidPlugin = JNI.NewGlobalRef(localAndroidPlugin);
 		
-		_connect = JNI.GetMethodID(androidPluginClass, "Connect", "()V");
-		_getURL = JNI.GetMethodID(androidPluginClass, "GetURL", "()Ljava/lang/String;");
+		_connectMethod = JNI.GetMethodID(androidPluginClass, "Connect", "()V");
+		_getURLMethod = JNI.GetMethodID(androidPluginClass, "GetURL", "()Ljava/lang/String;");
 	}
 
 	public void StartDownload()
@@ -74,7 +74,7 @@ public class Download : MonoBehaviour
 		{
 			// Connect starts the lookup; FixedUpdate then polls GetURL until it returns something
 			// other than "None".
-			JNI.CallVoidMethod(_androidPluginClass, _connect);
+			JNI.CallVoidMethod(_androidPlugin, _connectMethod);
 			
 			_isUpdate = true;
 
@@ -106,7 +106,7 @@ public class Download : MonoBehaviour
 			_isUpdate = false;
 		}
 
-		IntPtr result = JNI.CallObjectMethod(_androidPluginClass, _getURL);
+		IntPtr result = JNI.CallObjectMethod(_androidPlugin, _getURLMethod);
 		IntPtr str = JNI.GetStringUTFChars(result, 0);
 		string assetBundleURL = Marshal.PtrToStringAnsi(str);
 
