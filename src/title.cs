@@ -306,9 +306,9 @@ public class Title : MonoBehaviour {
 		// 0.7. After that the scene is only left once the music has stopped playing.
 		if(!_fade)
 		{
-			float delta = BaseGame.sound.GetLifeTime(CM_SOUND.BG_TITLE_MENU);
+			float timeLeft = BaseGame.sound.GetLifeTime(CM_SOUND.BG_TITLE_MENU);
 
-			if(delta < 0.7f)
+			if(timeLeft < 0.7f)
 			{
 				_fade = true;
 				ObjectTools.panelDismissBack("title_fade_panel");
@@ -456,24 +456,24 @@ public class Title : MonoBehaviour {
 	/// </summary>
 	bool SelectLanguage()
 	{
-		string[] arg = {"ko", "en", "zh-Hans", "ja", "fr", "ru" ,"es", "de"};
+		string[] languageCodes = {"ko", "en", "zh-Hans", "ja", "fr", "ru" ,"es", "de"};
 		string language = PlayerPrefs.GetString("PlayerLanguage", string.Empty);
 
-		cm_pause_popup lang = GameObject.Find("UI_Language_popup").GetComponent<cm_pause_popup>();
+		cm_pause_popup languagePopup = GameObject.Find("UI_Language_popup").GetComponent<cm_pause_popup>();
 
-		if (lang == null ) {
+		if (languagePopup == null ) {
 			return false;
 		}
 
 		// Starts from the saved language so the popup has a value even when nothing matches.
-		lang.tempLanguage =  m_saveload.Get_Data().language;
+		languagePopup.tempLanguage =  m_saveload.Get_Data().language;
 
-		for(int i = 0; i < arg.Length; ++i) {	
-			if(!language.Equals(arg[i])) 
+		for(int i = 0; i < languageCodes.Length; ++i) {	
+			if(!language.Equals(languageCodes[i])) 
 				continue;
 
-			lang.tempLanguage = i;		
-			lang.set_btn_ok();
+			languagePopup.tempLanguage = i;		
+			languagePopup.set_btn_ok();
 			return true;
 		}
 
