@@ -32,7 +32,6 @@ static class Util_DevieceSetting {
     /// Always reports false; no model check is made here.
     /// </summary>
     public static bool Get_iPhone4SDevice() {      
-        bool result =false;  
-        return result;
+        return false;
     }  
 }

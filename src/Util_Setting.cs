@@ -88,8 +88,7 @@ static class Util_Setting
 
     public static string Get_DownLoadUrl()
     {
-        string url = string.Empty;
-        return url;
+        return string.Empty;
     }
 
     public static string Get_ShotUrl()
