@@ -551,26 +551,26 @@ public class cm_playerlist_result : MonoBehaviour {
 
 		}
 
-		UIButton btn_1, btn_3;
-		UIButton btn_2 = ObjectTools.findChild(go_Root, "11_btn_menu").GetComponent<UIButton>();
-		btn_3 = ObjectTools.findChild(go_Root, "11_btn_next").GetComponent<UIButton>();
-		btn_1 = ObjectTools.findChild(go_Root, "11_btn_replay").GetComponent<UIButton>();
+		UIButton btn_Replay, btn_Next;
+		UIButton btn_Menu = ObjectTools.findChild(go_Root, "11_btn_menu").GetComponent<UIButton>();
+		btn_Next = ObjectTools.findChild(go_Root, "11_btn_next").GetComponent<UIButton>();
+		btn_Replay = ObjectTools.findChild(go_Root, "11_btn_replay").GetComponent<UIButton>();
 
-		btn_3.Hide(true);
-		btn_2.Hide(true);
-		btn_1.Hide(true);
+		btn_Next.Hide(true);
+		btn_Menu.Hide(true);
+		btn_Replay.Hide(true);
 
 		// In mode 1, the top 3 may only continue. Anyone else may only go to the menu or replay.
 		// Other modes always show Next.
 		if(BaseGame.gameMode == 1) {
 			if(BaseGame.baseValues[BaseGame.myLineNumber].rank < 3) {
-				btn_3.Hide(false);
+				btn_Next.Hide(false);
 			} else {
-				btn_2.Hide(false);
-				btn_1.Hide(false);
+				btn_Menu.Hide(false);
+				btn_Replay.Hide(false);
 			}
 		} else {
-			btn_3.Hide(false);
+			btn_Next.Hide(false);
 		}
 	}
 
