@@ -453,9 +453,9 @@ public class cm_playerlist_result : MonoBehaviour {
 
 		Display_Util.Set_TitleToggle(go_Root, "00_title01", "00_title02");
 
-		GameObject _go;
-		GameObject go_Star = ObjectTools.findChild(go_Root, "00_star_text");
-		SpriteText tmpText = (SpriteText)go_Star.GetComponent("SpriteText");
+		GameObject go_Bar;
+		GameObject go_Child = ObjectTools.findChild(go_Root, "00_star_text");
+		SpriteText tmpText = (SpriteText)go_Child.GetComponent("SpriteText");
 		tmpText.Text = BaseGame.rewardStar+"";
 
 		// Row i shows the racer in ranking[i]. Rows are named 01_bar, 02_bar and so on, and a
@@ -463,10 +463,10 @@ public class cm_playerlist_result : MonoBehaviour {
 		// racer, 1 or 0 a non-podium row.
 		for(int i=0; i<BaseGame.playerMaxCout; i++)
 		{
-			_go = ObjectTools.findChild(go_Root, "0"+(i+1)+"_bar");
-			if(_go == null) continue;
+			go_Bar = ObjectTools.findChild(go_Root, "0"+(i+1)+"_bar");
+			if(go_Bar == null) continue;
 
-			UIStateToggleBtn tmpToggle_bar = (UIStateToggleBtn)_go.GetComponent("UIStateToggleBtn");
+			UIStateToggleBtn tmpToggle_bar = (UIStateToggleBtn)go_Bar.GetComponent("UIStateToggleBtn");
 
 			if(BaseGame.ranking[i] == BaseGame.myLineNumber) {
 				if(i > 2) {
@@ -482,17 +482,17 @@ public class cm_playerlist_result : MonoBehaviour {
 				}
 			}
 
-			go_Star = ObjectTools.findChild(_go, "02_nation");
-			tmpText = (SpriteText)go_Star.GetComponent("SpriteText");
+			go_Child = ObjectTools.findChild(go_Bar, "02_nation");
+			tmpText = (SpriteText)go_Child.GetComponent("SpriteText");
 			tmpText.Text = Util.Get_NationName(BaseGame.humanObj[BaseGame.ranking[i]]._playerAttrs._nationality);
 
-			go_Star = ObjectTools.findChild(_go, "03_flags");
-			tmpToggle_bar = (UIStateToggleBtn)go_Star.GetComponent("UIStateToggleBtn");
+			go_Child = ObjectTools.findChild(go_Bar, "03_flags");
+			tmpToggle_bar = (UIStateToggleBtn)go_Child.GetComponent("UIStateToggleBtn");
 			tmpToggle_bar.SetState((int)BaseGame.humanObj[BaseGame.ranking[i]]._playerAttrs._nationality);
 
 
-			go_Star = ObjectTools.findChild(_go, "04_PlayerName");
-			tmpText = (SpriteText)go_Star.GetComponent("SpriteText");
+			go_Child = ObjectTools.findChild(go_Bar, "04_PlayerName");
+			tmpText = (SpriteText)go_Child.GetComponent("SpriteText");
 			string tmpName = BaseGame.humanObj[BaseGame.ranking[i]]._playerAttrs._playerName;
 			// Only rows with a zero record are shortened. _length counts up to the first '\0' or
 			// the last index, so a name of 11 or more characters is cut to 6 plus '.', e.g.
@@ -513,39 +513,39 @@ public class cm_playerlist_result : MonoBehaviour {
 			}
 			tmpText.Text = tmpName;
 
-			go_Star = ObjectTools.findChild(_go, "06_record");
-			tmpText = (SpriteText)go_Star.GetComponent("SpriteText");
+			go_Child = ObjectTools.findChild(go_Bar, "06_record");
+			tmpText = (SpriteText)go_Child.GetComponent("SpriteText");
 			tmpText.Text = Util.Convert_RecordText(BaseGame.gameIndex, BaseGame.record[i], true);
 
-			UIStateToggleBtn tmpToggle = (UIStateToggleBtn)ObjectTools.findChild(_go, "07_OrReward").GetComponent("UIStateToggleBtn");
-			UIStateToggleBtn tmpToggle1 = (UIStateToggleBtn)ObjectTools.findChild(_go, "07_TrReward").GetComponent("UIStateToggleBtn");
+			UIStateToggleBtn tmpToggle_OrReward = (UIStateToggleBtn)ObjectTools.findChild(go_Bar, "07_OrReward").GetComponent("UIStateToggleBtn");
+			UIStateToggleBtn tmpToggle_TrReward = (UIStateToggleBtn)ObjectTools.findChild(go_Bar, "07_TrReward").GetComponent("UIStateToggleBtn");
 
-			tmpToggle.Hide(true);
-			tmpToggle1.Hide(true);
+			tmpToggle_OrReward.Hide(true);
+			tmpToggle_TrReward.Hide(true);
 			// Awards are checked in priority order: world record, then the next reward, then
 			// personal best, then a medal for the top 3. Only the first match is shown.
 			if(BaseGame.gameMode == 1) {
-				tmpToggle.Hide(false);
+				tmpToggle_OrReward.Hide(false);
 				if(BaseGame.isGameReward[0] == BaseGame.ranking[i]) {
-					tmpToggle.SetToggleState("wr");
+					tmpToggle_OrReward.SetToggleState("wr");
 				} else if(BaseGame.isGameReward[1] == BaseGame.ranking[i]) {
-					tmpToggle.SetToggleState("or");
+					tmpToggle_OrReward.SetToggleState("or");
 				} else if(BaseGame.isGameReward[2] == BaseGame.ranking[i]) {
-					tmpToggle.SetToggleState("pb1");
+					tmpToggle_OrReward.SetToggleState("pb1");
 				} else if(i < 3) {
-					tmpToggle.SetToggleState("medal");
+					tmpToggle_OrReward.SetToggleState("medal");
 				} else {
-					tmpToggle.Hide(true);
+					tmpToggle_OrReward.Hide(true);
 				}
 			} else {
 				if(i < 3) {
-					UIButton tmpbutton = (UIButton)ObjectTools.findChild(_go, "05_medal").GetComponent("UIButton");
+					UIButton tmpbutton = (UIButton)ObjectTools.findChild(go_Bar, "05_medal").GetComponent("UIButton");
 					if(tmpbutton != null) tmpbutton.Hide(true);
 				}
 				if(BaseGame.ranking[i] == BaseGame.myLineNumber
 				&&BaseGame.isGameReward[2] == BaseGame.myLineNumber) {
-					tmpToggle1.Hide(false);
-					tmpToggle1.SetToggleState("pb1");
+					tmpToggle_TrReward.Hide(false);
+					tmpToggle_TrReward.SetToggleState("pb1");
 				}
 			}
 
