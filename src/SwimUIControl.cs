@@ -18,7 +18,7 @@ public class SwimUIControl : MonoBehaviour {
     void Start() {
         _uiControlPanel = CommonMisc.GetComponent<UIPanel>("UIControlPanel");
         // 表示トランジション終了通知イベントを作成.
-        CommonMisc.AddTransitionEndDelegate(_uiControlPanel, 0, ShowTransitionCompleted);
+        CommonMisc.AddTransitionEndDelegate(_uiControlPanel, UIPanelManager.SHOW_MODE.BringInForward, ShowTransitionCompleted);
 
         // Index 0 is the left slider and index 1 the right, matching the ETouchControlPos values
         // used as indexes.
