@@ -353,8 +353,7 @@ public class SwimUIControl : MonoBehaviour {
     public bool IsControlReadyPushState() {
         if (!IsControlEnabled) return false;
         // True only when both sliders are dragged to at least half way.
-        bool result = IsValidTouchDrag(ETouchControlPos.Max, 0.5f);
-        return result;
+        return IsValidTouchDrag(ETouchControlPos.Max, 0.5f);
     }
 
     //---------------------------------------------------------------------------
