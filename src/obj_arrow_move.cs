@@ -20,7 +20,7 @@ public class obj_arrow_move : MonoBehaviour {
 	/// to match the tag loop in OnTriggerEnter.
 	/// </summary>
 	private bool [] isCollision = new bool[11];
-	private int [] isScore = new int[11];
+	private int [] ringScore = new int[11];
 	
 	public bool _isXten;
 	
@@ -41,11 +41,11 @@ public class obj_arrow_move : MonoBehaviour {
 		for (int i = 0; i < 10; i++)
 		{
 			// Ring score equals ring number: slot 0 scores 1, slot 9 scores 10.
-			isScore[i] = i + 1;
+			ringScore[i] = i + 1;
 		}
 		
 		// X-ten scores the same 10 as ring 10; it is told apart only by the isXten flag.
-		isScore[10] = 10;
+		ringScore[10] = 10;
 	}
 	
 	public void SetPosition(Transform start, Transform middle, Transform end) {
@@ -170,8 +170,8 @@ public class obj_arrow_move : MonoBehaviour {
 		// touched no ring the score stays 0.
 		for(int i = 0; i < 10; i++)
 		{
-			if (isCollision[i] && score < isScore[i])
-				score = isScore[i];
+			if (isCollision[i] && score < ringScore[i])
+				score = ringScore[i];
 		}
 		return score;
 	}
