@@ -55,11 +55,11 @@ public class DtrapGameState {
 	/// true.
 	/// </summary>
 	public bool isPassedCooltime(float myMnd) {
-		float diffTime = Time.time;
+		float nowTime = Time.time;
 		
-		if (diffTime - lastCoolTime < myMnd) return false;
+		if (nowTime - lastCoolTime < myMnd) return false;
 		else {
-			lastCoolTime = diffTime;
+			lastCoolTime = nowTime;
 			return true;
 		}
 	}
