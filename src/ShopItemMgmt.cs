@@ -53,7 +53,7 @@ public class ShopItemMgmt
         }
 
         // One entry per BASE_STATE target, from LV to MND.
-        _memberConsumeItems = new ShopItem[7];
+        _memberConsumeItems = new ShopItem[(int)BASE_STATE.STATE_MAX];
         _basicWearItemList = new List<ShopItem>();
     }
     /// <summary>
@@ -259,12 +259,12 @@ public class ShopItemMgmt
             }
         }
 
-        ShopItemSorted ssID = new ShopItemSorted();
+        ShopItemSorted itemComparer = new ShopItemSorted();
         for (EItemPanelType typeIdx = EItemPanelType.VCash; typeIdx < EItemPanelType.Max; ++typeIdx)
         {
-            _panelShopItemMap[typeIdx].Sort(ssID);
+            _panelShopItemMap[typeIdx].Sort(itemComparer);
         }
-        ssID = null;
+        itemComparer = null;
 
         // This must follow loading every catalogue file, because the save is matched against the
         // full _keyItemMap. The consumable table is built only after counts are loaded.
@@ -482,7 +482,7 @@ public class ShopItemMgmt
             Debug.LogError("ShopItemMgmt - GetItemKeyID() - [ ERROR ] - keyID : " + keyID);
             return null;
         }
-        return (ShopItem)_keyItemMap[keyID];
+        return _keyItemMap[keyID];
     }
 
     /// <summary>
@@ -914,12 +914,12 @@ public class ShopItemMgmt
                 }
                 else
                 {
-                    CommonVariables.ShopItemRow_Consume okShopItemRow_Consume = (CommonVariables.ShopItemRow_Consume)_memberConsumeItems[(int)baseStat].ShopItemDB;
-                    if (shopItemRow_Consume.Add_exp_cnt > okShopItemRow_Consume.Add_exp_cnt)
+                    CommonVariables.ShopItemRow_Consume keptShopItemRow_Consume = (CommonVariables.ShopItemRow_Consume)_memberConsumeItems[(int)baseStat].ShopItemDB;
+                    if (shopItemRow_Consume.Add_exp_cnt > keptShopItemRow_Consume.Add_exp_cnt)
                     {
                         _memberConsumeItems[(int)baseStat] = shopItem;
                     }
-                    else if (shopItemRow_Consume.Add_exp_cnt == okShopItemRow_Consume.Add_exp_cnt)
+                    else if (shopItemRow_Consume.Add_exp_cnt == keptShopItemRow_Consume.Add_exp_cnt)
                     {
                         if (shopItem.MemberItemAccumulated < _memberConsumeItems[(int)baseStat].MemberItemAccumulated)
                         {
@@ -1214,7 +1214,7 @@ public class ShopItemMgmt
     public void RefreshCharMeshIndex(SlotWearMemberItem slotWearMemberItem, BaseChar baseChar)
     {
         baseChar._hairIndex = (short)slotWearMemberItem.GetWearItemMeshindex(EItemPanelType.Begin_Game_group, ENWItemWearType.HAIR);
-        baseChar._hair_color = (Vector4)Avatar.instance().GetHairColor(baseChar._gender, (int)baseChar._hairIndex);
+        baseChar._hair_color = Avatar.instance().GetHairColor(baseChar._gender, (int)baseChar._hairIndex);
 
         baseChar._faceIndex = (short)slotWearMemberItem.GetWearItemMeshindex(EItemPanelType.Begin_Game_group, ENWItemWearType.FACE);
         baseChar._maskIndex.Clear();

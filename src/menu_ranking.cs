@@ -25,7 +25,7 @@ public class menu_ranking : MonoBehaviour
 	GameObject national_ranking_bottombar;
 	GameObject chr_ranking_bottombar;
 
-	int m_mychrindex;
+	int m_mychrrank;
 	int m_mynationalindex;
 	int m_slectlistitem;
 
@@ -62,7 +62,7 @@ public class menu_ranking : MonoBehaviour
  		UISlider _scrollbar = null;
 
 		SpriteText _text = null;
-		GameObject _selectrow = null;
+		GameObject _newrow = null;
 		GameObject _row = null;
 		UIButton _button = null;
 		UIStateToggleBtn _toggle = null;
@@ -88,7 +88,7 @@ public class menu_ranking : MonoBehaviour
 			m_panelname = "01_chracter_rank";
 			_panel = GameObject.Find(m_panelname);
 
-			m_mychrindex = Check_myChrRank();
+			m_mychrrank = Check_myChrRank();
 
 			if(chr_ranking_bottombar == null){
 				chr_ranking_bottombar = ObjectTools.findChild(_panel, "02_buttonbar");
@@ -127,19 +127,19 @@ public class menu_ranking : MonoBehaviour
 					if(m_mynationalindex == i){
 						_row = ranking_national_my;
 					}
-					_selectrow = (GameObject)Instantiate(_row);
+					_newrow = (GameObject)Instantiate(_row);
 					
-					_text = ObjectTools.findChild(_selectrow, "01_num_text").GetComponent<SpriteText>();
+					_text = ObjectTools.findChild(_newrow, "01_num_text").GetComponent<SpriteText>();
 					_text.text = (i + 1) + string.Empty;
 					// Row numbers of five or more digits are shrunk to fit the cell.
 					if(_text.Text.Length > 4)
 						_text.gameObject.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
 	
-					_button = ObjectTools.findChild(_selectrow, "ranking_item_button").GetComponent<UIButton>();
-					((UIButton)_button).AddInputDelegate(SelectButtonDelegate);
-					Set_NationalRank(_selectrow, Data_NetWork.instance.nationalRankingList[i]);
+					_button = ObjectTools.findChild(_newrow, "ranking_item_button").GetComponent<UIButton>();
+					_button.AddInputDelegate(SelectButtonDelegate);
+					Set_NationalRank(_newrow, Data_NetWork.instance.nationalRankingList[i]);
 					
-					national_list.AddItem(_selectrow);
+					national_list.AddItem(_newrow);
 				}
 
 				_frontbar = national_ranking_bottombar;
@@ -158,7 +158,7 @@ public class menu_ranking : MonoBehaviour
 					Set_NationalRank(_frontbar, Data_NetWork.instance.nationalRankingList[m_mynationalindex]);
 					
 					_button = _frontbar.GetComponent<UIButton>();
-					((UIButton)_button).AddInputDelegate(SelectButtonDelegate);
+					_button.AddInputDelegate(SelectButtonDelegate);
 				}
 			}
 			else{
@@ -173,8 +173,8 @@ public class menu_ranking : MonoBehaviour
 		else{
 			_frontbar = ObjectTools.findChild(_panel, "00_topbar");
 			_button = (UIButton)ObjectTools.findChild(_frontbar, "00_back_img").GetComponent("UIButton"); 
-			((UIButton)_button).scriptWithMethodToInvoke = this;
-			((UIButton)_button).methodToInvoke = "Set_BackNationList";
+			_button.scriptWithMethodToInvoke = this;
+			_button.methodToInvoke = "Set_BackNationList";
 			_toggle = (UIStateToggleBtn)ObjectTools.findChild(_frontbar, "01_flags").GetComponent("UIStateToggleBtn");
 			// Flag and country name come from the first ranked player, so this assumes the player
 			// list is not empty.
@@ -212,15 +212,15 @@ public class menu_ranking : MonoBehaviour
 				_row = ranking_chr_other;
 				// The player's own rank is 1-based while i is 0-based, so rank 1 highlights the
 				// first row; -1 from Check_myChrRank matches no row.
-				if(m_mychrindex - 1 == i){
+				if(m_mychrrank - 1 == i){
 					_row = ranking_chr_my;
 				}
-				_selectrow = (GameObject)Instantiate(_row);
-				_text = ObjectTools.findChild(_selectrow, "01_num_text").GetComponent<SpriteText>();
+				_newrow = (GameObject)Instantiate(_row);
+				_text = ObjectTools.findChild(_newrow, "01_num_text").GetComponent<SpriteText>();
 				_text.text = (i + 1) + string.Empty;
-				Set_ChrRank(_selectrow, Data_NetWork.instance.chrRakingList.ranks[i]);
+				Set_ChrRank(_newrow, Data_NetWork.instance.chrRakingList.ranks[i]);
 
-				chr_list.AddItem(_selectrow);
+				chr_list.AddItem(_newrow);
 			}
 
 			chr_list.UpdateCamera();
@@ -319,9 +319,7 @@ public class menu_ranking : MonoBehaviour
 		if(Data_NetWork.instance.chrRakingList.rank == null)
 			return -1;
 
-		int _chrindex = (int)Data_NetWork.instance.chrRakingList.rank.rank;
-
-		return _chrindex;
+		return (int)Data_NetWork.instance.chrRakingList.rank.rank;
 	}
 
 	// Update is called once per frame
