@@ -81,7 +81,7 @@ public class GameHelp : MonoBehaviour
 	public static void Cleose()
 	{		
 		GameObject helpPrefab;
-		if (BaseGame.gameIndex == 4 || BaseGame.gameIndex == 5)
+		if (BaseGame.gameIndex == (int)CM_GAMEINDEX.FREESTYLE || BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY)
 		{
 			helpPrefab = GameObject.Find("UI_Game_Help_Prefab_Free");
 			if(helpPrefab != null)
@@ -252,7 +252,7 @@ public class GameHelp : MonoBehaviour
 	{
 		if ( Application.loadedLevelName == "Swimming" )
 		{
-			if(BaseGame.gameIndex != 5 && BaseGame.gameIndex != 4)
+			if(BaseGame.gameIndex != (int)CM_GAMEINDEX.BUTTERFLY && BaseGame.gameIndex != (int)CM_GAMEINDEX.FREESTYLE)
 			{
 				if(GameObject.Find("SwimMain").GetComponent<MainSwim>().SwimGameType == MainSwim.ESwimGameType.Butterfly)
 					ObjectTools.panelDismissBack("UI_Game_Help_Prefab_Butter");
@@ -261,7 +261,7 @@ public class GameHelp : MonoBehaviour
 			}
 			else 
 			{
-				if(BaseGame.gameIndex == 5)
+				if(BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY)
 					ObjectTools.panelDismissBack("UI_Game_Help_Prefab_Butter");
 				else
 					ObjectTools.panelDismissBack("UI_Game_Help_Prefab_Free");
@@ -279,7 +279,7 @@ public class GameHelp : MonoBehaviour
 	{
 		if ( Application.loadedLevelName == "Swimming" )
 		{
-			if(BaseGame.gameIndex != 5 && BaseGame.gameIndex != 4)
+			if(BaseGame.gameIndex != (int)CM_GAMEINDEX.BUTTERFLY && BaseGame.gameIndex != (int)CM_GAMEINDEX.FREESTYLE)
 			{
 				if(GameObject.Find("SwimMain").GetComponent<MainSwim>().SwimGameType == MainSwim.ESwimGameType.Butterfly)
 				{
@@ -294,7 +294,7 @@ public class GameHelp : MonoBehaviour
 			}
 			else 
 			{
-				if(BaseGame.gameIndex == 5)
+				if(BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY)
 				{
 					GameObject.Find("UI_Game_Help_Prefab_Butter").GetComponent<GameHelp>().Init();
 					ObjectTools.panelBringInForward("UI_Game_Help_Prefab_Butter");
@@ -327,7 +327,7 @@ public class GameHelp : MonoBehaviour
 		_maxWidth = 24.0f;
 		
 		//sprint
-		if(BaseGame.gameIndex == 0)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.RUN100)
 		{
 			_resetOffset = true;
 			_bigChar = true;
@@ -354,7 +354,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//hurdle
-		if(BaseGame.gameIndex == 1)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.RUN110)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -389,7 +389,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//triple jump
-		if(BaseGame.gameIndex == 2)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.RUNTRI)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -411,7 +411,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//pole vault
-		if(BaseGame.gameIndex == 3)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.POLEJUMP)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -439,7 +439,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//freestyle
-		if(BaseGame.gameIndex == 4)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.FREESTYLE)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -466,7 +466,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//butterfly
-		if(BaseGame.gameIndex == 5)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.BUTTERFLY)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -493,7 +493,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//double trap
-		if(BaseGame.gameIndex == 7 || Application.loadedLevelName == "DoubleTrap")
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP || Application.loadedLevelName == "DoubleTrap")
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -510,7 +510,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//individual trap
-		if(BaseGame.gameIndex == 8)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
 		{	
 			_resetOffset = true;
 			_bigChar = true;
@@ -534,7 +534,7 @@ public class GameHelp : MonoBehaviour
 		}
 		
 		//canoe double slalom
-		if(BaseGame.gameIndex == 6)
+		if(BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
 		{	
 			_resetOffset = true;
 			_bigChar = true;

@@ -16,19 +16,19 @@ public class Starter : MonoBehaviour {
         // Only the field for the current event is filled, so later calls must use the same
         // gameIndex test or they dereference null. Any other index leaves all three null.
         switch(BaseGame.gameIndex) {
-            case 7: { // double trap
+            case (int)CM_GAMEINDEX.DOUBLETRAP: { // double trap
                     // GameObject.Find returns null when the named starter is absent from the
                     // scene, and go.GetComponent would then throw.
                     GameObject go = GameObject.Find("DtrapStarter");
                     _dtrapMain = go.GetComponent<DtrapMain>();
                     break;
                 }
-            case 8: { // archery
+            case (int)CM_GAMEINDEX.ARCHERY: { // archery
                     GameObject go = GameObject.Find("ArcStarter");
                     _arcMain = go.GetComponent<ArcMain>();
                     break;
                 }
-            case 6: { // kayak
+            case (int)CM_GAMEINDEX.KAYAK: { // kayak
                     GameObject go = GameObject.Find("KayakStarter");
                     _kayakMain = go.GetComponent<KayakMain>();
                     break;
@@ -51,45 +51,45 @@ public class Starter : MonoBehaviour {
         switch (public_state_)
         {
             case GAME_STATE.AWARDS_INIT:
-                if (BaseGame.gameIndex == 7)
+                if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)
                 {
                     _dtrapMain.getManager().setState(GGameState.AWARDS_INIT);
                 }
-                else if (BaseGame.gameIndex == 8)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
                 {
                     _arcMain.getManager().setState(GGameState.AWARDS_INIT);
                 }
-                else if (BaseGame.gameIndex == 6)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
                 {
                     _kayakMain.getManager().setState(GGameState.AWARDS_INIT);
                 }
                 break;
             case GAME_STATE.ABILITY_INIT:
-                if (BaseGame.gameIndex == 7)
+                if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)
                 {
                     _dtrapMain.getManager().setState(GGameState.ABILITY_INIT);
                 }
-                else if (BaseGame.gameIndex == 8)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
                 {
                     _arcMain.getManager().setState(GGameState.ABILITY_INIT);
 
                 }
-                else if (BaseGame.gameIndex == 6)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
                 {
                     _kayakMain.getManager().setState(GGameState.ABILITY_INIT);
                 }
                 break;
             // RETRYWAIT is passed to the event managers as RESTART.
             case GAME_STATE.RETRYWAIT:
-                if (BaseGame.gameIndex == 7)
+                if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)
                 {
                     _dtrapMain.getManager().setState(GGameState.RESTART);
                 }
-                else if (BaseGame.gameIndex == 8)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
                 {
                     _arcMain.getManager().setState(GGameState.RESTART);
                 }
-                else if (BaseGame.gameIndex == 6)
+                else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
                 {
                     _kayakMain.getManager().setState(GGameState.RESTART);
                 }
@@ -118,17 +118,17 @@ public class Starter : MonoBehaviour {
                 else
                 {
                     { 
-                    if (BaseGame.gameIndex == 7)
+                    if (BaseGame.gameIndex == (int)CM_GAMEINDEX.DOUBLETRAP)
                     {
                         // The two-second delay runs on the event controller, not on this
                         // component.
                         _dtrapMain.delayStateChange(GGameState.TOTAL_RESULT, 2.0f);
                     }
-                    else if (BaseGame.gameIndex == 8)
+                    else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.ARCHERY)
                     {
                         _arcMain.delayStateChange(GGameState.TOTAL_RESULT, 2.0f);
                     }
-                    else if (BaseGame.gameIndex == 6)
+                    else if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
                     {
                         _kayakMain.delayStateChange(GGameState.TOTAL_RESULT, 2.0f);
                     }
@@ -163,7 +163,7 @@ public class Starter : MonoBehaviour {
     /// </summary>
     public void SetGGameState(GGameState state_)
     {
-        if (BaseGame.gameIndex == 6)
+        if (BaseGame.gameIndex == (int)CM_GAMEINDEX.KAYAK)
         {
             _kayakMain.getManager().setState(state_);
         }

@@ -80,12 +80,12 @@ public class cm_playerlist_result : MonoBehaviour {
 		// Game indexes 0-2 and 6-8 run through the Game_Process state machine. Indexes 3-5 run
 		// through SceneStageManager commands. Any index not listed does nothing.
 		switch(BaseGame.gameIndex){
-		case 0:
-		case 1:
-		case 2:
-		case 6:
-		case 7:
-		case 8:
+		case (int)CM_GAMEINDEX.RUN100:
+		case (int)CM_GAMEINDEX.RUN110:
+		case (int)CM_GAMEINDEX.RUNTRI:
+		case (int)CM_GAMEINDEX.KAYAK:
+		case (int)CM_GAMEINDEX.DOUBLETRAP:
+		case (int)CM_GAMEINDEX.ARCHERY:
 			stop_moveAni();
 			if(BaseGame.gameMode == 1) {
 				GameObject.Find("Game_Process").SendMessage("Change_state", GAME_STATE.AWARDS_INIT);
@@ -96,9 +96,9 @@ public class cm_playerlist_result : MonoBehaviour {
 				GameObject.Find("Game_Process").SendMessage("Change_state", GAME_STATE.ABILITY_INIT);
 			}
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case (int)CM_GAMEINDEX.POLEJUMP:
+		case (int)CM_GAMEINDEX.FREESTYLE:
+		case (int)CM_GAMEINDEX.BUTTERFLY:
 			stop_moveAni();
 			iTweenCameraMgmt.GetInstance().SetEnableScreenGuiCamera(false);
 			if(BaseGame.gameMode == 1) {
@@ -118,21 +118,21 @@ public class cm_playerlist_result : MonoBehaviour {
 	{
 		BaseGame.sound.Play_OneShot(CM_SOUND.SFX_BASIC_BUTTON);
 		switch(BaseGame.gameIndex){
-		case 0:
-		case 1:
-		case 2:
-		case 6:
-		case 7:
-		case 8:
+		case (int)CM_GAMEINDEX.RUN100:
+		case (int)CM_GAMEINDEX.RUN110:
+		case (int)CM_GAMEINDEX.RUNTRI:
+		case (int)CM_GAMEINDEX.KAYAK:
+		case (int)CM_GAMEINDEX.DOUBLETRAP:
+		case (int)CM_GAMEINDEX.ARCHERY:
 			stop_moveAni();
 			if(BaseGame.gameMode == 1) {
 				ObjectTools.Use_GameObj_Method("UI_Toppoint_Prefab", "stop_moveAni");
 			}
 			Util.Set_LoadLevel("menu_main");
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case (int)CM_GAMEINDEX.POLEJUMP:
+		case (int)CM_GAMEINDEX.FREESTYLE:
+		case (int)CM_GAMEINDEX.BUTTERFLY:
 			stop_moveAni();
 			if(BaseGame.gameMode == 1) {
 				ObjectTools.Use_GameObj_Method("UI_Toppoint_Prefab", "stop_moveAni");
@@ -150,12 +150,12 @@ public class cm_playerlist_result : MonoBehaviour {
 	{
 		ObjectTools.panelDismissBack("UI_Player_ability_Prefab");
 		switch(BaseGame.gameIndex){
-		case 0:
-		case 1:
-		case 2:
-		case 6:
-		case 7:
-		case 8:
+		case (int)CM_GAMEINDEX.RUN100:
+		case (int)CM_GAMEINDEX.RUN110:
+		case (int)CM_GAMEINDEX.RUNTRI:
+		case (int)CM_GAMEINDEX.KAYAK:
+		case (int)CM_GAMEINDEX.DOUBLETRAP:
+		case (int)CM_GAMEINDEX.ARCHERY:
 			stop_moveAni();
 			if(BaseGame.gameMode == 1) {
 				ObjectTools.Use_GameObj_Method("UI_Toppoint_Prefab", "stop_moveAni");
@@ -163,9 +163,9 @@ public class cm_playerlist_result : MonoBehaviour {
 			
 			GameObject.Find("Game_Process").SendMessage("Change_state", GAME_STATE.RETRYWAIT);
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case (int)CM_GAMEINDEX.POLEJUMP:
+		case (int)CM_GAMEINDEX.FREESTYLE:
+		case (int)CM_GAMEINDEX.BUTTERFLY:
 			stop_moveAni();
 			if(BaseGame.gameMode == 1) {
 				ObjectTools.Use_GameObj_Method("UI_Toppoint_Prefab", "stop_moveAni");
@@ -348,25 +348,25 @@ public class cm_playerlist_result : MonoBehaviour {
 			// _logS stays null.
 			switch(BaseGame.gameIndex)
 			{
-			case 0:
-			case 1:
-			case 2:
+			case (int)CM_GAMEINDEX.RUN100:
+			case (int)CM_GAMEINDEX.RUN110:
+			case (int)CM_GAMEINDEX.RUNTRI:
 				_logS = Game_Data.player_data[BaseGame.myLineNumber].cm_Log;
 				break;
-			case 3:
-			case 4:
-			case 5:
+			case (int)CM_GAMEINDEX.POLEJUMP:
+			case (int)CM_GAMEINDEX.FREESTYLE:
+			case (int)CM_GAMEINDEX.BUTTERFLY:
 				_logS = CharManager.GetInstance().PlayerUserAsset.CharControl.CharLogSystem;
 				break;
-			case 8:
+			case (int)CM_GAMEINDEX.ARCHERY:
 				GameObject arcObj  = GameObject.Find ("ArcStarter");
 				_logS = arcObj.GetComponent<ArcMain>().getManager()._playerManager._logSystem[BaseGame.myLineNumber];
 				break;
-			case 7:
+			case (int)CM_GAMEINDEX.DOUBLETRAP:
 				GameObject dtrObj  = GameObject.Find ("DtrapStarter");
 				_logS = dtrObj.GetComponent<DtrapMain>().getManager()._playerManager._logSystem[BaseGame.myLineNumber];
 				break;
-			case 6:
+			case (int)CM_GAMEINDEX.KAYAK:
 				GameObject kayObj  = GameObject.Find ("KayakStarter");
 				_logS = kayObj.GetComponent<KayakMain> ().getManager()._playerManager._logSystem[BaseGame.myLineNumber];
 				break;

@@ -39,17 +39,17 @@ public class cm_toppoint : MonoBehaviour {
 		yield return new WaitForSeconds(AWARDS_WAIT);
 		ObjectTools.Use_GameObj_Method("UI_Rankers_Prefab", "stop_moveAni");
 		switch(BaseGame.gameIndex){
-		case 0:
-		case 1:
-		case 2:
-		case 6:
-		case 7:
-		case 8:
+		case (int)CM_GAMEINDEX.RUN100:
+		case (int)CM_GAMEINDEX.RUN110:
+		case (int)CM_GAMEINDEX.RUNTRI:
+		case (int)CM_GAMEINDEX.KAYAK:
+		case (int)CM_GAMEINDEX.DOUBLETRAP:
+		case (int)CM_GAMEINDEX.ARCHERY:
 			GameObject.Find("Game_Process").SendMessage("Change_state", GAME_STATE.ABILITY_INIT);
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case (int)CM_GAMEINDEX.POLEJUMP:
+		case (int)CM_GAMEINDEX.FREESTYLE:
+		case (int)CM_GAMEINDEX.BUTTERFLY:
 			SceneStageManager.GetInstance().PushOneStageCommand(ESceneCommand.ShowUIPlayerAbility, 0, 0.0f, 0.0f);
 			break;
 		}
