@@ -412,7 +412,7 @@ public class BaseQuest
     }
 
 
-    public List<RewardInfo> IsReward()
+    public List<RewardInfo> GetNowRewards()
     {
         return _now_reward;
     }

@@ -19,7 +19,7 @@ public class BaseTrophy
 	/// The grade of the character's platform in the main menu, 0 to 3: the share of all trophy
 	/// points won, in thirds (none 0, all 3).
 	/// </summary>
-	public int IsGradePlatform()
+	public int GetPlatformGrade()
 	{
 		NMB_Reader.CNMB_TROPHY trophy = NmbManager.GetTrophy();
 		if (trophy == null)

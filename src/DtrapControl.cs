@@ -67,7 +67,7 @@ public class DtrapControl : MonoBehaviour {
 			// With no bullets left, the next wait is randomised between 1 and 2 seconds so the
 			// idle clip doesn't repeat at a fixed rhythm.
 			_max_standby_time = Random.Range(1f, 2f);
-			_dtrapManager._playerManager.playEmptyIsBulletAnimation();
+			_dtrapManager._playerManager.playEmptyAnimation();
 		}
 	}
 	

@@ -132,7 +132,7 @@ public class DtrapGameState {
 		return info[lineNum].infoSets[nowSet].Score;
 	}
 	
-	public void setSetScore(int lineNum, int score) {
+	public void addSetScore(int lineNum, int score) {
 		// Adds to the current set's score rather than replacing it.
 		info[lineNum].infoSets[nowSet].Score += score;
 	}

@@ -144,7 +144,7 @@ public class DtrapManager
 		int line = BaseGame.myLineNumber;
 		if (_gameState.getRemainedBullet() <= 0)
 		{
-			_playerManager.playEmptyIsBulletAnimation();
+			_playerManager.playEmptyAnimation();
 			return;
 		}
 
@@ -158,7 +158,7 @@ public class DtrapManager
 		{
 			_clayDown++;
 			_gameState.getInfoTurn(line).thisCntClay++;
-			_gameState.setSetScore(line, 1);
+			_gameState.addSetScore(line, 1);
 		}
 	}
 }

@@ -38,7 +38,7 @@ public class DtrapPlayerManager
 		_ani[BaseGame.myLineNumber].AniStart(ANI_AIM, false);
 	}
 
-	public void playEmptyIsBulletAnimation()
+	public void playEmptyAnimation()
 	{
 		_ani[BaseGame.myLineNumber].AniStart(ANI_EMPTY, true);
 	}

@@ -401,7 +401,7 @@ public class NWParser
 					else if (reader.Value.Equals ("ranks")) {
 						// "ranks" holds the entry array. It is null when the value is not an
 						// array.
-						data.ranks = Get_Get_CharacterLbList (reader);
+						data.ranks = Get_CharacterLbList (reader);
 					} else {
 						reader.Read ();
 					}
@@ -2389,7 +2389,7 @@ public class NWParser
     //쿠폰
     public CouPon Get_Copon(LitJson.JsonReader reader)
     {
-        // Parses one coupon. Its "local" object is handed to CouponLocal.
+        // Parses one coupon. Its "local" object is handed to Get_CouponLocal.
         CouPon data = new CouPon();
         reader.Read();
         if (reader.Token == JsonToken.ObjectStart)
@@ -2437,7 +2437,7 @@ public class NWParser
                 {
                     // Replaces data.local with a new instance, or with null when "local" is not an
                     // object.
-                    data.local = CouponLocal(reader);
+                    data.local = Get_CouponLocal(reader);
                 }
                 else
                 {
@@ -2450,7 +2450,7 @@ public class NWParser
         return null;
     }
     //쿠폰 로컬
-    public CouponLocal CouponLocal(LitJson.JsonReader reader)
+    public CouponLocal Get_CouponLocal(LitJson.JsonReader reader)
     {
         // Reads the coupon's name for a single language. Returns null when the value is not an
         // object.
@@ -2742,7 +2742,7 @@ public class NWParser
 		return null;
 	}
 	//캐릭터 - 리스트
-	public List<CharacterLb> Get_Get_CharacterLbList (LitJson.JsonReader reader) {
+	public List<CharacterLb> Get_CharacterLbList (LitJson.JsonReader reader) {
 		bool isLoop = true;
         CharacterLb item;
         // Entries keep the server's order.

@@ -76,27 +76,27 @@ public class StatInfluence
         return curMND * 0.00250f + 0.500f;
     }
 
-    public float GetKayakhery_AGI()
+    public float GetKayak_AGI()
     {
         float curAgi = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.AGI, BASE_VALUE.NUM);
         // 200 AGI gives (2.5+97.5)/100 = 1.0, and each additional 80 points adds 0.01.
         return (curAgi * 0.0125f + 97.5f) / 100f;
     }
 
-    public float GetKayakhery_BAL()
+    public float GetKayak_BAL()
     {
         float curBAL = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.BAL, BASE_VALUE.NUM);
         return (curBAL * 0.0125f + 97.5f) / 100f;
     }
 
-    public float GetKayakhery_ACC()
+    public float GetKayak_ACC()
     {
         float curACC = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.ACC, BASE_VALUE.NUM);
         // 200 ACC gives (1.25+38.75)/40 = 1.0.
         return (curACC * 0.00625f + 38.75f) / 40f;
     }
 
-    public float GetKayakhery_MND()
+    public float GetKayak_MND()
     {
         float curMND = Util.Get_MyAbility(BaseGame.myLineNumber, BASE_STATE.MND, BASE_VALUE.NUM);
         return (curMND * 0.0125f + 77.5f) / 100f;

@@ -1442,7 +1442,7 @@ public class cm_menucmd : MonoBehaviour
 		if(_isview) {
 			// The trophy grade picks the bar's toggle state, clamped to 0..3. For example, -1
 			// gives 0 and 5 gives 3.
-			int platformGrade = BaseTrophy.instance().IsGradePlatform();
+			int platformGrade = BaseTrophy.instance().GetPlatformGrade();
 			if(platformGrade < 0) {
 				platformGrade = 0;
 			} else if(3 < platformGrade) {

@@ -11,7 +11,7 @@ public class DoubleTrapRulesTests : EngineTest
         DT_RET_NEXTTURN r;
         do
         {
-            state.setSetScore(0, 2);
+            state.addSetScore(0, 2);
             r = state.nextTurn(0);
             turns++;
             if (r == DT_RET_NEXTTURN.RET_NEXT_IS_SET) { sets++; Assert.Equal(state.nowSet, BaseGame.setNumber); }

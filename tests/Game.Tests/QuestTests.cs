@@ -72,11 +72,11 @@ public class QuestTests : EngineTest
     [Fact]
     public void TrophyPointsWonGradeThePlatform()
     {
-        Assert.Equal(0, BaseTrophy.instance().IsGradePlatform());
+        Assert.Equal(0, BaseTrophy.instance().GetPlatformGrade());
         ((CommonVariables.CTROPHY)NmbManager.GetTrophy().m_Container[2]).Goal = 1;
-        Assert.Equal(1, BaseTrophy.instance().IsGradePlatform());
+        Assert.Equal(1, BaseTrophy.instance().GetPlatformGrade());
         foreach (CommonVariables.CTROPHY t in NmbManager.GetTrophy().m_Container) t.Goal = 1;
-        Assert.Equal(3, BaseTrophy.instance().IsGradePlatform());
+        Assert.Equal(3, BaseTrophy.instance().GetPlatformGrade());
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public class StatInfluenceTests : EngineTest
         Assert.Equal(1.0f, s.GetDoubleTrap_ACC(), 4);
         Assert.Equal(1.0f, s.GetDoubleTrap_MND(), 4);
         Assert.Equal(1.0f, s.GetDoubleTrap_BAL(), 4);
-        Assert.Equal(1.01f, s.GetKayakhery_AGI(), 4);
+        Assert.Equal(1.01f, s.GetKayak_AGI(), 4);
     }
 
     [Fact]
